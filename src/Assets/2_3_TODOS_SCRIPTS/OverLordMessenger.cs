@@ -1,0 +1,31 @@
+using UnityEngine;
+using System.Collections.Generic;
+public class OverLordMessenger : MonoBehaviour {
+	
+	public List<string> messagesToOverlord;
+	
+	GameObject overLordReference;
+	
+	void Start () 
+	{
+		overLordReference = GameObject.Find("OverLord");
+	}
+	
+	void M_Activate()
+	{
+		foreach (string ms in messagesToOverlord) 
+		{
+		
+			overLordReference.SendMessage(ms);	
+		}
+	}
+
+	void activateMessage(string type)
+	{
+		foreach (string ms in messagesToOverlord) 
+		{
+			
+			overLordReference.SendMessage(ms);	
+		}
+	}
+}
