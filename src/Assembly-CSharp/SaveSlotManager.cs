@@ -10,7 +10,7 @@ public class SaveSlotManager : MonoBehaviour
     public bool hasSaves;
     public bool isNewGame;
 
-    void Start ( )
+    public void Start ( )
     {
         Initialize();       
           

@@ -27,7 +27,7 @@ public class KratKeyCarrier : MonoBehaviour
 		//if we create a kiwi outside the awake or start functions, we can put this code at the awake or start functions like the lesser buddy
 		
 		//if kiwi NOT holded
-		if(kratSpriteManagerReference.objectHolding == KratSpriteManager.ObjectHolding.objectNull)
+		if(kratSpriteManagerReference.objectHolding == MiniObjectHolder.MiniObject.empty)
 		{
 			KiwiAnim.GetComponent<MeshRenderer>().enabled = false;
 		}

@@ -647,7 +647,7 @@ public class AlchemicControl : MonoBehaviour {
 	
 	public void  InitAlchResult() {
 		//Fade in Product
-		if(alchemicGrid.miniObjectHolder.GetComponent<MiniObjectHolder>().objectThatImHolding != MiniObjectHolder.MiniObject.Nothing){
+		if(alchemicGrid.miniObjectHolder.GetComponent<MiniObjectHolder>().objectThatImHolding != MiniObjectHolder.MiniObject.empty){
 			Color col = alchResult.material.color;
 			alchResult.material.color = new Color( col.r , col.g , col.b , 1 ) ;
 		}else{

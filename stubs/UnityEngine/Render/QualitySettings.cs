@@ -1,0 +1,24 @@
+// Stand-in for Unity's QualitySettings: the six quality levels and the one in use.
+using System;
+
+namespace UnityEngine
+{
+	public static class QualitySettings
+	{
+		static readonly string[] levels = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
+		static int level = 3;
+
+		public static string[] names { get { return (string[])levels.Clone(); } }
+
+		public static int GetQualityLevel() { return level; }
+
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges = true)
+		{
+			level = Math.Max(0, Math.Min(levels.Length - 1, index));
+		}
+
+		public static void IncreaseLevel(bool applyExpensiveChanges = false) { SetQualityLevel(level + 1); }
+
+		public static void DecreaseLevel(bool applyExpensiveChanges = false) { SetQualityLevel(level - 1); }
+	}
+}
