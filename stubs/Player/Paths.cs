@@ -326,9 +326,7 @@ namespace Player
 			if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
 			if (type.IsValueType) return Activator.CreateInstance(type);
 			if (typeof(Object).IsAssignableFrom(type) || type.IsAbstract || type.IsInterface) throw new PlayerError(at + " is null");
-			ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			if (ctor == null) throw new PlayerError(at + " is null and " + type.Name + " cannot be made");
-			object made = ctor.Invoke(null);
+			object made = Serialization.Make(type);
 			if (!(made is IList)) Serialization.FillDefaults(made, 1);
 			return made;
 		}

@@ -69,6 +69,13 @@ namespace Player
 			if (type.IsEnum) return Enumerated(text, type);
 			if (type.IsPrimitive || type == typeof(decimal)) return Number(text, type);
 			if (text.StartsWith("@")) return Reference(text.Substring(1), type);
+			if (Lines.IsQuoted(text) && typeof(Object).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type) && type != typeof(GameObject) && !type.IsAbstract)
+			{
+				// an asset (material, sound, sprite...) named in the Inspector: missing art is a blank placeholder
+				var asset = (Object)Activator.CreateInstance(type, true);
+				asset.name = Lines.Unquote(text);
+				return asset;
+			}
 			if (text.StartsWith("file:")) return Fit(File(text.Substring(5), baseDir), type, text);
 			if (text.StartsWith("[") && text.EndsWith("]") && (type.IsArray || IsList(type))) return Sequence(text, type, baseDir);
 			if (text.StartsWith("rgba(") && text.EndsWith(")") && type == typeof(Color))

@@ -20,7 +20,7 @@ public class MessageDelayer : MonoBehaviour {
 			GameObjectHelper.SetActiveRecursively(objectToSendMessage , true);
 		else if ( messageToSend == "openDoor")
 		{
-			if(objectToSendMessage.GetComponent<Door2>().isOpen)
+			if(!objectToSendMessage.GetComponent<Door2>().isOpen)
 				objectToSendMessage.GetComponent<Door2>().activateMessage("tear");
 		}
 		else if( messageToSend == "enableText")

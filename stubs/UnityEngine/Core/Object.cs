@@ -145,8 +145,14 @@ namespace UnityEngine
 
 		static bool Serializable(Type t)
 		{
-			return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.IsSerializable && !t.IsAbstract
-				&& t.GetConstructor(Type.EmptyTypes) != null && !typeof(Delegate).IsAssignableFrom(t);
+			return t.IsClass && !typeof(Object).IsAssignableFrom(t) && t.IsSerializable && !t.IsAbstract && !(t.Namespace ?? "").StartsWith("System");
+		}
+
+		// A new object of a serializable class: by its parameterless constructor, else without one, as Unity does.
+		internal static object Make(Type t)
+		{
+			ConstructorInfo ctor = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+			return ctor != null ? ctor.Invoke(null) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 		}
 
 		// Unity's serializer gives every serialized field a value: "" for strings, empty lists and arrays, new objects.
@@ -163,7 +169,7 @@ namespace UnityEngine
 				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(t));
 				else if (Serializable(t))
 				{
-					object value = Activator.CreateInstance(t);
+					object value = Make(t);
 					FillDefaults(value, depth + 1);
 					f.SetValue(target, value);
 				}
@@ -190,7 +196,7 @@ namespace UnityEngine
 			}
 			if (Serializable(t) || (t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.Namespace != "UnityEngine"))
 			{
-				object copy = t.IsValueType ? value : Activator.CreateInstance(t);
+				object copy = t.IsValueType ? value : Make(t);
 				foreach (FieldInfo f in Fields(t))
 					if (Kept(f)) f.SetValue(copy, Clone(f.GetValue(value), map, depth + 1));
 				return copy;

@@ -44,5 +44,8 @@ namespace UnityEngine
 		}
 
 		public string text { get { return contents; } }
+
+		// As in Unity: a TextAsset's ToString is its text.
+		public override string ToString() { return contents; }
 	}
 }
