@@ -5,114 +5,57 @@ using Xunit;
 // main menu, the rebinding screen, the letterbox bars, the investigate lights and the passage of an alchemic door.
 public class SmallClassesTests
 {
-	// A component that the job here only reaches through other classes: there, but switched off.
-	static string Off(string name, string type) { return $"object {name}\nadd {name} {type}\nset {name}.{type}.enabled false\n"; }
-
-	// Krat (his sprite manager, sounds and attack script switched off) and the OverLord (GameManager2).
-	static readonly string Krat = "object Krat\nset Krat.GameObject.tag \"Player\"\n"
-		+ "add Krat CharacterController CharacterMotor AudioSource KratEmittedSound KratAttackScript KratSpriteManager\n"
-		+ "set Krat.KratEmittedSound.enabled false\nset Krat.KratAttackScript.enabled false\nset Krat.KratSpriteManager.enabled false\n"
-		+ Off("GUARDSMANAGER", "GuardsManager") + "object SteamStats\nadd SteamStats SteamStats\n" + Off("OverLord", "GameManager2") + Off("Pause", "PauseManager");
-
 	[Fact]
 	public void TheDotShowsWhileALineWaitsForInvestigate()
 	{
-		string shown = Game.Play("""
-object Input
-add Input InputController
-object "RENDER MANAGER"
-add "RENDER MANAGER" TranslationManager
-object Balloon
-add Balloon KratBalloonSpriteTalk
-set Balloon.KratBalloonSpriteTalk.referenceName "Krat"
-object Sprite Balloon
-add Sprite PackedSprite TextMesh
-object Dot Balloon
-add Dot MeshRenderer dotScript
+		// Krat's speech balloon and its dot
+		string shown = World.Play("", """
+frames 2
 object Talk
 add Talk TextManager
 set Talk.TextManager.dialogScript file:talk.txt
 frames 2
-print Balloon/Dot.MeshRenderer.enabled
+print TalkDot.MeshRenderer.enabled
 call Talk.TextManager.M_Activate
 frames 40
-print Balloon/Dot.MeshRenderer.enabled
+print TalkDot.MeshRenderer.enabled
 press Space
 frames 3
-print Balloon/Dot.MeshRenderer.enabled
+print TalkDot.MeshRenderer.enabled
 
-""", null, new() { ["talk.txt"] = "@Krat\nHello there.\n" });
-		Assert.Equal("false\ntrue\nfalse\n", shown);
+""", new() { ["talk.txt"] = "@Krat\nHello there.\n" });
+		Assert.Equal("level ROOM\nfalse\ntrue\nfalse\n", shown);
 	}
 
 	[Fact]
 	public void TheGuardsAttackAreaKillsKratOnlyWhileActive()
 	{
-		string shown = Game.Play(Krat + Off("MapInGame", "MapInGame") + Off("MenuInGame", "MenuInGame") + Off("Listener", "ManagaAudioListener")
-			+ Off("CamSet", "CameraController") + """
-object Volume
-add Volume VolumeManager
-set Krat.KratEmittedSound.audioSource @Krat.AudioSource
-set Krat.KratEmittedSound.volumeManager @Volume.VolumeManager
-set MapInGame.MapInGame.menuInGameReference @MenuInGame.MenuInGame
-object GameOver CamSet
-add CamSet/GameOver Camera
-set Krat.KratSpriteManager.deathConfigs.pauseManager @Pause.PauseManager
-set Krat.KratSpriteManager.deathConfigs.managaAudioListener @Listener.ManagaAudioListener
-set Krat.KratSpriteManager.deathConfigs.closeCameraSetReference @CamSet.CameraController
-object Dirt Krat
-add Krat/Dirt MeshRenderer KratDirtFeedback
-set Krat/Dirt.KratDirtFeedback.Visible @Krat/Dirt
-object Area Krat
-add Krat/Area KratAttackArea
-set Krat/Area.KratAttackArea.enabled false
-set Krat.KratAttackScript.cubeAttackArea @Krat/Area
-object GuardAttackArea
-add GuardAttackArea BoxCollider GuardAttackArea
-set GuardAttackArea.BoxCollider.isTrigger true
-frames 5
-print Krat.KratSpriteManager.morto
-set GuardAttackArea.GuardAttackArea.isActive true
-frames 2
-print Krat.KratSpriteManager.morto
-
-""");
-		Assert.Equal("false\ntrue\n", shown);
+		string shown = World.Play(World.Trigger("GuardAttackArea", "(0,2,0)", "GuardAttackArea"), "frames 5\nprint Krat.KratSpriteManager.morto\n"
+			+ "set GuardAttackArea.GuardAttackArea.isActive true\nframes 2\nprint Krat.KratSpriteManager.morto\n");
+		Assert.Equal("level ROOM\nfalse\ntrue\n", shown);
 	}
 
 	[Fact]
 	public void DeletingTheLastSaveTurnsContinueOff()
 	{
-		string input = """
-object "RENDER MANAGER"
-add "RENDER MANAGER" TranslationManager SaveSlotManager
-object InputController
-add InputController InputController
-object EventSystem
-add EventSystem EventSystem StandalonecInputModule
-object Confirm
-add Confirm Animator
-object Title Confirm
-object Message Confirm
-add Confirm/Message Text
-object Yes Confirm
-object Continue
-add Continue Button
-object SaveSlot1
-add SaveSlot1 SaveSlot Button
-set SaveSlot1.SaveSlot.saveSlotNumber 1
-object Menu
+		string input = World.Scene("""
+"RENDER MANAGER" TranslationManager SaveSlotManager
+InputController InputController
+EventSystem EventSystem StandalonecInputModule
+Confirm Animator
+	Title
+	Message Text
+	Yes
+Continue Button
+SaveSlot1 SaveSlot Button
+SaveSlot1.SaveSlot: saveSlotNumber=1
+Menu
 call Menu.GameObject.SetActive false
 add Menu AudioSource Animator MenuController
-set Menu.MenuController.menuState 1
-set Menu.MenuController.standaloneInput @EventSystem.StandalonecInputModule
-set Menu.MenuController.eventSystem @EventSystem.EventSystem
-set Menu.MenuController.faderAnimator @Menu.Animator
-set Menu.MenuController.menuAnimator @Menu.Animator
-set Menu.MenuController.confirmationScreenAnimator @Confirm.Animator
-set Menu.MenuController.continueButton @Continue
-set Menu.MenuController.loadGameFirstSelected @SaveSlot1
-set Menu.MenuController.deleteConfirmationDialogs ["Delete this save?"]
+Menu.MenuController: menuState=1 standaloneInput=@EventSystem.StandalonecInputModule eventSystem=@EventSystem.EventSystem continueButton=@Continue
+Menu.MenuController: faderAnimator=@Menu.Animator menuAnimator=@Menu.Animator confirmationScreenAnimator=@Confirm.Animator
+Menu.MenuController: loadGameFirstSelected=@SaveSlot1 deleteConfirmationDialogs=["Delete this save?"]
+""") + """
 call Menu.GameObject.SetActive true
 frames 2
 print Continue.Button.interactable
@@ -135,26 +78,15 @@ print Continue.Button.interactable
 	[Fact]
 	public void TheRebindingScreenBindsTheNextKeyToTheClickedAction()
 	{
-		string controls = string.Concat(new[] { "Action", "Investigate", "Cancel" }.Select((action, i) =>
-			$"object cInput{i + 1}\nadd cInput{i + 1} BoxCollider cInputControl\nset cInput{i + 1}.Transform.position ({i * 5},0,0)\n"
-			+ $"set cInput{i + 1}.cInputControl.inputKeyName \"{action}\"\nset Controls.cContoller.cInput{i + 1} @cInput{i + 1}.cInputControl\n"
-			+ $"set Controls.cContoller.boxCollider{i + 1} @cInput{i + 1}.BoxCollider\n"));
-		string shown = Game.Play("""
-object InputController
-add InputController InputController
-object Cam
-add Cam Camera UICamera
-set Cam.Transform.position (0,0,-10)
-object Label
-add Label UILabel
-object Controls
-add Controls cContoller
-set Controls.cContoller.lbAction @Label.UILabel
-set Controls.cContoller.lbInteraction @Label.UILabel
-set Controls.cContoller.lbBoring @Label.UILabel
-set Controls.cContoller.lbControlGroup @Label.UILabel
-
-""" + controls + """
+		string controls = World.Each("1=Action=0 2=Investigate=5 3=Cancel=10", "object cInput{0}\nadd cInput{0} BoxCollider cInputControl\nset cInput{0}.Transform.position ({2},0,0)\n"
+			+ "set cInput{0}.cInputControl.inputKeyName \"{1}\"\nset Controls.cContoller.cInput{0} @cInput{0}.cInputControl\nset Controls.cContoller.boxCollider{0} @cInput{0}.BoxCollider\n");
+		string shown = Game.Play(World.Menu + World.Scene("""
+Cam Camera UICamera
+Cam.Transform: position=(0,0,-10)
+Label UILabel
+Controls cContoller
+Controls.cContoller: lbAction=@Label.UILabel lbInteraction=@Label.UILabel lbBoring=@Label.UILabel lbControlGroup=@Label.UILabel
+""") + controls + """
 frames 2
 mouse 640 360
 press Mouse0
@@ -172,19 +104,17 @@ call InputController.InputController.GetGameplayKeys 1
 	[Fact]
 	public void TheLetterBoxBarsCloseInAroundKrat()
 	{
-		string shown = Game.Play("""
-object Krat
-set Krat.GameObject.tag "Player"
-set Krat.Transform.position (10,0,5)
-object CameraPoint
-object LetterBox
-object Top LetterBox
-add LetterBox/Top FollowTransformCamera
-object Bottom LetterBox
-add LetterBox/Bottom FollowTransformCamera
+		string shown = Game.Play(World.Scene("""
+Krat
+Krat.GameObject: tag="Player"
+Krat.Transform: position=(10,0,5)
+CameraPoint
+LetterBox
+	Top FollowTransformCamera
+	Bottom FollowTransformCamera
 add LetterBox GUITexture LetterBox
-set LetterBox.LetterBox.KratFollowCameraPoint @CameraPoint
-set LetterBox.LetterBox.skipMsg @LetterBox.GUITexture
+LetterBox.LetterBox: KratFollowCameraPoint=@CameraPoint skipMsg=@LetterBox.GUITexture
+""") + """
 frames 120
 print LetterBox/Top.Transform.position
 call LetterBox.LetterBox.ActivateLetterBox
@@ -208,31 +138,11 @@ print LetterBox/Top.Transform.position
 	[Fact]
 	public void TheAlchemicDoorLetsKratThroughOnlyOnceTheReagentOpensIt()
 	{
-		string shown = Game.Play(Krat + Off("Fader", "FadeTexture") + """
-set Fader.FadeTexture.pauseManagerReference @Pause
-set Fader.FadeTexture.kratReference @Krat.KratSpriteManager
-object Door
-set Door.GameObject.tag "Door"
-add Door BoxCollider Door2 InnerDoor
-set Door.BoxCollider.isTrigger true
-set Door.Door2.destinationRoom "A2_R5"
-object Sound Door
-add Door/Sound SphereCollider EmittedSound
-object Chalk
-add Chalk AudioSource PackedSprite ParticleEmitter AlchemicDoor
-set Chalk.AlchemicDoor.DoorVanila @Door
-set Chalk.AlchemicDoor.chalkDoor @Chalk.PackedSprite
-set Chalk.AlchemicDoor.boom @Chalk.ParticleEmitter
-set Chalk.AlchemicDoor.debris @Chalk.ParticleEmitter
-set Chalk.AlchemicDoor.fade @Chalk.ParticleEmitter
-set Chalk.AlchemicDoor.intervals [0.1, 0.1, 0.1, 0.1, 0.1]
-frames 5
-print OverLord.GameManager2.destinationRoom
-call Chalk.AlchemicDoor.M_Activate Alchemic1
-frames 60
-print OverLord.GameManager2.destinationRoom
-
-""");
-		Assert.Equal("\nA2_R5\n", shown);
+		// Krat comes in by the door that the alchemic door covers
+		string room = World.Door("Door", 0, "(0,2,0)", "(0,0,0)", "A2_R5", 0, "Door2 InnerDoor") + "object Sound Door\nadd Door/Sound SphereCollider EmittedSound\n"
+			+ World.AlchemicDoor("Chalk", "(0,2,1)", "Door");
+		string shown = World.Play(room, "frames 5\nprint OverLord.GameManager2.destinationRoom\ncall Chalk.AlchemicDoor.M_Activate Alchemic1\nframes 60\n"
+			+ "print OverLord.GameManager2.destinationRoom\n");
+		Assert.Equal("level ROOM\n\nA2_R5\n", shown);
 	}
 }
