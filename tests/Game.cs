@@ -7,7 +7,8 @@ using System.IO;
 // standard input, and what the game shows comes back.
 public static class Game
 {
-	public static string Play(string input, string start = null, Dictionary<string, string> files = null)
+	// With AGAIN, the Player then runs a second time in the same folder (where the first run left its files) on that input.
+	public static string Play(string input, string start = null, Dictionary<string, string> files = null, string again = null)
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "qasir-" + Path.GetRandomFileName());
 		Directory.CreateDirectory(dir);
@@ -17,6 +18,13 @@ public static class Game
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			File.WriteAllText(path, file.Value);
 		}
+		string output = Run(dir, input, start) + (again != null ? Run(dir, again, start) : "");
+		Directory.Delete(dir, true);
+		return output;
+	}
+
+	static string Run(string dir, string input, string start)
+	{
 		var info = new ProcessStartInfo("dotnet")
 		{
 			WorkingDirectory = dir,
@@ -34,7 +42,6 @@ public static class Game
 			p.StandardInput.Close();
 			string output = p.StandardOutput.ReadToEnd();
 			p.WaitForExit();
-			Directory.Delete(dir, true);
 			return output;
 		}
 	}

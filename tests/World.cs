@@ -167,6 +167,15 @@ MapInGame.MapInGame: roomsParent=@Rooms warpsParent=@Warps arrow=@Arrow
 		return Game.Play(NewGame(room, pause) + input, null, files);
 	}
 
+	// The HUD beside Krat (HUDPoison, "PoisonHud") of his poison doses and of the object he holds, one of ITEMS (MiniObject
+	// names): what poison chargers and object holders show.
+	public static string PoisonHud(string items)
+	{
+		string doses = "poison0101 poison0201 poison0202 poison0301 poison0302 poison0303 poisonLvl01 poisonLvl02 poisonLvl03 poisonLvl04";
+		return "object PoisonHud OverLord\nadd PoisonHud HUDPoison\n" + Each(doses, "object {0} PoisonHud\nadd {0} GUITexture\nset PoisonHud.HUDPoison.{0} @{0}\n")
+			+ Each(items, "object MiniObject{0} PoisonHud\nadd MiniObject{0} GUITexture\n") + $"set PoisonHud.HUDPoison.mObjects [{string.Join(",", items.Split(' ').Select(i => "@MiniObject" + i))}]\n";
+	}
+
 	// Takes Krat to ROOM as a door does once the Fader is done.
 	public static string GoTo(string room) { return $"set OverLord.GameManager2.destinationRoom \"{room}\"\ncall OverLord.GameManager2.M_LoadLevel\n"; }
 

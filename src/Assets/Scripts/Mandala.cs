@@ -78,7 +78,7 @@ public class Mandala : MonoBehaviour {
 	}
 	
 	void ChangeTeleport() {
-		if(supernaturalList[count] == null && naturalList[count] == null)
+		if(supernaturalList[count] != null && naturalList[count] != null)
 			ChangeOverlordRegister();
 		if(naturalReverse) {
 			targetTeleport.destinationRoom = supernaturalList[count].roomName;

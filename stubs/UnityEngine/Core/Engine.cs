@@ -65,13 +65,13 @@ namespace UnityEngine
 			frameCount++;
 			Input.BeginFrame();
 			Time.Advance(FrameTime);
-			Physics.Step();
 			foreach (MonoBehaviour b in Running())
 				if (!b.started && b.enabledField && b.gameObject.activeInHierarchy)
 				{
 					b.started = true;
 					Messages.Call(b, "Start");
 				}
+			Physics.Step();
 			Each("Update");
 			foreach (Coroutine c in coroutines.ToList())
 				if (c.Ready) c.Step();

@@ -19,6 +19,8 @@ namespace UnityEngine
 			{
 				if (value == enabledField) return;
 				enabledField = value;
+				// as in Unity, a behaviour enabled again goes to the end of the update order
+				if (value && Engine.behaviours.Remove(this)) Engine.behaviours.Add(this);
 				if (awoken && !destroyed && gameObject.activeInHierarchy) Messages.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}

@@ -24,6 +24,7 @@ namespace UnityEngine
 			if ((ext == ".txt" || ext == ".xml" || ext == ".bytes") && type.IsAssignableFrom(typeof(TextAsset)))
 				return new TextAsset(name, File.ReadAllText(file));
 			Type made = type == typeof(Object) || type.IsAbstract ? typeof(Object) : type;
+			if (made == typeof(Object) && ext == ".mat") made = typeof(Material); // an untyped load gives the asset as it is
 			if (made == typeof(GameObject)) return null;
 			var blank = (Object)Activator.CreateInstance(made, true);
 			blank.name = name;

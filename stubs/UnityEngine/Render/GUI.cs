@@ -15,6 +15,9 @@ namespace UnityEngine
 			drawn.Clear();
 			tint = Color.white;
 			GUIUtility.BeginFrame();
+			// the frame's GUI event: a click of the left button (Mouse0) going down or up, at the mouse in GUI coordinates
+			Event.currentEvent.type = Input.Down(KeyCode.Mouse0) ? EventType.mouseDown : Input.Up(KeyCode.Mouse0) ? EventType.mouseUp : Event.repaint;
+			Event.currentEvent.mousePosition = new Vector3(Input.mouse.x, Screen.height - Input.mouse.y, 0f);
 		}
 
 		public static Color color { get { return tint; } set { tint = value; } }
@@ -34,10 +37,14 @@ namespace UnityEngine
 			drawn.Add("texture " + (image == null ? "null" : image.name));
 		}
 
-		// A grid of buttons; with no clicks handled here, the selection stays the one given.
+		// A grid of buttons, xCount a row; the mouse button going up over one selects it.
 		public static int SelectionGrid(Rect position, int selected, GUIContent[] contents, int xCount, GUIStyle style)
 		{
-			return selected;
+			Vector3 m = Event.current.mousePosition;
+			if (Event.current.type != EventType.mouseUp || !position.Contains(m) || contents.Length == 0) return selected;
+			int rows = (contents.Length + xCount - 1) / xCount;
+			int cell = (int)((m.y - position.y) * rows / position.height) * xCount + (int)((m.x - position.x) * xCount / position.width);
+			return cell < contents.Length ? cell : selected;
 		}
 	}
 }

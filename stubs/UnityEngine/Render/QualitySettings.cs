@@ -1,12 +1,13 @@
-// Stand-in for Unity's QualitySettings: the six quality levels and the one in use.
+// Stand-in for Unity's QualitySettings: the project's quality levels (best first, as PerformanceManager and
+// QualitySettingsSelector read them) and the one in use.
 using System;
 
 namespace UnityEngine
 {
 	public static class QualitySettings
 	{
-		static readonly string[] levels = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
-		static int level = 3;
+		static readonly string[] levels = { "Full", "Fair", "Fast" };
+		static int level = 0;
 
 		public static string[] names { get { return (string[])levels.Clone(); } }
 

@@ -33,7 +33,7 @@ public class TranslateableSprite : MonoBehaviour {
         }
         else
         {
-            string currentName = transManRef.currentLanguage.ToString() + "_" + GetComponent<SpriteRenderer>().sprite.ToString();
+            string currentName = transManRef.currentLanguage.ToString() + "_" + sprite_en_us.ToString();
             string fixedName = currentName.Replace(" (UnityEngine.Sprite)", string.Empty);
             print(fixedName);
             if (Resources.Load(fixedName) != null)

@@ -893,9 +893,9 @@ public class GameManager2 : MonoBehaviour
         int auxCount = 0;
         foreach (GameObject poison in poisonsInRoom)
         {
-            currentRoom.GetPsnsInList(auxCount).psnDoses = poisonCharger.GetComponent<PoisonCharger>().poisonDoses;
-        }
+            currentRoom.GetPsnsInList(auxCount).psnDoses = poison.GetComponent<PoisonCharger>().poisonDoses;
         auxCount++;
+        }
     }
 	
 	
