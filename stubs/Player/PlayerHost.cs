@@ -169,7 +169,7 @@ namespace Player
 		{
 			GameObject above = parent == null ? null : Paths.Object(parent);
 			var go = new GameObject(name);
-			if (above != null) go.transform.parent = above.transform;
+			if (above != null) go.transform.SetParentRaw(above.transform); // a new child sits at its parent's origin, as in a scene
 		}
 
 		static void Add(GameObject go, List<string> typeNames)
