@@ -16,9 +16,7 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 
-		public GameObject(string name) : this(name, true) { }
-
-		internal GameObject(string name, bool announce)
+		public GameObject(string name)
 		{
 			this.name = name;
 			ownTransform = new Transform();

@@ -37,7 +37,7 @@ namespace UnityEngine
 			return methods.FirstOrDefault(m => m.GetParameters().Length == 0) ?? methods.FirstOrDefault();
 		}
 
-		internal static object Invoke(MonoBehaviour target, MethodInfo method, object value, bool hasArg)
+		internal static object Invoke(MonoBehaviour target, MethodInfo method, object value)
 		{
 			object[] args = null;
 			if (method.GetParameters().Length == 1) args = new[] { Coerce(value, method.GetParameters()[0].ParameterType) };
@@ -56,8 +56,6 @@ namespace UnityEngine
 			return value;
 		}
 
-		internal static bool Has(MonoBehaviour target, string name) { return Methods(target.GetType(), name).Length > 0; }
-
 		internal static bool Call(MonoBehaviour target, string name) { return Deliver(target, name, null, false); }
 
 		internal static bool Deliver(MonoBehaviour target, string name, object value, bool hasArg)
@@ -65,7 +63,7 @@ namespace UnityEngine
 			if (target.destroyed) return false;
 			MethodInfo method = Pick(target.GetType(), name, value, hasArg);
 			if (method == null) return false;
-			object result = Invoke(target, method, value, hasArg);
+			object result = Invoke(target, method, value);
 			if (result is IEnumerator routine && typeof(IEnumerator).IsAssignableFrom(method.ReturnType)) Coroutine.Start(target, routine, null);
 			return true;
 		}

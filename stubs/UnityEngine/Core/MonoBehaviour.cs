@@ -52,7 +52,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			var routine = (IEnumerator)Messages.Invoke(this, method, value, hasArg);
+			var routine = (IEnumerator)Messages.Invoke(this, method, value);
 			return routine == null ? null : Coroutine.Start(this, routine, methodName);
 		}
 

@@ -98,7 +98,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(source.name, false);
+			var copy = new GameObject(source.name);
 			copy.tag = source.tag;
 			copy.layer = source.layer;
 			copy.selfActive = source.selfActive;

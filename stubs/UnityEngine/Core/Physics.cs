@@ -219,7 +219,8 @@ namespace UnityEngine
 
 		static void Tell((Collider, Collider) pair, string message)
 		{
-			if (pair.Item1.Live && pair.Item2.Live) Messages.Send(pair.Item1.gameObject, message, pair.Item2, true, SendMessageOptions.DontRequireReceiver);
+			if (!pair.Item1.Live || !pair.Item2.Live) return;
+			Messages.Send(pair.Item1.gameObject, message, pair.Item2, true, SendMessageOptions.DontRequireReceiver);
 			if (pair.Item1.Live && pair.Item2.Live) Messages.Send(pair.Item2.gameObject, message, pair.Item1, true, SendMessageOptions.DontRequireReceiver);
 		}
 	}
