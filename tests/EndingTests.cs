@@ -222,4 +222,20 @@ Debugger.Debugger: Dropdow1=@Stages Dropdow1b=@Stages Dropdow2=@Stages Dropdow3=
 		Assert.Equal("level 0_INTRO_1 Clear skies between Krat and Eye OpenURL https://www.facebook.com/sharer/sharer.php?u=game.studio.example Level Name: 0_INTRO_1 "
 			+ "label A1 true 25 1 true Level Name: 0_INTRO_1 label A1 box  level A1_R2 Level Name: A1_R2 label A1", Shown(shown));
 	}
+
+	// The line of sight from Krat to a watcher, through a wall on the layer that blocks paths ("PathBlocking") and on another.
+	[Fact]
+	public void OnlyAWallOnThePathBlockingLayerBlocksTheLineOfSight()
+	{
+		string shown = Game.Play(World.Scene("""
+Krat BoxCollider
+Wall BoxCollider
+Watcher BoxCollider LineOfSigth
+Wall.Transform: position=(3,0,0)
+Wall.GameObject: layer=8
+Watcher.Transform: position=(6,0,0)
+Watcher.LineOfSigth: obj1=@Krat.Transform obj2=@Watcher.Transform
+""") + "frames 1\nset Wall.GameObject.layer 0\nframes 1\n");
+		Assert.Equal("Blocked by: Wall\nClear skies between Krat and Watcher\n", shown);
+	}
 }

@@ -1,5 +1,5 @@
 // Stands in for the Unity player: loads scenes written as Player lines, drives frames, input and level loads, and prints
-// what the game shows (shared/player.md).
+// what the game shows (stubs/Player/README.md).
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -9,7 +9,8 @@ namespace UnityEngine
 		// Bit n set means layer n is in the mask.
 		public int value;
 
-		// Names of the 32 layers; the Player fills the user layers (8 and up) from the project's settings.
+		// Names of the 32 layers: Unity's built-in ones (0-7), and the one user layer (8 and up) that src names, "PathBlocking";
+		// a project names its own layers in its settings, which are not here.
 		internal static string[] layerNames = NewLayerNames();
 
 		static string[] NewLayerNames()
@@ -20,6 +21,7 @@ namespace UnityEngine
 			names[2] = "Ignore Raycast";
 			names[4] = "Water";
 			names[5] = "UI";
+			names[8] = "PathBlocking";
 			return names;
 		}
 
