@@ -82,7 +82,7 @@ call Menu.GameObject.SetActive true
 	public void TheOptionsSavedInOptDataComeBackAtTheNextRun()
 	{
 		string first = Title + Video + "call \"RENDER MANAGER\".TranslationManager.ChangeLanguage pt_br\nclick keyboard/Action\nframes 2\npress S\nframes 2\n"
-			+ "call \"RENDER MANAGER\".OptionsManager.SaveOptionsData\n";
+			+ "call Menu.MenuController.HideOptions\n";
 		string next = Title + "screen\nprint \"RENDER MANAGER\".RenderSettingsManager.currDefinitionLvl\ncall InputController.InputController.GetGameplayKeys 1\n";
 		Assert.Equal("3\nSwapping: Stealth to A & Action to S\nLoadingOptionsData\nChanging Controls\nQualityText: Baixa\nResolutionText: 1366x768\n1\n"
 			+ "[UpArrow, DownArrow, LeftArrow, RightArrow, S, A, Space, Return, Tab, Escape]\n", Game.Play(first, null, null, next));
@@ -107,10 +107,11 @@ Tabs.OptionsTabManager: panels=[@Quality,@keyboard,@gamepad,@Lowbar]
 		const string Keys = "call InputController.InputController.GetGameplayKeys 1\n";
 		string shown = Game.Play(Title + Video + tabs + "frames 1\ncall Tabs.OptionsTabManager.ChangeTab 1\nframes 10\nclick keyboard/Action\nframes 2\npress S\nframes 2\n" + Keys
 			+ "press JoystickButton3\nframes 2\nprint InputController.InputReader.isUsingGamepad\npress Tab\nframes 2\n"
-			+ "call Menu.MenuController.ConfirmYes\nframes 40\n" + Keys + "screen\n");
+			+ "call Menu.MenuController.ConfirmYes\nframes 40\n" + Keys + "screen\nclick keyboard/Action\nframes 2\npress S\nframes 2\n" + Keys);
 		Assert.Equal("3\n0\ndisabling joystick tab\nhas no joysticks: True\nSwapping: Stealth to A & Action to S\n"
 			+ "[UpArrow, DownArrow, LeftArrow, RightArrow, S, A, Space, Return, Tab, Escape]\nwe should be here\ntrue\ndoing shit\nwe should be here\n"
-			+ "[UpArrow, DownArrow, LeftArrow, RightArrow, A, S, Space, Return, Tab, Escape]\nResolutionText: 1366x768\n", shown);
+			+ "[UpArrow, DownArrow, LeftArrow, RightArrow, A, S, Space, Return, Tab, Escape]\nResolutionText: 1366x768\nSwapping: Stealth to A & Action to S\n"
+			+ "[UpArrow, DownArrow, LeftArrow, RightArrow, S, A, Space, Return, Tab, Escape]\n", shown);
 	}
 
 	[Fact]

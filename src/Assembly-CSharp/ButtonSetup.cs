@@ -39,6 +39,16 @@ public class ButtonSetup : MonoBehaviour
         }
 	}
 
+    void OnEnable()
+    {
+        EventManager.KeyReassigned += StoreCurrentKey;
+    }
+
+    void OnDisable()
+    {
+        EventManager.KeyReassigned -= StoreCurrentKey;
+    }
+
     public void InputSetUp ()
     {
         selectable.interactable = false;

@@ -241,6 +241,7 @@ public class MenuController : MonoBehaviour
     public void HideOptions()
     {
         menuAnimator.Play("OptionsOut");
+        GameObject.Find("RENDER MANAGER").GetComponent<OptionsManager>().SaveOptionsData();
 
         StartCoroutine(SelectGameObject(menuFirstSelected, 0.5f));
         
