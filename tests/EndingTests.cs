@@ -55,7 +55,7 @@ Scene.DjinnCutscene.palaceFadeCurve.keys[1]: time=1 value=1
 	// Lines printed, one a space.
 	static string Shown(string output)
 	{
-		return string.Join(" ", output.Split('\n').Where(l => l != "" && !l.StartsWith("SendMessage DoFade") && !l.StartsWith("Thought:") && !l.StartsWith("KratTalk:") && !l.Contains(" dead: ")));
+		return string.Join(" ", output.Split('\n').Where(l => l != "" && !l.StartsWith("Thought:") && !l.StartsWith("KratTalk:") && !l.Contains(" dead: ")));
 	}
 
 	[Fact]
@@ -124,8 +124,6 @@ AmbienceAudioPlayer.AmbienceAudioPlayer: ambientAudioSourceOutside=@Outside ambi
 
 	// The last room: Krat vanishes with the seal, the credits roll (a name and a role), thanks for playing rises.
 	static readonly string FinalRoom = World.Scene("""
-object Intro CameraSet
-add Intro Camera
 object Puzzle CameraSet
 add Puzzle Camera
 KratSoundChorun1 AudioSource
@@ -168,8 +166,12 @@ call Final.GameObject.SetActive true
 Rolha AudioSource
 	Text GUIText
 	Dot
+	Black
+	Picture MeshRenderer
+	Fade CrossFade
+Fade.CrossFade: steps=[@Black,@Picture]
 add Rolha FinalRolha
-Rolha.FinalRolha: guiText=@Text balloonopen=@Dot dot=@Dot crossFade1=@Dot crossFade3=@Dot crossFade4=@Dot crossFade5=@Dot crossFade6=@Dot
+Rolha.FinalRolha: guiText=@Text balloonopen=@Dot dot=@Dot crossFade1=@Fade crossFade3=@Fade crossFade4=@Fade crossFade5=@Fade crossFade6=@Fade
 Rolha.FinalRolha: falas=["","You killed them all.","Your soul is mine.","",""]
 """);
 

@@ -68,15 +68,19 @@ Lever.Alavanca: deactivateTime=0 activationAudioSource=@Lever.AudioSource target
 	[Fact]
 	public void TheOpeningAdvancesOnInvestigateAndCancelFadesToTheFirstRoom()
 	{
-		// the title menu's New Game (Menu.StartGame) loads OPENING; the cross-fades have no receiver of DoFade in the game's code
+		// the title menu's New Game (Menu.StartGame) loads OPENING; its first cross-fade passes from black to the first picture
 		string opening = World.Scene(Fader + $"""
 Opening AudioSource
 	Text GUIText
 	Dot
 	Balloon
 	Cam Camera
-	Fade
+	Black
+	Picture MeshRenderer
+	Fade CrossFade
 call Balloon.GameObject.SetActive false
+call Picture.GameObject.SetActive false
+Fade.CrossFade: steps=[@Black,@Picture]
 add Opening Opening
 Opening.Opening: guiText=@Text.GUIText dot=@Dot balloonopen=@Balloon falas=[{string.Join(",", Enumerable.Range(0, 14).Select(i => $"\"Line {i}\""))}]
 Opening.Opening: crossFade1=@Fade crossFade2=@Fade crossFade3=@Fade crossFade4=@Fade crossFade5=@Fade crossFade6=@Fade
@@ -89,16 +93,14 @@ add Menu Menu
 Menu.Menu: enabled=false
 call Menu.GameObject.SetActive true
 call Menu.Menu.StartGame true
-""") + "frames 60\nprint \"RENDER MANAGER\".SaveSlotManager.isNewGame\nframes 120\nscreen\npress Space\nframes 200\nscreen\npress Escape\nframes 60\nprint Cam.GameObject.activeSelf\n",
+""") + "frames 60\nprint \"RENDER MANAGER\".SaveSlotManager.isNewGame\nframes 120\nscreen\nprint Picture.GameObject.activeSelf\npress Space\nframes 37\nprint Picture.MeshRenderer.material.color\nframes 163\nscreen\n"
+			+ "print Picture.GameObject.activeSelf\nprint Black.GameObject.activeSelf\nprint Picture.MeshRenderer.material.color\npress Escape\nframes 60\nprint Cam.GameObject.activeSelf\n",
 			null, new() { ["OPENING.scene"] = opening });
-		Assert.Equal("level OPENING\ntrue\nText: Line 0\nText: Line 1\nlevel 0_0\nfalse\n", string.Join("\n", shown.Split('\n').Where(l => !l.StartsWith("SendMessage DoFade"))));
+		Assert.Equal("level OPENING\ntrue\nText: Line 0\nfalse\nRGBA(1.000, 1.000, 1.000, 0.500)\nText: Line 1\ntrue\nfalse\nRGBA(1.000, 1.000, 1.000, 1.000)\nlevel 0_0\nfalse\n", shown);
 	}
 
-	[Fact]
-	public void SahirsIntroHidesKratWhileSahirSmokesUntilCancelBringsSahirInForGood()
-	{
-		// a new game's first room, 0_0, is Sahir's intro
-		string intro = World.Scene("""
+	// Sahir's intro (INTRODUCAO), a new game's first room after 0_0: Sahir smokes his pipe, then teleports in.
+	static readonly string SahirsIntro = World.Scene("""
 Sahir
 call Sahir.GameObject.SetActive false
 add Sahir MeshRenderer PackedSprite AudioSource Sahir
@@ -111,13 +113,27 @@ Sahir.Sahir: teleportEmitter1=@Smoke.ParticleEmitter teleportEmitter2=@Smoke.Par
 Sahir.PackedSprite: animations[0].name="Idle" animations[1].name="PipeIn" animations[2].name="TeleportOut"
 call Sahir.GameObject.SetActive true
 Blob
-Intro INTRODUCAO
-Intro.INTRODUCAO: Sahir=@Sahir SahirBlob=@Blob
+Blob2
+Cutscene INTRODUCAO
+Cutscene.INTRODUCAO: Sahir=@Sahir SahirBlob=@Blob Sahir2=@Sahir SahirBlob2=@Blob2
 """);
+
+	[Fact]
+	public void SahirsIntroHidesKratWhileSahirSmokesUntilCancelBringsSahirInForGood()
+	{
 		const string Sahir = "print Sahir.MeshRenderer.enabled\nprint Sahir.PackedSprite.cur.name\n";
 		string shown = Game.Play(World.NewGame("0_0") + "add Krat MeshRenderer\nframes 30\nprint Krat.MeshRenderer.enabled\nframes 390\nprint Krat.MeshRenderer.enabled\n" + Sahir
-			+ "press Escape\nframes 30\n" + Sahir + "print OverLord.GameManager2.isCutsceneOver\nframes 1500\n" + Sahir, null, new() { ["0_INTRO_1.scene"] = intro });
+			+ "press Escape\nframes 30\n" + Sahir + "print OverLord.GameManager2.isCutsceneOver\nframes 1500\n" + Sahir, null, new() { ["0_INTRO_1.scene"] = SahirsIntro });
 		Assert.Equal("level 0_INTRO_1\nfalse\ntrue\nfalse\nPipeIn\ntrue\nTeleportOut\ntrue\ntrue\nTeleportOut\n", shown);
+	}
+
+	[Fact]
+	public void AtTheEndOfSahirsIntroTheViewPassesFromTheIntroCameraToTheGamesForGood()
+	{
+		const string Cameras = "print Intro.GameObject.activeSelf\nprint Caps.GameObject.activeSelf\n";
+		string shown = Game.Play(World.NewGame("0_0") + "add Krat MeshRenderer\nframes 30\n" + Cameras + "press Escape\nframes 5\ncall Cutscene.INTRODUCAO.M_Activate\nframes 200\n"
+			+ Cameras + "call SAVEMANAGER.SaveManager.SaveGameState\nprint SAVEMANAGER.SaveManager.saveData1.cameraSet.caps\n", null, new() { ["0_INTRO_1.scene"] = SahirsIntro });
+		Assert.Equal("level 0_INTRO_1\ntrue\nfalse\nfalse\ntrue\ntrue\n", shown);
 	}
 
 	[Fact]

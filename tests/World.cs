@@ -27,7 +27,7 @@ public static class World
 	static readonly string OverLord = Scene("""
 OverLord
 call OverLord.GameObject.SetActive false
-add OverLord GameManager2
+add OverLord GameManager2 CrossFade
 	GA
 	"RENDER MANAGER" TranslationManager SaveSlotManager
 	SteamStats SteamStats
@@ -37,6 +37,7 @@ add OverLord GameManager2
 	GUARDSMANAGER GuardsManager
 	CameraSet CameraController
 		GameOver Camera
+		Intro Camera
 		Caps Camera
 	Krat CharacterController CharacterMotor PlatformInputController fixYPosition PackedSprite AudioSource KratEmittedSound KratSpriteManager KratAttackScript
 		KratPureSound SphereCollider EmittedSound
@@ -72,6 +73,7 @@ add OverLord GameManager2
 		NameTagPrefab TextMesh GuardNameDebug
 call Prefabs.GameObject.SetActive false
 call Choron.GameObject.SetActive false
+call Caps.GameObject.SetActive false
 "RENDER MANAGER".SaveSlotManager: enabled=false
 GUARDSMANAGER.GuardsManager: enabled=false
 CameraSet.CameraController: enabled=false
@@ -109,7 +111,8 @@ KEYMANAGER.KeyManager: keyPrefab=@KeyPrefab kratAttackAreaReference=@Area kratKe
 SAVEMANAGER.SaveManager: overLordReference=@OverLord keyManagerReference=@KEYMANAGER investigationManagerReference=@"INVESTIGATION MANAGER"
 SAVEMANAGER.SaveManager: changeManReference=@ChangeMan kratReference=@Krat kratDirtfeedback=@Dirt kratBallonThoughtReference=@Thought
 SAVEMANAGER.SaveManager: mapInGameReference=@MapInGame mObjectsInGameReference=@MObjectsInGame saveIcon=@SaveIcon
-SAVEMANAGER.SaveManager: caps=@Caps floor=@Caps wall=@Caps intro=@Caps
+SAVEMANAGER.SaveManager: caps=@Caps floor=@Caps wall=@Caps intro=@Intro
+OverLord.CrossFade: steps=[@Intro,@Caps]
 """) + Scene(Each("0=Ag 1=Au 2=Cu 3=Fe 4=Hg 5=Pb 6=Sn", "KEYMANAGER.KeyManager.keyList[{0}]: type={1} roomName=\"null\" guardId=-1\n"));
 
 	// The pause menu on: MenuInGame with the parts of its pages, the SealSammy it hides, the map's parents of rooms and

@@ -17,7 +17,7 @@ namespace UnityEngine
 		// 1 for zero and positive numbers, -1 for negative ones.
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
-		internal static float Clamp01(float value)
+		public static float Clamp01(float value)
 		{
 			if (value < 0f) return 0f;
 			if (value > 1f) return 1f;
