@@ -148,7 +148,8 @@ pt_br.Button.onClick.calls[0]: target=@"RENDER MANAGER" methodName="ChangeLangua
 	{
 		string scene = World.Scene("""
 InputController InputController
-"RENDER MANAGER" TranslationManager
+"RENDER MANAGER" TranslationManager SaveSlotManager
+"RENDER MANAGER".SaveSlotManager: enabled=false currentSaveSlot=1
 Fader GUITexture FadeTextureMenu
 Fader.FadeTextureMenu: theTexture=@Fader.GUITexture
 pressEnter MeshRenderer PressEnter
@@ -166,7 +167,7 @@ Menu.Menu: audioSource=@Menu.AudioSource ambienceAudioPlayer=@Ambience.AmbienceA
 			"object {0}\nadd {0} MeshRenderer\nset Menu.Menu.{0} @{0}\n") + "call Menu.GameObject.SetActive true\n";
 		string shown = Game.Play(scene + "frames 5\npress Space\nframes 5\nprint Menu.Menu.option\npress UpArrow\nframes 3\nprint Menu.Menu.option\n"
 			+ "press Space\nframes 5\nprint Menu.Menu.currentMenuState\nprint confirmNo01.GameObject.activeSelf\npress RightArrow\nframes 3\n"
-			+ "print confirmYes01.GameObject.activeSelf\nprint Guards.AudioSource.clip\npress Space\nframes 60\n", null, new() { ["save.data"] = "" });
+			+ "print confirmYes01.GameObject.activeSelf\nprint Guards.AudioSource.clip\npress Space\nframes 60\n", null, new() { ["save1.data"] = "" });
 		Assert.Equal("1\n0\nnewGameConfirm\ntrue\ntrue\nStep\nlevel OPENING\n", shown);
 	}
 }

@@ -82,7 +82,7 @@ public class Menu : MonoBehaviour {
 		else
 			currentMenuState = menuStates.titleScreen;
 		
-		if (System.IO.File.Exists("save.data"))
+		if (System.IO.File.Exists("save" + renderManagerRef.GetComponent<SaveSlotManager>().currentSaveSlot + ".data"))
 		{
 			canLoad = true;
 			continueMesh.GetComponent<MeshRenderer>().material = continueAvailable;
