@@ -131,4 +131,12 @@ CameraSet.CameraController: enabled=true cameraList=[@Caps] AffectedCamera=@Caps
 			+ "print \"KeyPrefab(Clone)\".Transform.position\n");
 		Assert.Equal("level ROOM\nlevel ROOM2\nAg\n(1.0, 2.0, 3.0)\n", shown);
 	}
+
+	[Fact]
+	public void AKeyChangerWithAGuardPutsTheKeyWithThatGuard()
+	{
+		string shown = Play("(10,2,-7.5)", "set KeyMover.KeyChanger.destinationRoom \"ROOM\"\nset KeyMover.KeyChanger.destinationGuardID 0\npress DownArrow\nframes 3\npress A\nframes 90\n"
+			+ World.GoTo("ROOM2") + "frames 5\n" + World.GoTo("ROOM") + "frames 5\nprint Ali.Guard.keyThatImHolding\nprint \"KeyPrefab(Clone)\".Transform.position\n");
+		Assert.Equal("level ROOM\nlevel ROOM2\nlevel ROOM\nKeyPrefab(Clone)\n(0.0, 0.0, 0.0)\n", shown);
+	}
 }

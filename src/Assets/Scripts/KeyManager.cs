@@ -198,7 +198,7 @@ public class KeyManager : MonoBehaviour
 		
 		currKey.serPosition = newKeyValues.serPosition;
 		currKey.roomName = newKeyValues.roomName;
-		currKey.guardId = -1;
+		currKey.guardId = newKeyValues.guardId;
 	}
 	
 	void M_KratGotKey(DoorKey.Type type)
