@@ -41,9 +41,16 @@ add {name} CharacterController CharacterMotor BoxCollider AudioSource PackedSpri
 	public void AGuardSeesADirtyKratChasesAndKillsHim()
 	{
 		string state = "print Ali.Guard.currentState\n";
-		string shown = Play(Guard("Ali", "(0,2,8)", Sees), "frames 30\n" + state + "set Krat.KratSpriteManager.currDirt 100\nframes 20\n" + state + "frames 25\n" + state
+		string shown = Play(Guard("Ali", "(0,2,8)", Sees), "frames 70\n" + state + "set Krat.KratSpriteManager.currDirt 100\nframes 20\n" + state + "frames 25\n" + state
 			+ "frames 30\n" + state + "frames 120\n");
 		Assert.Equal("generating guardlist since there is no save file\nlevel ROOM\nPatrol\nHey\nPursuit\nAttack\nlevel GAME_OVER\n", shown);
+	}
+
+	[Fact]
+	public void AGuardBlindInTheInspectorStaysBlindAtHisPost()
+	{
+		string shown = Play(Guard("Ali", "(0,2,8)", Sees + " permaBlind=true"), "frames 70\nset Krat.KratSpriteManager.currDirt 100\nframes 60\nprint Ali.Guard.currentState\n");
+		Assert.EndsWith("level ROOM\nPatrol\n", shown);
 	}
 
 	[Fact]
@@ -60,9 +67,9 @@ add {name} CharacterController CharacterMotor BoxCollider AudioSource PackedSpri
 	public void ACivilianFleesADirtyKrat()
 	{
 		string state = "print Omar.Guard.currentState\n";
-		string shown = Play(Guard("Omar", "(0,2,6)", "isCivilian=true " + Sees), "set Krat.KratSpriteManager.currDirt 100\nframes 20\n" + state + "frames 40\n" + state
+		string shown = Play(Guard("Omar", "(0,2,6)", "isCivilian=true " + Sees), "frames 60\nset Krat.KratSpriteManager.currDirt 100\nframes 20\n" + state + "frames 40\n" + state
 			+ "print Omar.Transform.position\nframes 300\n" + state);
-		Assert.EndsWith("level ROOM\nHey\nPursuit\n(0.0, 2.0, 10.9)\nAfraid\n", shown);
+		Assert.EndsWith("level ROOM\nHey\nPursuit\n(0.0, 2.0, 10.7)\nAfraid\n", shown);
 	}
 
 	[Fact]

@@ -147,8 +147,8 @@ public class Guard : MonoBehaviour
 					if (isAlertGuard)
 					{
 						mainClass.hearing.deaf = false;
+						mainClass.vision.blind = false;
 					}
-					mainClass.vision.blind = false;
 				}
 				else
 				{
