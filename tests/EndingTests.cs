@@ -87,13 +87,19 @@ add Sahir Sahir
 Sahir.Sahir: pipeSmoke=@Sahir breathSmoke=@Sahir pipeSystem=@Sahir sahirShadow=@Shadow teleportEmitter1=@Sahir teleportEmitter2=@Sahir teleportEmitter3=@Sahir teleportEmitter4=@Sahir
 Shatters AudioSource ContractShatters
 Shatters.ContractShatters: shattersGoodEnding="GoodEnding"
+Farid NPCBalloonSpriteTalk
+Halo MeshRenderer
+Halo.MeshRenderer: materials=[null,null,null]
+call Halo.MeshRenderer.materials[0].SetColor "_TintColor" rgba(1,1,1,0.6)
 Seal
 call Seal.GameObject.SetActive false
 add Seal MeshRenderer PackedSprite BrokenSeal
 Seal.MeshRenderer: materials=[null,null,null]
 call Seal.MeshRenderer.material.SetColor "_TintColor" rgba(1,1,1,0.8)
-Seal.BrokenSeal: sealChoron=@Seal sealChoronHalo=@Seal sahirReference=@Sahir shattersAudioSource=@Shatters affraidTeleport="Afraid" volumeFadeTime=1
+Seal.BrokenSeal: sealChoron=@Seal sealChoronHalo=@Halo sahirReference=@Sahir shattersAudioSource=@Shatters affraidTeleport="Afraid" volumeFadeTime=1
+Seal.BrokenSeal: faridBalloonReference=@Farid.NPCBalloonSpriteTalk
 Seal.BrokenSeal.fadeInCurve.keys[1]: time=1 value=1
+Seal.BrokenSeal.sealOscilationCurve.keys[0]: value=1
 Seal.BrokenSeal.fadeInVolumeCurve.keys[1]: time=1 value=1
 call Seal.GameObject.SetActive true
 """);
@@ -104,9 +110,10 @@ call Seal.GameObject.SetActive true
 		string shown = World.Play(ContractRoom, "set OverLord.GameManager2.sammyFlag true\nframes 5\nprint Shatters.AudioSource.clip\nprint Sahir.MeshRenderer.enabled\n"
 			+ "set VOLUMEMANAGER.VolumeManager.kratVolumes.choronSounds.finalVolumes [0.5,0.6,0.7]\nset VOLUMEMANAGER.VolumeManager.kratVolumes.choronSounds.residualVolumes [0.1,0.2,0.3]\n"
 			+ "call Seal.BrokenSeal.Appear\nframes 70\ncall Seal.MeshRenderer.material.GetColor \"_TintColor\"\ncall Seal.BrokenSeal.Break\ncall Seal.BrokenSeal.ActivateChoron1\n"
-			+ "frames 70\nprint KratSoundChorun1.AudioSource.volume\ncall Sahir.Sahir.M_Activate\nframes 20\nprint Sahir.AudioSource.clip\nprint Sahir.MeshRenderer.enabled\n"
+			+ "frames 70\nprint KratSoundChorun1.AudioSource.volume\ncall Seal.BrokenSeal.ActivateChoron2\nframes 5\ncall Halo.MeshRenderer.materials[0].GetColor \"_TintColor\"\n"
+			+ "call Halo.MeshRenderer.materials[1].GetColor \"_TintColor\"\ncall Sahir.Sahir.M_Activate\nframes 20\nprint Sahir.AudioSource.clip\nprint Sahir.MeshRenderer.enabled\n"
 			+ "call Seal.BrokenSeal.DeactivateChoron\nframes 70\nprint KratSoundChorun1.AudioSource.volume\n");
-		Assert.Equal("level ROOM GoodEnding false RGBA(1.000, 1.000, 1.000, 0.800) 0.5 Afraid true 0.099999994", Shown(shown));
+		Assert.Equal("level ROOM GoodEnding false RGBA(1.000, 1.000, 1.000, 0.800) 0.5 RGBA(1.000, 1.000, 1.000, 0.600) RGBA(0.000, 0.000, 0.000, 0.000) Afraid true 0.099999994", Shown(shown));
 	}
 
 	// The ambience the title menu leaves: an ambient sound outside, one inside, and the music, one track each.

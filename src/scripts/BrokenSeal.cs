@@ -141,11 +141,11 @@ public class BrokenSeal : MonoBehaviour
 			                                          sealOscilationCurve.Evaluate(Time.time) * maxAlpha[0]));
 		}
 
-		for(int i = 1; i < 2; i++)
+		for(int i = 1; i < 3; i++)
 		{
 			if(startOsc[i])
 			{
-				tempMat = sealChoronHalo.renderer.materials[i];
+				tempMat = sealChoronHalo.renderer.materials[i-1];
 				tempMat.SetColor("_TintColor",new Color(tempMat.GetColor("_TintColor").r,
 				                                          tempMat.GetColor("_TintColor").g,
 				                                          tempMat.GetColor("_TintColor").b,
