@@ -207,6 +207,18 @@ Pool.CorridorPool: poolID=1 fountain=@Fountain caustics=@Fountain invFullPool=@F
 	}
 
 	[Fact]
+	public void TheFirstWoodsMakeTheClearingsAroundKratAndHeWalksIntoTheNextOne()
+	{
+		// the reference clearings, each with its trigger; the copies go 20 apart around clearing 0 at the origin
+		const string W = "\"#SU_WOODS_CONTROLLER\".SU_WOODS_Controller";
+		string room = $"object \"#SU_WOODS_CONTROLLER\"\nadd \"#SU_WOODS_CONTROLLER\" SU_WOODS_Controller\nset {W}.roomWidth 20\nset {W}.roomHeight 20\n"
+			+ World.Each("0 1 2 3 4 5 6 7 8 9 10 11 12 13 14 15", "object R{0}\nobject T R{0}\nadd R{0}/T BoxCollider SU_WOODS_ChangeRoomsTrigger\n"
+			+ "set R{0}/T.BoxCollider.isTrigger true\nset " + W + ".roomReference[{0}] @R{0}\n");
+		string shown = World.Play(room, $"set Krat.Transform.position (0,0,-8)\nframes 2\nset Krat.Transform.position (20,0,0)\nframes 3\nprint {W}.currentRoom.type\nprint {W}.currentRoom.roomCenter\n");
+		Assert.Equal("level ROOM\n1\n(20.0, 0.0, 0.0)\n", shown);
+	}
+
+	[Fact]
 	public void TheDancersTextFollowsWhatKratDidToThem()
 	{
 		const string texts = "Default Startled One All";

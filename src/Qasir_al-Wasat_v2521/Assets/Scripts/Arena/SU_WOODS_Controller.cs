@@ -292,7 +292,9 @@ public class SU_WOODS_Controller : MonoBehaviour
     //----------------------------------------------------------------------
     private void CreateRoom(int id, int positionId)
     {
-        adjacentRooms[positionId] = new ReplicatedRoom(Instantiate(roomReference[id], GetPosition(positionId), Quaternion.identity) as GameObject, id, positionId, GetPosition(positionId));
+        GameObject copy = Instantiate(roomReference[id], GetPosition(positionId), Quaternion.identity) as GameObject;
+        copy.SetActive(true);
+        adjacentRooms[positionId] = new ReplicatedRoom(copy, id, positionId, GetPosition(positionId));
     }
 
     //----------------------------------------------------------------------
