@@ -20,11 +20,10 @@ public class PuzzleTests
 			+ World.Door("Gate", 1, "(0,2,-30)", "(0,0,0)", "R2", 0) + Gate;
 	}
 
-	[Fact]
-	public void TheDialTableSolvesOnlyOnTheRightTurnsAndOpensTheRoom()
+	// the dial table of Puzzle1 at (0,2,1), its DIALS (3 positions each, from 1) and SETTINGS (of its puzzleSetting), and the gate it opens
+	static string DialTable(string dials, string settings)
 	{
-		// turning dial 1 turns dial 2 too; the answer is 2-2-1
-		string room = World.Door("Gate", 1, "(30,2,0)", "(0,0,0)", "R2", 0) + Gate + World.Trigger("Table", "(0,2,1)", "PuzzleTable", "PuzzleTable") + World.Scene(Help + """
+		return World.Door("Gate", 1, "(30,2,0)", "(0,0,0)", "R2", 0) + Gate + World.Trigger("Table", "(0,2,1)", "PuzzleTable", "PuzzleTable") + World.Scene(Help + $"""
 DialSameRoomChanger SameRoomChanger
 DialSameRoomChanger.SameRoomChanger.targetList[0]: target=@Gate message="openDoor"
 Puzzle1
@@ -34,19 +33,40 @@ add Puzzle1 AudioSource PuzzlePopUp
 Puzzle1.GameObject: tag="PuzzlePopUp"
 Puzzle1.PuzzlePopUp: puzzleConfig.puzzleName=Puzzle1 puzzleConfig.puzzleCamera=@Hint puzzleBalloon=@Hint puzzleThough=@Hint puzzleSounds.audioPlayer=@Puzzle1
 Puzzle1.PuzzlePopUp: puzzleInstruction=file:i.txt puzzleHelp=file:i.txt puzzleComplete=file:d.txt puzzleSounds.dialRotation=["click"]
-Puzzle1.PuzzlePopUp.puzzleSetting: puzzleSolvedGraphic=@Hint isUnlocked=true graphicRotationTime=0.2 dial1.rotationUnitsD1=1 dial1.rotationUnitsD2=1
-Puzzle1.PuzzlePopUp.puzzleSetting: dial2.rotationUnitsD2=1 dial3.rotationUnitsD3=1 finalCombination.dial1=2 finalCombination.dial2=2 finalCombination.dial3=1
-""") + World.Each("1 2 3", "object D{0} Puzzle1\nadd D{0} RotaryDial\nobject M{0} D{0}\nadd M{0} MeshRenderer\nset M{0}.MeshRenderer.materials [\"a\",\"b\"]\n"
+Puzzle1.PuzzlePopUp.puzzleSetting: puzzleSolvedGraphic=@Hint isUnlocked=true graphicRotationTime=0.2 {settings}
+""") + World.Each(dials, "object D{0} Puzzle1\nadd D{0} RotaryDial\nobject M{0} D{0}\nadd M{0} MeshRenderer\nset M{0}.MeshRenderer.materials [\"a\",\"b\"]\n"
 			+ "object A{0} Puzzle1\nadd A{0} MeshRenderer\n" + World.Scene("Puzzle1.PuzzlePopUp.puzzleSetting: dial{0}.dialObject=@D{0} dial{0}.arrowLeft=@A{0} "
 			+ "dial{0}.arrowRight=@A{0} dial{0}.totalPositions=3 startCombination.dial{0}=1")) + "call Puzzle1.GameObject.SetActive true\n";
+	}
+
+	// Krat at the table opens Puzzle1, its instructions come up
+	const string OpenTable = $"set {IM}.puzzleList[0].puzzleName Puzzle1\nframes 2\nset Krat.Transform.position (0,0,3)\nframes 5\npress A\nframes 60\n";
+
+	[Fact]
+	public void TheDialTableSolvesOnlyOnTheRightTurnsAndOpensTheRoom()
+	{
+		// turning dial 1 turns dial 2 too; the answer is 2-2-1
+		string room = DialTable("1 2 3", "dial1.rotationUnitsD1=1 dial1.rotationUnitsD2=1 dial2.rotationUnitsD2=1 dial3.rotationUnitsD3=1 finalCombination.dial1=2 "
+			+ "finalCombination.dial2=2 finalCombination.dial3=1");
 		string dial = "print Puzzle1.PuzzlePopUp.puzzleSetting.dial1.targPosition\n";
 		// the instructions, a wrong turn (back: 3-3-1); Cancel puts the dials back; the table again, and the right turns
-		string shown = World.Play(room, $"set {IM}.puzzleList[0].puzzleName Puzzle1\nframes 2\nset Krat.Transform.position (0,0,3)\nframes 5\npress A\nframes 60\n"
+		string shown = World.Play(room, OpenTable
 			+ "print Hint.GUIText.enabled\npress Space\nframes 60\npress Space\nframes 10\npress S\nframes 60\n" + dial + "print Puzzle1.PuzzlePopUp.puzzleSetting.isSolved\n"
 			+ "press Escape\nframes 5\nprint Hint.Camera.enabled\n" + dial + "press A\nframes 60\npress A\nframes 60\npress A\nframes 120\nprint Hint.GUIText.text\n"
 			+ $"frames 420\nprint {IM}.puzzleList[0].isSolved\nprint Gate.Door2.isOpen\nprint Krat.KratSpriteManager.pauseControl\n",
 			new() { ["i.txt"] = "Turn the dials.", ["d.txt"] = "Solved!" });
 		Assert.Equal("level ROOM\ntrue\n3\nfalse\nfalse\n1\nSolved!\ntrue\ntrue\nfalse\n", shown);
+	}
+
+	[Fact]
+	public void ClosingAFourDialTableTakesDialFoursHintOff()
+	{
+		// turning dial 1 back turns dial 4 to its place (3): its hint goes green; Cancel puts it back to 1, and off
+		string room = DialTable("1 2 3 4", "numberOfDials=4 dial1.rotationUnitsD4=1 finalCombination.dial4=3 dial4Graphics.selectMat2=rgba(0,1,0,1)");
+		string tint = "call M4.MeshRenderer.materials[1].GetColor \"_TintColor\"\n";
+		string shown = World.Play(room, OpenTable + "press Space\nframes 60\npress Space\nframes 10\npress S\nframes 60\n" + tint + "press Escape\nframes 5\npress A\nframes 60\n"
+			+ "print Puzzle1.PuzzlePopUp.puzzleSetting.dial4.targPosition\n" + tint, new() { ["i.txt"] = "Turn the dials.", ["d.txt"] = "Solved!" });
+		Assert.Equal("level ROOM\nRGBA(0.000, 1.000, 0.000, 1.000)\n1\nRGBA(0.000, 0.000, 0.000, 0.000)\n", shown);
 	}
 
 	[Fact]

@@ -1183,6 +1183,7 @@ public class PuzzlePopUp: MonoBehaviour {
 		puzzleSetting.dial1.dialObject.GetComponentInChildren<MeshRenderer>().materials[1].SetColor("_TintColor", puzzleSetting.dial1Graphics.unselectMat2);
 		puzzleSetting.dial2.dialObject.GetComponentInChildren<MeshRenderer>().materials[1].SetColor("_TintColor", puzzleSetting.dial2Graphics.unselectMat2);
 		puzzleSetting.dial3.dialObject.GetComponentInChildren<MeshRenderer>().materials[1].SetColor("_TintColor", puzzleSetting.dial3Graphics.unselectMat2);
+		if (puzzleSetting.numberOfDials == 4) { puzzleSetting.dial4.dialObject.GetComponentInChildren<MeshRenderer>().materials[1].SetColor("_TintColor", puzzleSetting.dial4Graphics.unselectMat2); }
 		puzzleConfig.puzzleCamera.enabled = false;
 		puzzleConfig.isActive = false;
 		puzzleConfig.kratReference.SendMessage ("UnpauseControl");
