@@ -93,24 +93,28 @@ add "Alchemic Grid" AudioSource AlchemicSolution AlchemicGrid AlchemicControl
 	AlchText GUIText
 	Tank
 	Pot MeshRenderer
+		Soot MeshRenderer
+	PotOn MeshRenderer
 	Recipe AlchemicSolution
 Recipe.AlchemicSolution: E.exists=true
+Pot.MeshRenderer: material.color=rgba(0.4,0.3,0.2,1)
+PotOn.MeshRenderer: material.color=rgba(0,1,0,1)
 "Alchemic Grid".AlchemicGrid: alchemicNode=@Node playerSolution=@"Alchemic Grid" proposedSolution=@Recipe miniObjectHolder=@Holder alchemicResult=Alchemic1
 "Alchemic Grid".AlchemicGrid: alchemicSuccessBefore=file:ok.txt alchemicSuccessAfter=file:ok.txt alchemicLeaks=file:leak.txt
 "Alchemic Grid".AlchemicControl: alchemicBox=@Box alchemicGrid=@"Alchemic Grid" highLight=@HighLight thoughtBalloon=@AlchText thoughtText=@AlchText
-"Alchemic Grid".AlchemicControl: tank4Open=@Tank tank4Closed=@Tank tank5Open=@Tank tank5Closed=@Tank alchPotOff=@Pot alchPotOn=@Pot alchResult=@Pot
+"Alchemic Grid".AlchemicControl: tank4Open=@Tank tank4Closed=@Tank tank5Open=@Tank tank5Closed=@Tank alchPotOff=@Pot alchPotOn=@PotOn alchResult=@Pot
 "Alchemic Grid".AlchemicControl: audioSource=@"Alchemic Grid"
 """) + World.Each("0 1 2 3 4 5 6 7 8 9 10 11 12 13 14 15 16 17", "object P{0}\nadd P{0} MeshRenderer AlchemicPipe\nset Box.AlchemicBox.pipeList[{0}] @P{0}\n"
 			+ "set P{0}.AlchemicPipe.materialList [\"m\",\"m\",\"m\",\"m\",\"m\",\"m\"]\n") + World.Each("0 1 2 3", "set P{0}.AlchemicPipe.type StraightVertical\n")
 			+ "set P4.AlchemicPipe.type ElbowTopRight\ncall Box.GameObject.SetActive true\ncall \"Alchemic Grid\".GameObject.SetActive true\n";
 		// the straight pipes down the last column (grid 4, 9, 14, 19) leak; the elbow at 24 closes the recipe
 		string shown = World.Play(room, $"set {IM}.alchemicFlags[0].alchemicResult Alchemic1\nset {IM}.alchemicFlags[0].hasRecipe true\n"
-			+ "set Krat.Transform.position (0,0,3)\nframes 5\npress A\nframes 90\npress Space\nframes 10\n"
+			+ "set Krat.Transform.position (0,0,3)\nframes 5\ncall Soot.MeshRenderer.material.GetColor \"_TintColor\"\npress A\nframes 90\npress Space\nframes 10\n"
 			+ Keys("A LeftArrow A A LeftArrow DownArrow A A LeftArrow DownArrow DownArrow A A LeftArrow UpArrow UpArrow A Space") + "frames 90\n"
 			+ "print AlchText.GUIText.text\nprint Holder.MiniObjectHolder.objectThatImHolding\n" + Keys("Space A LeftArrow UpArrow A Space") + "frames 90\n"
 			+ "print AlchText.GUIText.text\npress Space\nframes 480\npress Space\nframes 10\nprint Holder.MiniObjectHolder.objectThatImHolding\n"
 			+ $"print {IM}.alchemicFlags[0].isSolved\nprint Krat.KratSpriteManager.pauseControl\n", new() { ["leak.txt"] = "It leaks.", ["ok.txt"] = "It works." });
-		Assert.Equal("level ROOM\nIt leaks.\nempty\nIt works.\nAlchemic1\ntrue\nfalse\n", shown);
+		Assert.Equal("level ROOM\nRGBA(0.400, 0.300, 0.200, 1.000)\nIt leaks.\nempty\nIt works.\nAlchemic1\ntrue\nfalse\n", shown);
 	}
 
 	[Fact]

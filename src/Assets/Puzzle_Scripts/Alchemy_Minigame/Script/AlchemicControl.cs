@@ -625,9 +625,9 @@ public class AlchemicControl : MonoBehaviour {
 		col = alchPotOff.renderer.material.color;
 		alchPotOff.renderer.material.color = new Color( col.r , col.g , col.b , 1);
 		for(int i=0;i <= alchPotOff.transform.childCount - 1 ; i++){
-			if(alchPotOff.transform.GetChild(i).name != "Censer" && alchPotOn.transform.GetChild(i).name != "GenericShadow")
+			if(alchPotOff.transform.GetChild(i).name != "Censer" && alchPotOff.transform.GetChild(i).name != "GenericShadow")
 			{
-				col = alchPotOn.renderer.material.color;
+				col = alchPotOff.renderer.material.color;
 				alchPotOff.transform.GetChild(i).renderer.material.SetColor("_TintColor" , new Color(col.r , col.g , col.b , 1));
 			}
 		}
