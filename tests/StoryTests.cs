@@ -121,6 +121,14 @@ Intro.INTRODUCAO: Sahir=@Sahir SahirBlob=@Blob
 	}
 
 	[Fact]
+	public void TheLevelThatHoldsTheOverLordLoadsWithoutAnError()
+	{
+		// as the title menu loads it: OnLevelWasLoaded reaches Krat's thought balloon (which stops its text) before its Start
+		string shown = Game.Play("frames 3\n", "0_0", new() { ["0_0.scene"] = World.NewGame("ROOM"), ["ROOM.scene"] = "" });
+		Assert.Equal("level 0_0\nlevel ROOM\n", shown);
+	}
+
+	[Fact]
 	public void ANewGameDeletesTheSaveAndStartsAtTheIntroNotTheSavedRoom()
 	{
 		const string Saves = "call \"RENDER MANAGER\".SaveSlotManager.Initialize\nprint \"RENDER MANAGER\".SaveSlotManager.hasSaves\n";

@@ -128,6 +128,12 @@ public class KratBalloonSpriteThought : MonoBehaviour
 		StopText();
 	}
 	
+	void Awake ()
+	{
+		text3D = GetComponentInChildren<TextMesh>();
+		dotReference = GetComponentInChildren<dotScript>();
+	}
+	
 	void Start ()
 	{
 		TranslationManager transManager = GameObject.Find("RENDER MANAGER").GetComponent<TranslationManager>();
@@ -135,8 +141,6 @@ public class KratBalloonSpriteThought : MonoBehaviour
 		volumeManager = GameObject.FindGameObjectWithTag("VolumeManager").GetComponent<VolumeManager>();
 		audioSource = GetComponentInChildren<AudioSource>();
 		balloon = GetComponentInChildren<PackedSprite>();
-		text3D = GetComponentInChildren<TextMesh>();	
-		dotReference = GetComponentInChildren<dotScript>();
 		dotReference.renderer.enabled = false;
 		
 		foreach(Thought t in thoughtList) {
