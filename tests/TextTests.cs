@@ -26,7 +26,7 @@ Merchant.NPCBalloonSpriteTalk.messageUpwardsList[0]: name="OPEN" target=@Changer
 		const string Next = "press Space\nframes 40\nscreen\n";
 		string input = "frames 5\n" + Next + Next + Next + "press Space\nframes 40\n" + World.GoTo("ROOM_B") + "frames 5\n" + World.GoTo("ROOM_A") + "frames 5\n" + Next;
 		string[] shown = World.Play(RoomA, input, new() { ["ROOM_B.scene"] = "", ["sign.txt"] = Sign }, "ROOM_A").Split('\n')
-			.Where(l => l.StartsWith("level ") || l.StartsWith("KratTalk:") || l.StartsWith("Merchant:") || l.StartsWith("Gate:")).ToArray();
+			.Where(l => l.StartsWith("level ") || l.StartsWith("KratTalk:") || l.StartsWith("Merchant:") || l.StartsWith("Gate:") || l.Contains("Exception")).ToArray();
 		Assert.Equal(new[] {
 			"level ROOM_A",
 			"KratTalk: An old sign.\\nIt reads: MERCHANT", "Merchant: ",

@@ -89,6 +89,11 @@ public class TextManager : MonoBehaviour {
 		}
 	}
 
+	// Destruido (um globalRunOnce ja lido, pelo OverLord), o objeto deixa de ser um texto para a KratAttackArea
+	void OnDestroy () {
+		gameObject.tag = "Untagged";
+	}
+
 	public bool IsRunning () {
 		return running;
 	}
