@@ -20,11 +20,10 @@ public class PuzzleTests
 			+ World.Door("Gate", 1, "(0,2,-30)", "(0,0,0)", "R2", 0) + Gate;
 	}
 
-	[Fact]
-	public void TheDialTableSolvesOnlyOnTheRightTurnsAndOpensTheRoom()
+	// the dial table of Puzzle1 at (0,2,1), its DIALS (3 positions each, from 1) and SETTINGS (of its puzzleSetting), and the gate it opens
+	static string DialTable(string dials, string settings)
 	{
-		// turning dial 1 turns dial 2 too; the answer is 2-2-1
-		string room = World.Door("Gate", 1, "(30,2,0)", "(0,0,0)", "R2", 0) + Gate + World.Trigger("Table", "(0,2,1)", "PuzzleTable", "PuzzleTable") + World.Scene(Help + """
+		return World.Door("Gate", 1, "(30,2,0)", "(0,0,0)", "R2", 0) + Gate + World.Trigger("Table", "(0,2,1)", "PuzzleTable", "PuzzleTable") + World.Scene(Help + $"""
 DialSameRoomChanger SameRoomChanger
 DialSameRoomChanger.SameRoomChanger.targetList[0]: target=@Gate message="openDoor"
 Puzzle1
@@ -34,19 +33,40 @@ add Puzzle1 AudioSource PuzzlePopUp
 Puzzle1.GameObject: tag="PuzzlePopUp"
 Puzzle1.PuzzlePopUp: puzzleConfig.puzzleName=Puzzle1 puzzleConfig.puzzleCamera=@Hint puzzleBalloon=@Hint puzzleThough=@Hint puzzleSounds.audioPlayer=@Puzzle1
 Puzzle1.PuzzlePopUp: puzzleInstruction=file:i.txt puzzleHelp=file:i.txt puzzleComplete=file:d.txt puzzleSounds.dialRotation=["click"]
-Puzzle1.PuzzlePopUp.puzzleSetting: puzzleSolvedGraphic=@Hint isUnlocked=true graphicRotationTime=0.2 dial1.rotationUnitsD1=1 dial1.rotationUnitsD2=1
-Puzzle1.PuzzlePopUp.puzzleSetting: dial2.rotationUnitsD2=1 dial3.rotationUnitsD3=1 finalCombination.dial1=2 finalCombination.dial2=2 finalCombination.dial3=1
-""") + World.Each("1 2 3", "object D{0} Puzzle1\nadd D{0} RotaryDial\nobject M{0} D{0}\nadd M{0} MeshRenderer\nset M{0}.MeshRenderer.materials [\"a\",\"b\"]\n"
+Puzzle1.PuzzlePopUp.puzzleSetting: puzzleSolvedGraphic=@Hint isUnlocked=true graphicRotationTime=0.2 {settings}
+""") + World.Each(dials, "object D{0} Puzzle1\nadd D{0} RotaryDial\nobject M{0} D{0}\nadd M{0} MeshRenderer\nset M{0}.MeshRenderer.materials [\"a\",\"b\"]\n"
 			+ "object A{0} Puzzle1\nadd A{0} MeshRenderer\n" + World.Scene("Puzzle1.PuzzlePopUp.puzzleSetting: dial{0}.dialObject=@D{0} dial{0}.arrowLeft=@A{0} "
 			+ "dial{0}.arrowRight=@A{0} dial{0}.totalPositions=3 startCombination.dial{0}=1")) + "call Puzzle1.GameObject.SetActive true\n";
+	}
+
+	// Krat at the table opens Puzzle1, its instructions come up
+	const string OpenTable = $"set {IM}.puzzleList[0].puzzleName Puzzle1\nframes 2\nset Krat.Transform.position (0,0,3)\nframes 5\npress A\nframes 60\n";
+
+	[Fact]
+	public void TheDialTableSolvesOnlyOnTheRightTurnsAndOpensTheRoom()
+	{
+		// turning dial 1 turns dial 2 too; the answer is 2-2-1
+		string room = DialTable("1 2 3", "dial1.rotationUnitsD1=1 dial1.rotationUnitsD2=1 dial2.rotationUnitsD2=1 dial3.rotationUnitsD3=1 finalCombination.dial1=2 "
+			+ "finalCombination.dial2=2 finalCombination.dial3=1");
 		string dial = "print Puzzle1.PuzzlePopUp.puzzleSetting.dial1.targPosition\n";
 		// the instructions, a wrong turn (back: 3-3-1); Cancel puts the dials back; the table again, and the right turns
-		string shown = World.Play(room, $"set {IM}.puzzleList[0].puzzleName Puzzle1\nframes 2\nset Krat.Transform.position (0,0,3)\nframes 5\npress A\nframes 60\n"
+		string shown = World.Play(room, OpenTable
 			+ "print Hint.GUIText.enabled\npress Space\nframes 60\npress Space\nframes 10\npress S\nframes 60\n" + dial + "print Puzzle1.PuzzlePopUp.puzzleSetting.isSolved\n"
 			+ "press Escape\nframes 5\nprint Hint.Camera.enabled\n" + dial + "press A\nframes 60\npress A\nframes 60\npress A\nframes 120\nprint Hint.GUIText.text\n"
 			+ $"frames 420\nprint {IM}.puzzleList[0].isSolved\nprint Gate.Door2.isOpen\nprint Krat.KratSpriteManager.pauseControl\n",
 			new() { ["i.txt"] = "Turn the dials.", ["d.txt"] = "Solved!" });
 		Assert.Equal("level ROOM\ntrue\n3\nfalse\nfalse\n1\nSolved!\ntrue\ntrue\nfalse\n", shown);
+	}
+
+	[Fact]
+	public void ClosingAFourDialTableTakesDialFoursHintOff()
+	{
+		// turning dial 1 back turns dial 4 to its place (3): its hint goes green; Cancel puts it back to 1, and off
+		string room = DialTable("1 2 3 4", "numberOfDials=4 dial1.rotationUnitsD4=1 finalCombination.dial4=3 dial4Graphics.selectMat2=rgba(0,1,0,1)");
+		string tint = "call M4.MeshRenderer.materials[1].GetColor \"_TintColor\"\n";
+		string shown = World.Play(room, OpenTable + "press Space\nframes 60\npress Space\nframes 10\npress S\nframes 60\n" + tint + "press Escape\nframes 5\npress A\nframes 60\n"
+			+ "print Puzzle1.PuzzlePopUp.puzzleSetting.dial4.targPosition\n" + tint, new() { ["i.txt"] = "Turn the dials.", ["d.txt"] = "Solved!" });
+		Assert.Equal("level ROOM\nRGBA(0.000, 1.000, 0.000, 1.000)\n1\nRGBA(0.000, 0.000, 0.000, 0.000)\n", shown);
 	}
 
 	[Fact]
@@ -73,24 +93,28 @@ add "Alchemic Grid" AudioSource AlchemicSolution AlchemicGrid AlchemicControl
 	AlchText GUIText
 	Tank
 	Pot MeshRenderer
+		Soot MeshRenderer
+	PotOn MeshRenderer
 	Recipe AlchemicSolution
 Recipe.AlchemicSolution: E.exists=true
+Pot.MeshRenderer: material.color=rgba(0.4,0.3,0.2,1)
+PotOn.MeshRenderer: material.color=rgba(0,1,0,1)
 "Alchemic Grid".AlchemicGrid: alchemicNode=@Node playerSolution=@"Alchemic Grid" proposedSolution=@Recipe miniObjectHolder=@Holder alchemicResult=Alchemic1
 "Alchemic Grid".AlchemicGrid: alchemicSuccessBefore=file:ok.txt alchemicSuccessAfter=file:ok.txt alchemicLeaks=file:leak.txt
 "Alchemic Grid".AlchemicControl: alchemicBox=@Box alchemicGrid=@"Alchemic Grid" highLight=@HighLight thoughtBalloon=@AlchText thoughtText=@AlchText
-"Alchemic Grid".AlchemicControl: tank4Open=@Tank tank4Closed=@Tank tank5Open=@Tank tank5Closed=@Tank alchPotOff=@Pot alchPotOn=@Pot alchResult=@Pot
+"Alchemic Grid".AlchemicControl: tank4Open=@Tank tank4Closed=@Tank tank5Open=@Tank tank5Closed=@Tank alchPotOff=@Pot alchPotOn=@PotOn alchResult=@Pot
 "Alchemic Grid".AlchemicControl: audioSource=@"Alchemic Grid"
 """) + World.Each("0 1 2 3 4 5 6 7 8 9 10 11 12 13 14 15 16 17", "object P{0}\nadd P{0} MeshRenderer AlchemicPipe\nset Box.AlchemicBox.pipeList[{0}] @P{0}\n"
 			+ "set P{0}.AlchemicPipe.materialList [\"m\",\"m\",\"m\",\"m\",\"m\",\"m\"]\n") + World.Each("0 1 2 3", "set P{0}.AlchemicPipe.type StraightVertical\n")
 			+ "set P4.AlchemicPipe.type ElbowTopRight\ncall Box.GameObject.SetActive true\ncall \"Alchemic Grid\".GameObject.SetActive true\n";
 		// the straight pipes down the last column (grid 4, 9, 14, 19) leak; the elbow at 24 closes the recipe
 		string shown = World.Play(room, $"set {IM}.alchemicFlags[0].alchemicResult Alchemic1\nset {IM}.alchemicFlags[0].hasRecipe true\n"
-			+ "set Krat.Transform.position (0,0,3)\nframes 5\npress A\nframes 90\npress Space\nframes 10\n"
+			+ "set Krat.Transform.position (0,0,3)\nframes 5\ncall Soot.MeshRenderer.material.GetColor \"_TintColor\"\npress A\nframes 90\npress Space\nframes 10\n"
 			+ Keys("A LeftArrow A A LeftArrow DownArrow A A LeftArrow DownArrow DownArrow A A LeftArrow UpArrow UpArrow A Space") + "frames 90\n"
 			+ "print AlchText.GUIText.text\nprint Holder.MiniObjectHolder.objectThatImHolding\n" + Keys("Space A LeftArrow UpArrow A Space") + "frames 90\n"
 			+ "print AlchText.GUIText.text\npress Space\nframes 480\npress Space\nframes 10\nprint Holder.MiniObjectHolder.objectThatImHolding\n"
 			+ $"print {IM}.alchemicFlags[0].isSolved\nprint Krat.KratSpriteManager.pauseControl\n", new() { ["leak.txt"] = "It leaks.", ["ok.txt"] = "It works." });
-		Assert.Equal("level ROOM\nIt leaks.\nempty\nIt works.\nAlchemic1\ntrue\nfalse\n", shown);
+		Assert.Equal("level ROOM\nRGBA(0.400, 0.300, 0.200, 1.000)\nIt leaks.\nempty\nIt works.\nAlchemic1\ntrue\nfalse\n", shown);
 	}
 
 	[Fact]
@@ -204,6 +228,18 @@ Pool.CorridorPool: poolID=1 fountain=@Fountain caustics=@Fountain invFullPool=@F
 		string shown = World.Play(room, "frames 2\n" + World.Each("(6,2,0) (10,2,6) (4,2,10)", "set Krat.Transform.position {0}\n" + room1) + room1
 			+ "print Krat.Transform.position\n");
 		Assert.Equal("level ROOM\n1\n2\n-1\n0\n(4.0, 2.0, 0.0)\n", shown);
+	}
+
+	[Fact]
+	public void TheFirstWoodsMakeTheClearingsAroundKratAndHeWalksIntoTheNextOne()
+	{
+		// the reference clearings, each with its trigger; the copies go 20 apart around clearing 0 at the origin
+		const string W = "\"#SU_WOODS_CONTROLLER\".SU_WOODS_Controller";
+		string room = $"object \"#SU_WOODS_CONTROLLER\"\nadd \"#SU_WOODS_CONTROLLER\" SU_WOODS_Controller\nset {W}.roomWidth 20\nset {W}.roomHeight 20\n"
+			+ World.Each("0 1 2 3 4 5 6 7 8 9 10 11 12 13 14 15", "object R{0}\nobject T R{0}\nadd R{0}/T BoxCollider SU_WOODS_ChangeRoomsTrigger\n"
+			+ "set R{0}/T.BoxCollider.isTrigger true\nset " + W + ".roomReference[{0}] @R{0}\n");
+		string shown = World.Play(room, $"set Krat.Transform.position (0,0,-8)\nframes 2\nset Krat.Transform.position (20,0,0)\nframes 3\nprint {W}.currentRoom.type\nprint {W}.currentRoom.roomCenter\n");
+		Assert.Equal("level ROOM\n1\n(20.0, 0.0, 0.0)\n", shown);
 	}
 
 	[Fact]
