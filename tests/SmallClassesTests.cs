@@ -35,6 +35,22 @@ print TalkDot.MeshRenderer.enabled
 		Assert.Equal("level ROOM\nfalse\ntrue\n", shown);
 	}
 
+	// A statue's blade (CustomAttackAlvo3) strikes on its parent's attack animation: the first one away from Krat, the second one over him.
+	[Fact]
+	public void AStatuesBladeStrikesAgainEachTimeItsAttackPlays()
+	{
+		string shown = World.Play(World.Scene("""
+Statue PackedSprite
+	Blade BoxCollider CustomAttackAlvo3
+Statue.Transform: position=(0,2,50)
+Statue.PackedSprite: animations[0].name="Attack Front" animations[0].frameCount=10
+Blade.BoxCollider: isTrigger=true
+Blade.CustomAttackAlvo3: delay=0.1 duration=0.5
+"""), "frames 5\ncall Statue.PackedSprite.DoAnim \"Attack Front\"\nframes 60\nprint Krat.KratSpriteManager.morto\nset Statue.Transform.position (0,2,0)\n"
+			+ "call Statue.PackedSprite.DoAnim \"Attack Front\"\nframes 20\nprint Krat.KratSpriteManager.morto\n");
+		Assert.Equal("level ROOM\nfalse\ntrue\n", shown);
+	}
+
 	[Fact]
 	public void DeletingTheLastSaveTurnsContinueOff()
 	{

@@ -46,6 +46,7 @@ public class CustomAttackAlvo3 : MonoBehaviour
 		else
 		{
 			attacking = false;
+			clockingTime = false;
 		}
 	}
 	
