@@ -59,6 +59,17 @@ Thought.KratBalloonSpriteThought: thoughtList[1].name="CHAPEL" thoughtList[1].tx
 			"Thought: Incense...", "Thought:  " }, Only(shown, "level", "Thought"));
 	}
 
+	// A blank line in a thought's text is passed over: the lines after it are thought too.
+	[Fact]
+	public void ABlankLineInAThoughtLeavesTheLinesAfterIt()
+	{
+		string shown = World.Play("", World.Scene("""
+Thought.KratBalloonSpriteThought: thoughtList[0].name="HALL" thoughtList[0].txt=file:hall.txt thoughtList[0].enable=true
+""") + "frames 5\ncall Thought.KratBalloonSpriteThought.M_Pense \"HALL\"\nframes 40\nscreen\nframes 60\nscreen\n",
+			new() { ["hall.txt"] = "@ 1000 1\nA dusty hall.\n\nStill nobody.\n" });
+		Assert.Equal(new[] { "Thought: A dusty hall.", "Thought: Still nobody." }, Only(shown, "Thought"));
+	}
+
 	// In A2_R9b a letter's lines check the twin riddles (OverLordMessenger -> OverLord) and pop up the journal (MObjectsInGame), paused,
 	// on the south riddle; Right: the menu (its status page has the note); Options (MOptionsInGame): Right raises the room light (a
 	// RenderSettingsManager); Resume; Quit: the title, without the OverLord.

@@ -36,7 +36,7 @@ public class KratBalloonSpriteThought : MonoBehaviour
 
 
 		public void ExtractTought(){
-			string[] wordFragment = txt.ToString().Split("\n".ToCharArray());			
+			string[] wordFragment = txt.ToString().Split("\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);			
 			string[] tokens;
 			
 			SingularThought tough =  new SingularThought();
