@@ -51,6 +51,19 @@ Blade.CustomAttackAlvo3: delay=0.1 duration=0.5
 		Assert.Equal("level ROOM\nfalse\ntrue\n", shown);
 	}
 
+	// A mover (CurveMovement, on x) and a flickering light (FlickerLightCurve) whose curves of two keys last 4 s: both go to the curve's end.
+	[Fact]
+	public void TheCurveMoverAndTheFlickeringLightPlayTheirCurvesToTheEnd()
+	{
+		string shown = Game.Play(World.Scene("""
+Mover CurveMovement
+Mover.CurveMovement.xAxis: finalMovementPosition=10 movementCurve.keys[1].time=4 movementCurve.keys[1].value=1
+Lamp Light FlickerLightCurve
+Lamp.FlickerLightCurve: initialIntensity=1 finalIntensity=3 playOnStart=true lightCurve.keys[1].time=4 lightCurve.keys[1].value=1
+""") + "frames 300\nprint Mover.Transform.localPosition\nprint Lamp.Light.intensity\n");
+		Assert.Equal("(10.0, 0.0, 0.0)\n3\n", shown);
+	}
+
 	[Fact]
 	public void DeletingTheLastSaveTurnsContinueOff()
 	{

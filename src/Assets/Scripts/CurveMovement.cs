@@ -44,7 +44,7 @@ public class CurveMovement : MonoBehaviour {
 			
 			if(!loop)
 			{
-				while(currPercentage < movementCurve.length)
+				while(movementCurve.length > 0 && currPercentage < movementCurve[movementCurve.length - 1].time)
 				{
 					currPercentage = Time.time - startTime;
 					tempX = movementCurve.Evaluate(currPercentage) * (finalMovementPosition - initialMovementPosition);	
@@ -81,7 +81,7 @@ public class CurveMovement : MonoBehaviour {
 			
 			if(!loop)
 			{
-				while(currPercentage < movementCurve.length)
+				while(movementCurve.length > 0 && currPercentage < movementCurve[movementCurve.length - 1].time)
 				{
 					currPercentage = Time.time - startTime;
 					tempY = movementCurve.Evaluate(currPercentage) * (finalMovementPosition - initialMovementPosition);	
@@ -118,7 +118,7 @@ public class CurveMovement : MonoBehaviour {
 			
 			if(!loop)
 			{
-				while(currPercentage < movementCurve.length)
+				while(movementCurve.length > 0 && currPercentage < movementCurve[movementCurve.length - 1].time)
 				{
 					currPercentage = Time.time - startTime;
 					tempZ = movementCurve.Evaluate(currPercentage) * (finalMovementPosition - initialMovementPosition);	

@@ -35,7 +35,7 @@ public class FlickerLightCurve : MonoBehaviour {
 
 		if(!loop)
 		{
-			while(currPercentage < lightCurve.length)
+			while(lightCurve.length > 0 && currPercentage < lightCurve[lightCurve.length - 1].time)
 			{
 				currPercentage = Time.realtimeSinceStartup - startTime;
 

@@ -25,6 +25,9 @@ namespace UnityEngine
 
 		public int length { get { return keys.Count; } }
 
+		// The key at index, as curve[index] in Unity.
+		public Keyframe this[int index] { get { return keys[index]; } }
+
 		// The value at time, straight lines between keys; before the first key its value, after the last key its value.
 		public float Evaluate(float time)
 		{

@@ -4,7 +4,7 @@ using System;
 namespace UnityEngine
 {
 	[Serializable]
-	internal class Keyframe
+	public class Keyframe
 	{
 		public float time;
 		public float value;
