@@ -64,6 +64,15 @@ Lamp.FlickerLightCurve: initialIntensity=1 finalIntensity=3 playOnStart=true lig
 		Assert.Equal("(10.0, 0.0, 0.0)\n3\n", shown);
 	}
 
+	// A swaying object (SenoidMovement, on x) at 0.5 turns a second swings by its radius around where it started.
+	[Fact]
+	public void TheSwayingObjectSwingsByItsRadiusAroundWhereItStarted()
+	{
+		string shown = Game.Play("object Buoy\nset Buoy.Transform.position (2,0,0)\nadd Buoy SenoidMovement\nset Buoy.SenoidMovement.xMovement true\n"
+			+ "frames 30\nprint Buoy.Transform.position\nframes 60\nprint Buoy.Transform.position\n");
+		Assert.Equal("(3.0, 0.0, 0.0)\n(1.0, 0.0, 0.0)\n", shown);
+	}
+
 	[Fact]
 	public void DeletingTheLastSaveTurnsContinueOff()
 	{

@@ -8,6 +8,7 @@ public class SenoidMovement : MonoBehaviour
 	public float period = 0.5f;
     public float sine;
     private float tempX, tempY, tempZ;
+    private Vector3 origin;
 
     //for deciding which way it should move
     public bool xMovement;
@@ -20,6 +21,7 @@ public class SenoidMovement : MonoBehaviour
         tempX = transform.position.x;
         tempY = transform.position.y;
         tempZ = transform.position.z;
+        origin = transform.position;
     }
 	
 	// Update is called once per frame
@@ -36,15 +38,15 @@ public class SenoidMovement : MonoBehaviour
 
         if (xMovement)
         {
-            tempX = transform.position.x + sine*movementRadius;
+            tempX = origin.x + sine*movementRadius;
         }
         if (yMovement)
         {
-            tempY = transform.position.y + sine * movementRadius;
+            tempY = origin.y + sine * movementRadius;
         }
         if (zMovement)
         {
-            tempZ = transform.position.z + sine * movementRadius;
+            tempZ = origin.z + sine * movementRadius;
         }
 
         transform.position = new Vector3(tempX, tempY, tempZ);
