@@ -91,6 +91,19 @@ CameraSet.CameraController: enabled=true cameraList=[@Caps] AffectedCamera=@Caps
 		Assert.Equal("level ROOM\n(6.8, 2.0, 0.0)\nPatrol\n39.999\n(3.4, 2.0, 0.0)\nHUH1\n20.08425\n", shown);
 	}
 
+	// The camera of stealth (CameraController) when Krat stops: its blur eases back to idle, up after sneaking, down after running.
+	[Fact]
+	public void WhenKratStopsTheCamerasBlurEasesBackToIdle()
+	{
+		string camera = World.Scene("""
+add Caps Vignetting Fisheye
+CameraSet.CameraController: enabled=true cameraList=[@Caps] AffectedCamera=@Caps FisheyeCamera=@Caps kratSpriteManagerReference=@Krat characterMotorReference=@Krat
+""");
+		const string Stop = "frames 60\nrelease S LeftArrow\nframes 2\nprint Caps.Vignetting.blur\nframes 60\nprint Caps.Vignetting.blur\n";
+		string shown = Play("(9,2,0)", camera + "hold S LeftArrow\n" + Stop + "hold LeftArrow\n" + Stop);
+		Assert.Equal("level ROOM\n0.31\n0.51\n0.9030938\n0.51\n", shown);
+	}
+
 	[Fact]
 	public void KratsSneakingActionPoisonsTheGuardBeforeTheLeverBesideHim()
 	{

@@ -176,17 +176,17 @@ public class CameraController : MonoBehaviour {
 
 			if (vignetting.intensity > (idleVignetteIntensity+.01f))
                     vignetting.intensity = (vignetting.intensity * .995f);
-                else
+                else if (vignetting.intensity > idleVignetteIntensity)
                     vignetting.intensity = (idleVignetteIntensity+.01f);
 
 			if (vignetting.blur > (idleVignetteBlur+.01f))
                     vignetting.blur = (vignetting.blur * .975f);
-                else
+                else if (vignetting.blur > idleVignetteBlur)
                     vignetting.blur = (idleVignetteBlur+.01f);
 
 			if (vignetting.blurSpread > (idleVignetteSpread+.01f))
                     vignetting.blurSpread = (vignetting.blurSpread * .95f);
-                else
+                else if (vignetting.blurSpread > idleVignetteSpread)
                     vignetting.blurSpread = (idleVignetteSpread+.01f);
 
 			if (fisheye.strengthX < (idleFisheyeStrength-.01f)) {
@@ -197,17 +197,17 @@ public class CameraController : MonoBehaviour {
 
 			if (vignetting.intensity < (idleVignetteIntensity-.1f))
                     vignetting.intensity = (vignetting.intensity + .2f);
-                else
+                else if (vignetting.intensity < idleVignetteIntensity)
                     vignetting.intensity = (idleVignetteIntensity-.1f);
 
 			if (vignetting.blur < (idleVignetteBlur-.05f))
                     vignetting.blur = (vignetting.blur + .1f);
-                else
+                else if (vignetting.blur < idleVignetteBlur)
                     vignetting.blur = (idleVignetteBlur-.05f);
 
 			if (vignetting.blurSpread < (idleVignetteSpread-.05f))
                     vignetting.blurSpread = (vignetting.blurSpread + .1f);
-                else
+                else if (vignetting.blurSpread < idleVignetteSpread)
                     vignetting.blurSpread = (idleVignetteSpread-.05f);
 
 
