@@ -256,17 +256,17 @@ public class CameraController : MonoBehaviour {
                     fisheye.strengthY = (fisheye.strengthY - (fisheyeSpeedOut * Mathf.Abs(runFisheyeStrength - fisheye.strengthY) * Time.deltaTime));
                 }
 
-			if (currCameraField > (idleCameraField+.001f)) {
-                    currCameraField = currCameraField - (cameraFieldSpeedOut * Mathf.Abs(idleCameraField - currCameraField) * Time.deltaTime);
+			if (currCameraField > (runCameraField+.001f)) {
+                    currCameraField = currCameraField - (cameraFieldSpeedOut * Mathf.Abs(runCameraField - currCameraField) * Time.deltaTime);
                 }
                 else
-                    currCameraField = idleCameraField;
+                    currCameraField = runCameraField;
 
-			if (currCameraSize > (idleCameraSize+.001f)) {
-                    currCameraSize = currCameraSize - (cameraSizeSpeedOut * Mathf.Abs(idleCameraSize - currCameraSize)  * Time.deltaTime);
+			if (currCameraSize > (runCameraSize+.001f)) {
+                    currCameraSize = currCameraSize - (cameraSizeSpeedOut * Mathf.Abs(runCameraSize - currCameraSize)  * Time.deltaTime);
                 }
                 else
-                    currCameraSize = idleCameraSize;
+                    currCameraSize = runCameraSize;
 
             yield return new WaitForSeconds (.1f);
 		}
