@@ -160,7 +160,7 @@ public class KratSpriteManager : MonoBehaviour {
             case Facing.Down:
                 if ((cInput.GetAxis("Vertical") < 0 && !pauseControl) || animateCustom > 0)
                 {
-                    if (isStealth || animateCustom == 1)
+                    if ((isStealth && animateCustom != 2) || animateCustom == 1)
                     {
                         GetComponent<CharacterMotor>().canControl = true;
                         nivelDeSujeira.DoTheAnimation("Walk Front");
@@ -186,7 +186,7 @@ public class KratSpriteManager : MonoBehaviour {
             case Facing.Left:
                 if ((cInput.GetAxis("Horizontal") < 0 && !pauseControl) || animateCustom > 0)
                 {
-                    if (isStealth || animateCustom == 1)
+                    if ((isStealth && animateCustom != 2) || animateCustom == 1)
                     {
                         GetComponent<CharacterMotor>().canControl = true;
                         nivelDeSujeira.DoTheAnimation("Walk Side");
@@ -212,7 +212,7 @@ public class KratSpriteManager : MonoBehaviour {
             case Facing.Right:
                 if ((cInput.GetAxis("Horizontal") > 0 && !pauseControl) || animateCustom > 0)
                 {
-                    if (isStealth || animateCustom == 1)
+                    if ((isStealth && animateCustom != 2) || animateCustom == 1)
                     {
                         GetComponent<CharacterMotor>().canControl = true;
                         nivelDeSujeira.DoTheAnimation("Walk Side");
@@ -238,7 +238,7 @@ public class KratSpriteManager : MonoBehaviour {
             case Facing.Top:
                 if ((cInput.GetAxis("Vertical") > 0 && !pauseControl) || animateCustom > 0)
                 {
-                    if (isStealth || animateCustom == 1)
+                    if ((isStealth && animateCustom != 2) || animateCustom == 1)
                     {
                         GetComponent<CharacterMotor>().canControl = true;
                         nivelDeSujeira.DoTheAnimation("Walk Back");
