@@ -114,6 +114,8 @@ public class Sahir : MonoBehaviour {
 		GetComponent<PackedSprite>().DoAnim("SmokeOut");
 		if(useNewParticleSystem)
 			breathSystem.Play();	
+		else
+			breathSmoke.emit = true;
 		pipeSmoke.transform.localPosition =  new Vector3(-3.8f, 0.5f, 1.65f);
 		SetPipeSmokePosition("PipeOut");
 		pipeSystem.enableEmission = false;
