@@ -248,7 +248,7 @@ public class Sahir : MonoBehaviour {
 	IEnumerator TranslateShadow()
 	{
 		yield return new WaitForSeconds(0.8f);
-		while(Vector3.Distance(sahirShadow.transform.localPosition, sahirShadowPosition) > 0.01f)
+		while(Vector3.Distance(sahirShadow.transform.localPosition, new Vector3(sahirShadowPosition.x, sahirShadow.transform.localPosition.y, sahirShadowPosition.z)) > 0.01f)
 		{
 			
 			sahirShadow.transform.localPosition =  new Vector3 (Mathf.Lerp(sahirShadow.transform.localPosition.x, sahirShadowPosition.x ,
