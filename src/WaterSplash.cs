@@ -34,7 +34,7 @@ public class WaterSplash : MonoBehaviour {
         {
             currentAnimation = spriteReference.GetCurAnim();
 
-            if (lastAnimationName != currentAnimation.name)
+            if (lastAnimationName != currentAnimation.name || lastFrame != currentAnimation.GetCurPosition())
             {
                 lastFrame = -1;
             }
