@@ -31,11 +31,11 @@ public class ExponentialMovement : MonoBehaviour {
 		x = x + (stepSpeed * Time.deltaTime);
 
 		if(xMovement) 
-			tempX = this.transform.position.x + exponential * stepSpeed;
+			tempX = this.transform.position.x + exponential * stepSpeed * Time.deltaTime;
 		if(yMovement)
-			tempY = this.transform.position.y + exponential * stepSpeed;
+			tempY = this.transform.position.y + exponential * stepSpeed * Time.deltaTime;
 		if(zMovement)
-			tempZ = this.transform.position.z + exponential * stepSpeed;
+			tempZ = this.transform.position.z + exponential * stepSpeed * Time.deltaTime;
 		
 		this.transform.position = new Vector3(tempX, tempY, tempZ);
 	}
