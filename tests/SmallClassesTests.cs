@@ -35,6 +35,44 @@ print TalkDot.MeshRenderer.enabled
 		Assert.Equal("level ROOM\nfalse\ntrue\n", shown);
 	}
 
+	// A statue's blade (CustomAttackAlvo3) strikes on its parent's attack animation: the first one away from Krat, the second one over him.
+	[Fact]
+	public void AStatuesBladeStrikesAgainEachTimeItsAttackPlays()
+	{
+		string shown = World.Play(World.Scene("""
+Statue PackedSprite
+	Blade BoxCollider CustomAttackAlvo3
+Statue.Transform: position=(0,2,50)
+Statue.PackedSprite: animations[0].name="Attack Front" animations[0].frameCount=10
+Blade.BoxCollider: isTrigger=true
+Blade.CustomAttackAlvo3: delay=0.1 duration=0.5
+"""), "frames 5\ncall Statue.PackedSprite.DoAnim \"Attack Front\"\nframes 60\nprint Krat.KratSpriteManager.morto\nset Statue.Transform.position (0,2,0)\n"
+			+ "call Statue.PackedSprite.DoAnim \"Attack Front\"\nframes 20\nprint Krat.KratSpriteManager.morto\n");
+		Assert.Equal("level ROOM\nfalse\ntrue\n", shown);
+	}
+
+	// A mover (CurveMovement, on x) and a flickering light (FlickerLightCurve) whose curves of two keys last 4 s: both go to the curve's end.
+	[Fact]
+	public void TheCurveMoverAndTheFlickeringLightPlayTheirCurvesToTheEnd()
+	{
+		string shown = Game.Play(World.Scene("""
+Mover CurveMovement
+Mover.CurveMovement.xAxis: finalMovementPosition=10 movementCurve.keys[1].time=4 movementCurve.keys[1].value=1
+Lamp Light FlickerLightCurve
+Lamp.FlickerLightCurve: initialIntensity=1 finalIntensity=3 playOnStart=true lightCurve.keys[1].time=4 lightCurve.keys[1].value=1
+""") + "frames 300\nprint Mover.Transform.localPosition\nprint Lamp.Light.intensity\n");
+		Assert.Equal("(10.0, 0.0, 0.0)\n3\n", shown);
+	}
+
+	// A swaying object (SenoidMovement, on x) at 0.5 turns a second swings by its radius around where it started.
+	[Fact]
+	public void TheSwayingObjectSwingsByItsRadiusAroundWhereItStarted()
+	{
+		string shown = Game.Play("object Buoy\nset Buoy.Transform.position (2,0,0)\nadd Buoy SenoidMovement\nset Buoy.SenoidMovement.xMovement true\n"
+			+ "frames 30\nprint Buoy.Transform.position\nframes 60\nprint Buoy.Transform.position\n");
+		Assert.Equal("(3.0, 0.0, 0.0)\n(1.0, 0.0, 0.0)\n", shown);
+	}
+
 	[Fact]
 	public void DeletingTheLastSaveTurnsContinueOff()
 	{

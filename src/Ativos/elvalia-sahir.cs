@@ -114,6 +114,8 @@ public class Sahir : MonoBehaviour {
 		GetComponent<PackedSprite>().DoAnim("SmokeOut");
 		if(useNewParticleSystem)
 			breathSystem.Play();	
+		else
+			breathSmoke.emit = true;
 		pipeSmoke.transform.localPosition =  new Vector3(-3.8f, 0.5f, 1.65f);
 		SetPipeSmokePosition("PipeOut");
 		pipeSystem.enableEmission = false;
@@ -246,7 +248,7 @@ public class Sahir : MonoBehaviour {
 	IEnumerator TranslateShadow()
 	{
 		yield return new WaitForSeconds(0.8f);
-		while(Vector3.Distance(sahirShadow.transform.localPosition, sahirShadowPosition) > 0.01f)
+		while(Vector3.Distance(sahirShadow.transform.localPosition, new Vector3(sahirShadowPosition.x, sahirShadow.transform.localPosition.y, sahirShadowPosition.z)) > 0.01f)
 		{
 			
 			sahirShadow.transform.localPosition =  new Vector3 (Mathf.Lerp(sahirShadow.transform.localPosition.x, sahirShadowPosition.x ,
