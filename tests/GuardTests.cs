@@ -66,10 +66,21 @@ add {name} CharacterController CharacterMotor BoxCollider AudioSource PackedSpri
 	[Fact]
 	public void ACivilianFleesADirtyKrat()
 	{
+		// he is afraid once out of his range (15) of where he met Krat
 		string state = "print Omar.Guard.currentState\n";
 		string shown = Play(Guard("Omar", "(0,2,6)", "isCivilian=true " + Sees), "frames 60\nset Krat.KratSpriteManager.currDirt 100\nframes 20\n" + state + "frames 40\n" + state
-			+ "print Omar.Transform.position\nframes 300\n" + state);
-		Assert.EndsWith("level ROOM\nHey\nPursuit\n(0.0, 2.0, 10.7)\nAfraid\n", shown);
+			+ "print Omar.Transform.position\nframes 60\n" + state + "print Omar.Transform.position\n");
+		Assert.EndsWith("level ROOM\nHey\nPursuit\n(0.0, 2.0, 10.7)\nAfraid\n(0.0, 2.0, 15.1)\n", shown);
+	}
+
+	[Fact]
+	public void AGuardInPursuitWhoLosesSightOfKratSearchesWhereHeLastSawHim()
+	{
+		// Krat clean again is out of range
+		string state = "print Ali.Guard.currentState\n";
+		string shown = Play(Guard("Ali", "(0,2,8)", Sees), "frames 70\nset Krat.KratSpriteManager.currDirt 100\nframes 45\n" + state
+			+ "set Krat.KratSpriteManager.currDirt 0\nframes 2\n" + state);
+		Assert.EndsWith("level ROOM\nPursuit\nSearch\n", shown);
 	}
 
 	[Fact]

@@ -458,36 +458,36 @@ public class Guard : MonoBehaviour
 						
 					}
 				}
-			}
-			else
-			{
-				isSeeing = false;
-				if (mainClass.isCivilian)
-				{
-					if (mainClass.currentState == States.Pursuit  )
-					{
-						if (!(isInRangeCivilian(mainClass.civilianRunBlindDistance) ||  isInRange(mainClass.civilianRunSeeingModulator)))
-						{
-							mainClass.isPatroling = false;
-							mainClass.hearing.Huh1StartTime = Time.time;
-							mainClass.currentState = States.Afraid;
-							GameObject.Find("OverLord").SendMessage("M_GuardSawKrat");
-							isSeeing = false;
-
-						}
-					}
-				}
 				else
 				{
-					if (mainClass.currentState == States.Pursuit)
-					{
-						mainClass.hearing.soundOrigin = new Vector3(kratAsTarget.transform.position.x, kratAsTarget.transform.position.y, kratAsTarget.transform.position.z);
-						mainClass.patrol.currContactDistance = 3;
-						mainClass.currentState = States.Search;
-						mainClass.vision.PursuitStartTime = Time.time;
-					}
-
 					isSeeing = false;
+					if (mainClass.isCivilian)
+					{
+						if (mainClass.currentState == States.Pursuit  )
+						{
+							if (!(isInRangeCivilian(mainClass.civilianRunBlindDistance) ||  isInRange(mainClass.civilianRunSeeingModulator)))
+							{
+								mainClass.isPatroling = false;
+								mainClass.hearing.Huh1StartTime = Time.time;
+								mainClass.currentState = States.Afraid;
+								GameObject.Find("OverLord").SendMessage("M_GuardSawKrat");
+								isSeeing = false;
+
+							}
+						}
+					}
+					else
+					{
+						if (mainClass.currentState == States.Pursuit)
+						{
+							mainClass.hearing.soundOrigin = new Vector3(kratAsTarget.transform.position.x, kratAsTarget.transform.position.y, kratAsTarget.transform.position.z);
+							mainClass.patrol.currContactDistance = 3;
+							mainClass.currentState = States.Search;
+							mainClass.vision.PursuitStartTime = Time.time;
+						}
+
+						isSeeing = false;
+					}
 				}
 			}
 		}
