@@ -54,6 +54,19 @@ add {name} CharacterController CharacterMotor BoxCollider AudioSource PackedSpri
 	}
 
 	[Fact]
+	public void AGuardWalksOnFromAPatrolPointThatNoListOfActionsIsNamedFor()
+	{
+		// he waits 1 s at his post, walks to the point "walk" and back
+		string room = Guard("Ali", "(0,2,8)", Deaf) + World.Scene("""
+Walk
+Walk.Transform: position=(6,2,8)
+Ali.Guard.patrol: patrolRoutines[0].patrolPoints[1].name="walk" patrolRoutines[0].patrolPoints[1].transform=@Walk PredefinedActions[0].actions[0].seconds=1
+""");
+		string shown = Play(room, "frames 120\nprint Ali.Transform.position\nframes 60\nprint Ali.Transform.position\n");
+		Assert.EndsWith("level ROOM\n(5.6, 2.0, 8.0)\n(0.4, 2.0, 8.0)\n", shown);
+	}
+
+	[Fact]
 	public void AGuardHearsKratsNoiseAndSearchesWhereItCameFrom()
 	{
 		// Krat's noise reaches 10 (the radius of KratPureSound); his tear is heard while its sound lasts

@@ -185,7 +185,7 @@ public class Guard : MonoBehaviour
 				}
 			}
 
-			return null;
+			return retVal;
 		}
 
 
