@@ -154,5 +154,6 @@ InstructionPuzzles.TutorialManager: tutorialAnimator=@InstructionPuzzles.Animato
 	public void AContinuedGameShowsNoTutorialPrompt()
 	{
 		Assert.Equal("level 0_INTRO_1\nregistering pop up\n", Tutorial(false, "object Lesson\nadd Lesson TutorialStealth\n"));
+		Assert.Equal("level 0_INTRO_1\nregistering pop up\n", Tutorial(false, World.Trigger("Lesson", "(0,0,-2)", "TutorialAction TutorialStealth")));
 	}
 }

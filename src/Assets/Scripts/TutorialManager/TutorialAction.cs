@@ -23,7 +23,7 @@ public class TutorialAction : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other)
     {
-        if (other.tag == "KratAttackArea")
+        if (other.tag == "KratAttackArea" && enabled)
         {
             tutMan.InitialAction();
         }
