@@ -186,6 +186,15 @@ Cutscene.INTRODUCAO: Sahir=@Sahir SahirBlob=@Blob Sahir2=@Sahir SahirBlob2=@Blob
 	}
 
 	[Fact]
+	public void AnObjectKeptThroughLevelLoadsGoesOnceKratWalksIntoIt()
+	{
+		string keep = "print Keep.GameObject.activeSelf\n";
+		string shown = World.Play(World.Trigger("Keep", "(6,2,0)", "DontDestroyOnLoad"), "frames 5\n" + World.GoTo("ROOM2") + "frames 5\n" + keep
+			+ "set Krat.Transform.position (6,2,0)\nframes 5\n" + keep, new() { ["ROOM2.scene"] = "" });
+		Assert.Equal("level ROOM\nlevel ROOM2\ntrue\nerror: unknown object Keep\n", shown);
+	}
+
+	[Fact]
 	public void TheOryxEyeSetsOffTheRoomsChangersOnlyWhenKratIsDirty()
 	{
 		// the eye tells the SameRoomChanger, which tells a ChildrenMensager's children: a delayer, a layer changer, the OverLord's messenger

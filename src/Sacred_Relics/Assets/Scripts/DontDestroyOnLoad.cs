@@ -14,7 +14,7 @@ public class DontDestroyOnLoad : MonoBehaviour {
 	{
 		if (other.tag == "Player") 
 		{
-			Destroy(this);
+			Destroy(gameObject);
 		}
 	}
 }
