@@ -66,14 +66,25 @@ Ali.Guard.patrol: patrolRoutines[0].patrolPoints[1].name="walk" patrolRoutines[0
 		Assert.EndsWith("level ROOM\n(5.6, 2.0, 8.0)\n(0.4, 2.0, 8.0)\n", shown);
 	}
 
+	// Krat's noise reaches 10 (the radius of KratPureSound); he tears Ali below him, and his tear is heard while its sound lasts
+	const string Tear = "set KratPureSound.EmittedSound.startRadius 10\nset Area.AudioSource.clip \"tear\"\nset Area.AudioSource.clip.length 2\nframes 90\npress A\nframes 10\n";
+
 	[Fact]
 	public void AGuardHearsKratsNoiseAndSearchesWhereItCameFrom()
 	{
-		// Krat's noise reaches 10 (the radius of KratPureSound); his tear is heard while its sound lasts
 		string state = "print Bob.Guard.currentState\n";
-		string shown = Play(Guard("Ali", "(0,2,-2)", Deaf) + Guard("Bob", "(8,2,-2)"), "set KratPureSound.EmittedSound.startRadius 10\nset Area.AudioSource.clip \"tear\"\n"
-			+ "set Area.AudioSource.clip.length 2\nframes 90\npress A\nframes 10\n" + state + "frames 30\n" + state + "frames 45\n" + state + "frames 35\n" + state + "print Bob.Transform.position\n");
+		string shown = Play(Guard("Ali", "(0,2,-2)", Deaf) + Guard("Bob", "(8,2,-2)"), Tear + state + "frames 30\n" + state + "frames 45\n" + state + "frames 35\n" + state + "print Bob.Transform.position\n");
 		Assert.EndsWith("level ROOM\nPatrol\nAll dead: 1\nJackal dead: 0\nHUH1\nSearch\nCheckLados\n(2.7, 2.0, -0.7)\n", shown);
+	}
+
+	[Fact]
+	public void AGuardWhoBumpsIntoKratAsHeSearchesStrikesAfterHisBlindDelayLessTheShareOfTheSearchDone()
+	{
+		// Bob bumps into Krat (4 away) 5% into his search: 0.38 s of delay, 0.4 s of anticipation, then his attack area is on
+		string area = "print BobArea.GuardAttackArea.isActive\n";
+		string shown = Play(World.Trigger("BobArea", "(0,2,9)", "GuardAttackArea") + Guard("Ali", "(0,2,-2)", Deaf)
+			+ Guard("Bob", "(8,2,-2)", "attack.bumpDistance=4 attack.cubeAttackArea=@BobArea"), Tear + "frames 88\nprint Bob.Guard.currentState\nframes 32\n" + area + "frames 20\n" + area);
+		Assert.EndsWith("level ROOM\nAll dead: 1\nJackal dead: 0\nAttack\nfalse\ntrue\n", shown);
 	}
 
 	[Fact]

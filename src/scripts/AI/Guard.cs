@@ -769,7 +769,7 @@ public class Guard : MonoBehaviour
 		public IEnumerator doAttack(float startDelay, float anticipation, float duration, float recovery)
 		{
 			mainClass.GetComponent<GuardSpriteManager>().doAnimation("idle");
-			yield return new WaitForSeconds(startDelay * (100f - mainClass.hearing.atenuatorPercentage * 100f) / 100f);
+			yield return new WaitForSeconds(startDelay * (100f - mainClass.hearing.atenuatorPercentage) / 100f);
 			mainClass.GetComponent<GuardSpriteManager>().doAnimation("attack");
 			yield return new WaitForSeconds(anticipation);
 			cubeAttackArea.GetComponent<GuardAttackArea>().isActive = true;
