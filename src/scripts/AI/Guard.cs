@@ -1373,7 +1373,7 @@ public class Guard : MonoBehaviour
 			GameObject.Find("OverLord").SendMessage("M_PoisonGuard", gameObject);
 		}
 
-		GameObject.Find("GuardAttackArea").GetComponent<GuardAttackArea>().isActive = false;
+		attack.cubeAttackArea.GetComponent<GuardAttackArea>().isActive = false;
 		if (currentState != States.Die)
 		{
 			if (keyThatImHolding)
