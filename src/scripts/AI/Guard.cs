@@ -1317,6 +1317,7 @@ public class Guard : MonoBehaviour
 						isPatroling = false;
 						currentState = States.Search;
 						vision.PursuitStartTime = Time.time;
+						hearing.searchStartTime = Time.time;
 					}
 				}
 			}
