@@ -415,8 +415,7 @@ public class Guard : MonoBehaviour
 						                                               mainClass.attack.attackDuration,
 						                                               mainClass.attack.recoveryDuration));
 				}
-
-				if((Time.time - PursuitStartTime) > PursuitMaxTime )
+				else if((Time.time - PursuitStartTime) > PursuitMaxTime )
 				{
 					
 					mainClass.currentState = Guard.States.CheckLados;
