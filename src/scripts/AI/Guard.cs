@@ -616,7 +616,7 @@ public class Guard : MonoBehaviour
 
 		public void OnDrawGizmos()
 		{
-			if (this.kratAsTarget != null)
+			if (this.kratAsTarget != null && mainClass != null)
 			{
 				this.drawSightLine(Color.green, Color.red);
 			}
