@@ -43,7 +43,7 @@ public class Changer : MonoBehaviour {
 
 		//apply changes presented on our own messages structure
 		if(roomMessages.messageList == null){
-			roomMessages.messageList = messages.messageList;
+			roomMessages.messageList = new List<string>(messages.messageList);
 		}
 		else{
 			for(int i = 0; i < messages.messageList.Count; i++){
