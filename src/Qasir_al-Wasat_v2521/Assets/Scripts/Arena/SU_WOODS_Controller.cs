@@ -323,7 +323,10 @@ public class SU_WOODS_Controller : MonoBehaviour
     {
         foreach (ReplicatedRoom replicatedRoom in adjacentRooms)
         {
-            Destroy(replicatedRoom.room);
+            if (replicatedRoom != null)
+            {
+                Destroy(replicatedRoom.room);
+            }
         }
         adjacentRooms = new ReplicatedRoom[8];
     }
