@@ -57,7 +57,7 @@ public class TutorialManager : MonoBehaviour {
         {
             if (!shownMovement && movementStart)
             {
-                if (cInput.GetAxisRaw("Horizontal") > 0 || cInput.GetAxisRaw("Vertical") > 0)
+                if (cInput.GetAxisRaw("Horizontal") != 0 || cInput.GetAxisRaw("Vertical") != 0)
                 {
                     shownMovement = true;
                 }
@@ -65,7 +65,7 @@ public class TutorialManager : MonoBehaviour {
 
             if (!shownStealth && stealthStart && krat.isStealth == true)
             {
-                if (cInput.GetAxisRaw("Horizontal") > 0 || cInput.GetAxisRaw("Vertical") > 0)
+                if (cInput.GetAxisRaw("Horizontal") != 0 || cInput.GetAxisRaw("Vertical") != 0)
                 {
                     shownStealth = true;
                 }
@@ -85,7 +85,7 @@ public class TutorialManager : MonoBehaviour {
 
         if (animState.IsName("TutMovement"))
         {
-            if (cInput.GetAxisRaw("Horizontal") > 0 || cInput.GetAxisRaw("Vertical") > 0)
+            if (cInput.GetAxisRaw("Horizontal") != 0 || cInput.GetAxisRaw("Vertical") != 0)
             {
                 tutorialAnimator.SetTrigger("ExitMove");
             }
