@@ -185,7 +185,7 @@ public class Guard : MonoBehaviour
 				}
 			}
 
-			return null;
+			return retVal;
 		}
 
 
@@ -415,8 +415,7 @@ public class Guard : MonoBehaviour
 						                                               mainClass.attack.attackDuration,
 						                                               mainClass.attack.recoveryDuration));
 				}
-
-				if((Time.time - PursuitStartTime) > PursuitMaxTime )
+				else if((Time.time - PursuitStartTime) > PursuitMaxTime )
 				{
 					
 					mainClass.currentState = Guard.States.CheckLados;
@@ -458,36 +457,36 @@ public class Guard : MonoBehaviour
 						
 					}
 				}
-			}
-			else
-			{
-				isSeeing = false;
-				if (mainClass.isCivilian)
-				{
-					if (mainClass.currentState == States.Pursuit  )
-					{
-						if (!(isInRangeCivilian(mainClass.civilianRunBlindDistance) ||  isInRange(mainClass.civilianRunSeeingModulator)))
-						{
-							mainClass.isPatroling = false;
-							mainClass.hearing.Huh1StartTime = Time.time;
-							mainClass.currentState = States.Afraid;
-							GameObject.Find("OverLord").SendMessage("M_GuardSawKrat");
-							isSeeing = false;
-
-						}
-					}
-				}
 				else
 				{
-					if (mainClass.currentState == States.Pursuit)
-					{
-						mainClass.hearing.soundOrigin = new Vector3(kratAsTarget.transform.position.x, kratAsTarget.transform.position.y, kratAsTarget.transform.position.z);
-						mainClass.patrol.currContactDistance = 3;
-						mainClass.currentState = States.Search;
-						mainClass.vision.PursuitStartTime = Time.time;
-					}
-
 					isSeeing = false;
+					if (mainClass.isCivilian)
+					{
+						if (mainClass.currentState == States.Pursuit  )
+						{
+							if (!(isInRangeCivilian(mainClass.civilianRunBlindDistance) ||  isInRange(mainClass.civilianRunSeeingModulator)))
+							{
+								mainClass.isPatroling = false;
+								mainClass.hearing.Huh1StartTime = Time.time;
+								mainClass.currentState = States.Afraid;
+								GameObject.Find("OverLord").SendMessage("M_GuardSawKrat");
+								isSeeing = false;
+
+							}
+						}
+					}
+					else
+					{
+						if (mainClass.currentState == States.Pursuit)
+						{
+							mainClass.hearing.soundOrigin = new Vector3(kratAsTarget.transform.position.x, kratAsTarget.transform.position.y, kratAsTarget.transform.position.z);
+							mainClass.patrol.currContactDistance = 3;
+							mainClass.currentState = States.Search;
+							mainClass.vision.PursuitStartTime = Time.time;
+						}
+
+						isSeeing = false;
+					}
 				}
 			}
 		}
@@ -617,7 +616,7 @@ public class Guard : MonoBehaviour
 
 		public void OnDrawGizmos()
 		{
-			if (this.kratAsTarget != null)
+			if (this.kratAsTarget != null && mainClass != null)
 			{
 				this.drawSightLine(Color.green, Color.red);
 			}
@@ -769,7 +768,7 @@ public class Guard : MonoBehaviour
 		public IEnumerator doAttack(float startDelay, float anticipation, float duration, float recovery)
 		{
 			mainClass.GetComponent<GuardSpriteManager>().doAnimation("idle");
-			yield return new WaitForSeconds(startDelay * (100f - mainClass.hearing.atenuatorPercentage * 100f) / 100f);
+			yield return new WaitForSeconds(startDelay * (100f - mainClass.hearing.atenuatorPercentage) / 100f);
 			mainClass.GetComponent<GuardSpriteManager>().doAnimation("attack");
 			yield return new WaitForSeconds(anticipation);
 			cubeAttackArea.GetComponent<GuardAttackArea>().isActive = true;
@@ -1317,6 +1316,7 @@ public class Guard : MonoBehaviour
 						isPatroling = false;
 						currentState = States.Search;
 						vision.PursuitStartTime = Time.time;
+						hearing.searchStartTime = Time.time;
 					}
 				}
 			}
@@ -1373,7 +1373,7 @@ public class Guard : MonoBehaviour
 			GameObject.Find("OverLord").SendMessage("M_PoisonGuard", gameObject);
 		}
 
-		GameObject.Find("GuardAttackArea").GetComponent<GuardAttackArea>().isActive = false;
+		attack.cubeAttackArea.GetComponent<GuardAttackArea>().isActive = false;
 		if (currentState != States.Die)
 		{
 			if (keyThatImHolding)
