@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Puzzles and room mechanisms: the dial table, the alchemic grid, the magic fire, the plate puzzles, Lazarus and the pools,
@@ -69,11 +70,8 @@ Puzzle1.PuzzlePopUp.puzzleSetting: puzzleSolvedGraphic=@Hint isUnlocked=true gra
 		Assert.Equal("level ROOM\nRGBA(0.000, 1.000, 0.000, 1.000)\n1\nRGBA(0.000, 0.000, 0.000, 0.000)\n", shown);
 	}
 
-	[Fact]
-	public void TheAlchemicGridGivesTheReagentOnlyForAWatertightRecipe()
-	{
-		// a 5x5 grid and a box of 18 pipes: four straight ones and an elbow (from the north to the east) make recipe E
-		string room = World.Trigger("Table", "(0,2,1)", "PuzzleTable", "PuzzleTable") + World.Scene(Help + """
+	// a 5x5 grid and a box of 18 pipes: four straight ones and an elbow (from the north to the east) make recipe E
+	static readonly string AlchemicRoom = World.Trigger("Table", "(0,2,1)", "PuzzleTable", "PuzzleTable") + World.Scene(Help + """
 Table.PuzzleTable: puzzleName=PuzzleAlch
 Node AlchemicNode
 Holder AudioSource MiniObjectHolder TextManager InvestigationArea
@@ -107,14 +105,31 @@ PotOn.MeshRenderer: material.color=rgba(0,1,0,1)
 """) + World.Each("0 1 2 3 4 5 6 7 8 9 10 11 12 13 14 15 16 17", "object P{0}\nadd P{0} MeshRenderer AlchemicPipe\nset Box.AlchemicBox.pipeList[{0}] @P{0}\n"
 			+ "set P{0}.AlchemicPipe.materialList [\"m\",\"m\",\"m\",\"m\",\"m\",\"m\"]\n") + World.Each("0 1 2 3", "set P{0}.AlchemicPipe.type StraightVertical\n")
 			+ "set P4.AlchemicPipe.type ElbowTopRight\ncall Box.GameObject.SetActive true\ncall \"Alchemic Grid\".GameObject.SetActive true\n";
+
+	// the recipe of the first reagent is known
+	const string Recipe = $"set {IM}.alchemicFlags[0].alchemicResult Alchemic1\nset {IM}.alchemicFlags[0].hasRecipe true\n";
+
+	[Fact]
+	public void TheAlchemicGridGivesTheReagentOnlyForAWatertightRecipe()
+	{
 		// the straight pipes down the last column (grid 4, 9, 14, 19) leak; the elbow at 24 closes the recipe
-		string shown = World.Play(room, $"set {IM}.alchemicFlags[0].alchemicResult Alchemic1\nset {IM}.alchemicFlags[0].hasRecipe true\n"
+		string shown = World.Play(AlchemicRoom, Recipe
 			+ "set Krat.Transform.position (0,0,3)\nframes 5\ncall Soot.MeshRenderer.material.GetColor \"_TintColor\"\npress A\nframes 90\npress Space\nframes 10\n"
 			+ Keys("A LeftArrow A A LeftArrow DownArrow A A LeftArrow DownArrow DownArrow A A LeftArrow UpArrow UpArrow A Space") + "frames 90\n"
 			+ "print AlchText.GUIText.text\nprint Holder.MiniObjectHolder.objectThatImHolding\n" + Keys("Space A LeftArrow UpArrow A Space") + "frames 90\n"
 			+ "print AlchText.GUIText.text\npress Space\nframes 480\npress Space\nframes 10\nprint Holder.MiniObjectHolder.objectThatImHolding\n"
 			+ $"print {IM}.alchemicFlags[0].isSolved\nprint Krat.KratSpriteManager.pauseControl\n", new() { ["leak.txt"] = "It leaks.", ["ok.txt"] = "It works." });
 		Assert.Equal("level ROOM\nRGBA(0.400, 0.300, 0.200, 1.000)\nIt leaks.\nempty\nIt works.\nAlchemic1\ntrue\nfalse\n", shown);
+	}
+
+	[Fact]
+	public void WithEveryPipeOnTheGridStealthKeepsTheCursorThereAndCancelClosesThePuzzle()
+	{
+		// the filter's place (17) open: Action takes each pipe from the box and Action puts it on the next empty node
+		string shown = World.Play(AlchemicRoom, Recipe + "set Krat.Transform.position (0,0,3)\nframes 5\nset \"Alchemic Grid\".AlchemicControl.blockedTablePosition 99\n"
+			+ "press A\nframes 90\npress Space\nframes 10\n" + Keys(string.Concat(Enumerable.Repeat("A A ", 18)) + "S") + "print \"Alchemic Grid\".AlchemicControl.isBrowsingGrid\n"
+			+ "press Escape\nframes 5\nprint AlchCam.Camera.enabled\n", new() { ["leak.txt"] = "It leaks.", ["ok.txt"] = "It works." });
+		Assert.Equal("level ROOM\ntrue\nfalse\n", shown);
 	}
 
 	[Fact]

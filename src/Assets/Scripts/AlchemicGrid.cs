@@ -675,7 +675,9 @@ public class AlchemicGrid : MonoBehaviour {
 		alchemicCamera.enabled = false;
 		GameObject.FindGameObjectWithTag("Player").SendMessage("UnpauseControl");
 		dialHelpReference.SetIsInPuzzle(false);
-		this.GetComponent<AlchemicControl>().LowlightBoxPipe(this.GetComponent<AlchemicControl>().browseBoxPosition);
+		if (this.GetComponent<AlchemicControl>().browseBoxPosition != -1) {
+			this.GetComponent<AlchemicControl>().LowlightBoxPipe(this.GetComponent<AlchemicControl>().browseBoxPosition);
+		}
 		this.GetComponent<AlchemicControl>().CrossFadeInit();
 		this.GetComponent<AlchemicControl>().doCrossFade = false;
 		this.GetComponent<AlchemicControl>().showProduct = false;

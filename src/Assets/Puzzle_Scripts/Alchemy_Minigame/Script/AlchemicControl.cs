@@ -368,8 +368,8 @@ public class AlchemicControl : MonoBehaviour {
 															isBrowsingGrid = false;
 															isBrowsingBox = true;
 															browseBoxPosition = startPosition;
+															HighlightBoxPipe (browseBoxPosition);
 													}
-													HighlightBoxPipe (browseBoxPosition);
 											}
 									}
 		
