@@ -59,20 +59,8 @@ Thought.KratBalloonSpriteThought: thoughtList[1].name="CHAPEL" thoughtList[1].tx
 			"Thought: Incense...", "Thought:  " }, Only(shown, "level", "Thought"));
 	}
 
-	// In A2_R9b a letter's lines check the twin riddles (OverLordMessenger -> OverLord) and pop up the journal (MObjectsInGame), paused,
-	// on the south riddle; Right: the menu (its status page has the note); Options (MOptionsInGame): Right raises the room light (a
-	// RenderSettingsManager); Resume; Quit: the title, without the OverLord.
-	[Fact]
-	public void ALetterOpensTheJournalOnTheRiddleThenTheMenuSetsTheLightAndQuits()
-	{
-		string room = Sign + World.Scene("""
-Letter AudioSource PackedSprite TextMesh MeshRenderer dotScript NPCBalloonSpriteTalk PopUpTrigger OverLordMessenger
-Letter.NPCBalloonSpriteTalk: referenceName="Letter" text3D=@Letter.TextMesh FalaNPCAudioclip=[null]
-Letter.NPCBalloonSpriteTalk.messageUpwardsList[0]: name="TWIN" target=@Letter message="M_Activate"
-Letter.NPCBalloonSpriteTalk.messageUpwardsList[1]: name="READ" target=@Letter message="M_ShowPopPup"
-Letter: PopUpTrigger.popName="The Twin Riddles" OverLordMessenger.messagesToOverlord=["M_CheckTwin"]
-""");
-		string menu = World.Scene("""
+	// The pause menu's journal (MObjectsInGame) with one remark, the twin riddles, and its options page (MOptionsInGame).
+	static readonly string Journal = World.Scene("""
 Part TextMesh MeshRenderer
 Text TextMesh MeshRenderer
 PopName TextMesh
@@ -90,8 +78,22 @@ MObjectsInGame.MObjectsInGame.menuObjectList[0]: name="The Twin Riddles" gameObj
 """, "MObjectsInGame") + World.Each("balloon pageCountLeft pageCountBotton dotL dotM dotR dotHas sliderDot menuSeta menuCaption", "set MObjectsInGame.MObjectsInGame.{0} @Part\n")
 			+ World.Each("VolumeOn VolumeOff LightsOn LightsOff ResumeOn ResumeOff VolumeSliderOn VolumeSliderOff LightSliderOn LightSliderOff volumeDot lightDot",
 			"set Options.MOptionsInGame.{0} @Part\n");
+
+	// In A2_R9b a letter's lines check the twin riddles (OverLordMessenger -> OverLord) and pop up the journal (MObjectsInGame), paused,
+	// on the south riddle; Right: the menu (its status page has the note); Options (MOptionsInGame): Right raises the room light (a
+	// RenderSettingsManager); Resume; Quit: the title, without the OverLord.
+	[Fact]
+	public void ALetterOpensTheJournalOnTheRiddleThenTheMenuSetsTheLightAndQuits()
+	{
+		string room = Sign + World.Scene("""
+Letter AudioSource PackedSprite TextMesh MeshRenderer dotScript NPCBalloonSpriteTalk PopUpTrigger OverLordMessenger
+Letter.NPCBalloonSpriteTalk: referenceName="Letter" text3D=@Letter.TextMesh FalaNPCAudioclip=[null]
+Letter.NPCBalloonSpriteTalk.messageUpwardsList[0]: name="TWIN" target=@Letter message="M_Activate"
+Letter.NPCBalloonSpriteTalk.messageUpwardsList[1]: name="READ" target=@Letter message="M_ShowPopPup"
+Letter: PopUpTrigger.popName="The Twin Riddles" OverLordMessenger.messagesToOverlord=["M_CheckTwin"]
+""");
 		string Key(string key, int frames) => $"press {key}\nframes {frames}\n";
-		string shown = World.Play(room, menu + "frames 70\n" + Key("Space", 60) + Key("Space", 60) + "print PAUSEMANAGER.PauseManager.isPaused\nscreen\n"
+		string shown = World.Play(room, Journal + "frames 70\n" + Key("Space", 60) + Key("Space", 60) + "print PAUSEMANAGER.PauseManager.isPaused\nscreen\n"
 			+ Key("Space", 5) + Key("RightArrow", 30) + Key("DownArrow", 3) + Key("Space", 30) + Key("RightArrow", 3) + "print L0.Light.color\n"
 			+ Key("DownArrow", 3) + Key("DownArrow", 3) + Key("Space", 30) + Key("DownArrow", 3) + Key("Space", 5) + "print OverLord.GameObject.activeSelf\n",
 			new() { ["sign.txt"] = "@Krat\nA letter.\n@Letter\nTWIN\nREAD\n", ["south.txt"] = "South: the sun.", ["note.txt"] = "Find the vizier.",
@@ -99,6 +101,16 @@ MObjectsInGame.MObjectsInGame.menuObjectList[0]: name="The Twin Riddles" gameObj
 		Assert.Equal(new[] { "level A2_R9b", "true", "mtextNotes: Find the vizier.", "Text: South: the sun.", "PopName: The Twin Riddles",
 			"RGBA(1.000, 1.000, 1.000, 1.000)", "level MENU_SCREEN_REBUILD", "error: unknown object OverLord" },
 			Only(shown, "level", "true", "Text", "PopName", "mtextNotes", "RGBA", "error"));
+	}
+
+	// A remark that the journal does not have (one a save still names) leaves the journal on the remark it was on.
+	[Fact]
+	public void ARemarkTheJournalDoesNotHaveLeavesItOnTheRemarkItWasOn()
+	{
+		const string Seen = "call MObjectsInGame.MObjectsInGame.SetSeened ";
+		string shown = World.Play("", Journal + $"frames 70\n{Seen}\"The Twin Riddles\" true\n{Seen}\"Gone\" true\nframes 2\nprint MObjectsInGame.MObjectsInGame.currObjId\n",
+			new() { ["sign.txt"] = "@Krat\nA letter.\n", ["south.txt"] = "South: the sun.", ["note.txt"] = "Find the vizier." }, "ROOM", true);
+		Assert.Equal("level ROOM\nachievement ACH_DETECTIVE\n0\n", shown);
 	}
 
 	// The map of R0 and R1 with their icons (DynamicMapIcon) and its chart (SupernaturalMap, another look in R1). The key Au and a ruby

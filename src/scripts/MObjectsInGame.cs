@@ -634,6 +634,7 @@ public class MObjectsInGame : MonoBehaviour
 
    public void SetSeened( string name, bool state )
    {
+      int prevObjId = this.currObjId;
 		this.currObjId = 0;
 		
       foreach( MenuObject menuObject in this.menuObjectList )
@@ -644,6 +645,10 @@ public class MObjectsInGame : MonoBehaviour
             break;
          }
 		this.currObjId +=1;
+      }
+      if( this.currObjId == this.menuObjectList.Count )
+      {
+         this.currObjId = prevObjId;
       }
 
       if( CheckForAchievement() )
