@@ -163,10 +163,11 @@ Fire.MagicFire: investigationArea=@FireText txtMan1=@FireText txtMan2=@FireText
 	{
 		string room = "object Seq\nadd Seq PuzzleSequenceElements\n" + Plates("Seq", "0 1 2") + World.Each("0 1 2", "object Light{0}\nadd Light{0} Light AudioSource\n"
 			+ "set Light{0}.Light.enabled false\nset Light{0}.AudioSource.clip \"hum\"\nset Light{0}.AudioSource.loop true\n") + World.Scene("Seq.PuzzleSequenceElements: "
-			+ "buttons=[@Plate0,@Plate1,@Plate2] lights=[@Light0,@Light1,@Light2] jukeboxes=[@Light0,@Light1,@Light2] targetToSend=[@Gate] messageToSend=[\"M_Activate\"]");
+			+ "buttons=[@Plate0,@Plate1,@Plate2] lights=[@Light0,@Light1,@Light2] jukeboxes=[@Light0,@Light1,@Light2] targetToSend=[@Gate] messageToSend=[\"M_Commute\"]");
 		string light = "print Light1.Light.enabled\nprint Light1.AudioSource.isPlaying\nprint Gate.Door2.isOpen\n";
-		string shown = World.Play(room, "frames 2\n" + Steps("1 0") + light + Steps("2") + "frames 70\n" + light + Steps("0 1 2") + light);
-		Assert.Equal("level ROOM\ntrue\ntrue\nfalse\nfalse\nfalse\nfalse\ntrue\ntrue\ntrue\n", shown);
+		// plate 0 while the lights go dark counts for nothing; the right order opens the gate once, and it stays open
+		string shown = World.Play(room, "frames 2\n" + Steps("1 0") + light + Steps("2 0") + "frames 70\n" + light + Steps("0 1 2") + light + "frames 1\nprint Gate.Door2.isOpen\n");
+		Assert.Equal("level ROOM\ntrue\ntrue\nfalse\nfalse\nfalse\nfalse\ntrue\ntrue\ntrue\ntrue\n", shown);
 	}
 
 	[Fact]

@@ -24,13 +24,13 @@ public class PuzzleSequenceElements : MonoBehaviour
 	
 	void Update () 
 	{	
-		if(currentPuzzleStep == buttons.Count)
+		if(currentPuzzleStep == buttons.Count && !isDone)
 			CheckFinalPuzzle();
 	}
 	
 	void M_Activate(string name)
 	{
-		if(!isDone)
+		if(!isDone && currentPuzzleStep < buttons.Count)
 		{
 			puzzleCorrect = CheckCorrectActivation(name, currentPuzzleStep);
 			
