@@ -110,10 +110,30 @@ call Seal.GameObject.SetActive true
 		string shown = World.Play(ContractRoom, "set OverLord.GameManager2.sammyFlag true\nframes 5\nprint Shatters.AudioSource.clip\nprint Sahir.MeshRenderer.enabled\n"
 			+ "set VOLUMEMANAGER.VolumeManager.kratVolumes.choronSounds.finalVolumes [0.5,0.6,0.7]\nset VOLUMEMANAGER.VolumeManager.kratVolumes.choronSounds.residualVolumes [0.1,0.2,0.3]\n"
 			+ "call Seal.BrokenSeal.Appear\nframes 70\ncall Seal.MeshRenderer.material.GetColor \"_TintColor\"\ncall Seal.BrokenSeal.Break\ncall Seal.BrokenSeal.ActivateChoron1\n"
-			+ "frames 70\nprint KratSoundChorun1.AudioSource.volume\ncall Seal.BrokenSeal.ActivateChoron2\nframes 5\ncall Halo.MeshRenderer.materials[0].GetColor \"_TintColor\"\n"
+			+ "frames 70\nprint KratSoundChorun1.AudioSource.volume\ncall Seal.BrokenSeal.ActivateChoron2\nframes 65\ncall Halo.MeshRenderer.materials[0].GetColor \"_TintColor\"\n"
 			+ "call Halo.MeshRenderer.materials[1].GetColor \"_TintColor\"\ncall Sahir.Sahir.M_Activate\nframes 20\nprint Sahir.AudioSource.clip\nprint Sahir.MeshRenderer.enabled\n"
 			+ "call Seal.BrokenSeal.DeactivateChoron\nframes 70\nprint KratSoundChorun1.AudioSource.volume\n");
 		Assert.Equal("level ROOM GoodEnding false RGBA(1.000, 1.000, 1.000, 0.800) 0.5 RGBA(1.000, 1.000, 1.000, 0.600) RGBA(0.000, 0.000, 0.000, 0.000) Afraid true 0.099999994", Shown(shown));
+	}
+
+	// Each choron's glow, on its own: the seal's choron (brightness 0.5) and the fourth one's halo (0.3) fade in over a second after
+	// the seal has appeared.
+	[Fact]
+	public void EachChoronFadesInToItsOwnBrightnessAfterTheSealAppeared()
+	{
+		string room = ContractRoom + World.Scene("""
+Choron MeshRenderer
+call Choron.MeshRenderer.material.SetColor "_TintColor" rgba(1,1,1,0.5)
+call Halo.MeshRenderer.materials[2].SetColor "_TintColor" rgba(1,1,1,0.3)
+shineLightChoron1 Light
+shineLightChoron2 Light
+Seal.BrokenSeal: sealChoron=@Choron
+""");
+		string glow = "call Choron.MeshRenderer.material.GetColor \"_TintColor\"\ncall Halo.MeshRenderer.materials[2].GetColor \"_TintColor\"\n";
+		string shown = World.Play(room, "set VOLUMEMANAGER.VolumeManager.kratVolumes.choronSounds.finalVolumes [0.5,0.6,0.7]\nframes 5\ncall Seal.BrokenSeal.Appear\nframes 70\n"
+			+ "call Seal.BrokenSeal.ActivateChoron1\ncall Seal.BrokenSeal.ActivateChoron4\nframes 30\n" + glow + "frames 40\n" + glow);
+		Assert.Equal("level ROOM RGBA(1.000, 1.000, 1.000, 0.250) RGBA(1.000, 1.000, 1.000, 0.150) RGBA(1.000, 1.000, 1.000, 0.500) RGBA(1.000, 1.000, 1.000, 0.300)",
+			Shown(shown));
 	}
 
 	// The ambience the title menu leaves: an ambient sound outside, one inside, and the music, one track each.

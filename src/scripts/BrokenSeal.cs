@@ -48,7 +48,7 @@ public class BrokenSeal : MonoBehaviour
 		startOsc = new bool[4];
 		maxAlpha = new float[4];
 		maxAlpha[0] = sealChoron.renderer.material.GetColor("_TintColor").a;
-		for(int i = 0; i < 2; i++)
+		for(int i = 0; i < 3; i++)
 		{
 			maxAlpha[i+1] = sealChoronHalo.renderer.materials[i].GetColor("_TintColor").a;
 		}
@@ -265,14 +265,15 @@ public class BrokenSeal : MonoBehaviour
 		}
 		
 		float startTime = Time.time;
-		while(currSealAlpha < finalSealAlpha)
+		float currAlpha = 0.0f;
+		while(currAlpha < maxAlpha[id])
 		{
 			float currPercentage = (Time.time - startTime)/fadeInTime;
-			currSealAlpha = fadeInCurve.Evaluate(currPercentage) * maxAlpha[id];
+			currAlpha = fadeInCurve.Evaluate(currPercentage) * maxAlpha[id];
 			mat.SetColor("_TintColor",new Color(mat.GetColor("_TintColor").r,
 			                                          mat.GetColor("_TintColor").g,
 			                                          mat.GetColor("_TintColor").b,
-			                                          currSealAlpha));
+			                                          currAlpha));
 			yield return null;
 		}
 		startOsc[id] = true;
