@@ -240,14 +240,15 @@ public class BrokenSeal : MonoBehaviour
 		}
 
 		float startTime = Time.time;
-		while(currSealAlpha > 0.0f)
+		float currAlpha = maxAlpha[id];
+		while(currAlpha > 0.0f)
 		{
 			float currPercentage = (Time.time - startTime)/fadeOutTime;
-			currSealAlpha = fadeOutCurve.Evaluate(currPercentage) * finalSealAlpha;
+			currAlpha = fadeOutCurve.Evaluate(currPercentage) * maxAlpha[id];
 			mat.SetColor("_TintColor",new Color(mat.GetColor("_TintColor").r,
                                                           mat.GetColor("_TintColor").g,
                                                           mat.GetColor("_TintColor").b,
-                                                          currSealAlpha));
+                                                          currAlpha));
 			yield return null;
 		}
 	}
