@@ -69,6 +69,22 @@ Puzzle.A3_R9_PuzzleController.overrideCurve.keys[1]: time=1 value=1
 	}
 
 	[Fact]
+	public void AJammedTimedLeverStaysOnAndKratThinksItStuckOnlyOnce()
+	{
+		// its time runs out after a second; Krat's thought of the jam lasts a second
+		string room = World.Scene("""
+Lever PackedSprite AudioSource Alavanca
+	Tictac AudioSource
+Lever.GameObject: tag="Lever"
+Lever.Alavanca: deactivateTime=1 cantDeactivate=true activationAudioSource=@Tictac tictacAudioSource=@Tictac
+""");
+		string shown = World.Play(room, World.Scene("Thought.KratBalloonSpriteThought: thoughtList[0].name=\"LeverStuck\" thoughtList[0].txt=file:stuck.txt thoughtList[0].enable=true")
+			+ "frames 70\ncall Lever.Alavanca.activateMessage\nframes 90\nprint Thought.TextMesh.text\nframes 130\nprint Thought.TextMesh.text\nprint Lever.Alavanca.isActive\n",
+			new() { ["stuck.txt"] = "@ 1000 1\nIt is stuck.\n" });
+		Assert.Equal("level ROOM\nIt is stuck.\n \ntrue\n", shown);
+	}
+
+	[Fact]
 	public void KratsReagentFadesTheAlchemicDoorIllusion()
 	{
 		// the wall it really is and the arch it shows, and the passage of its door

@@ -168,6 +168,7 @@ public class Alavanca : MonoBehaviour  {
         if (Time.time - startTime > deactivateTime)
         {
             Deactivate();
+            startTime = float.PositiveInfinity;	//jammed (cantDeactivate), the lever stays on and its time does not run out again
         }
     }
 	
