@@ -116,6 +116,16 @@ CameraSet.CameraController: enabled=true cameraList=[@Caps] AffectedCamera=@Caps
 	}
 
 	[Fact]
+	public void TheLesserKeyPutOnAHolderShowsItsOwnLookAndText()
+	{
+		// the key's look KeyGlow, its text "key" (the ruby's text is "item")
+		string key = World.Scene("HolderA.MiniObjectHolder: miniObjectGraphic2.LesserKey=\"KeyGlow\" miniObjectTexts.LesserKey=file:item.txt miniObjectTexts.LesserKey.name=\"key\"");
+		string shown = Play("(-10,2,12)", key + "set Krat.KratSpriteManager.objectHolding LesserKey\npress DownArrow\nframes 3\npress A\nframes 90\n"
+			+ "print HolderA.MiniObjectHolder.objectThatImHolding\nprint HolderAGlow.MeshRenderer.material\nprint HolderAText.TextManager.dialogScript\n");
+		Assert.Equal("level ROOM\nLesserKey\nKeyGlow\nkey\n", shown);
+	}
+
+	[Fact]
 	public void ThePoisonChargerRefillsKratsSpentDoseOnceAndStaysEmpty()
 	{
 		string look = Dose + "print poison0101.GameObject.activeSelf\nprint Charger.MeshRenderer.material.mainTexture\n";

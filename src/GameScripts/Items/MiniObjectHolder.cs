@@ -215,6 +215,11 @@ public class MiniObjectHolder : MonoBehaviour {
 			miniObjectGraphic2.item.renderer.material = miniObjectGraphic2.WineVial;
 			miniObjectGraphic2.item.GetComponent<AlphaVariationDeluxe>().Start();
 			break;
+		case MiniObject.LesserKey:
+			miniObjectGraphic.item.renderer.material = miniObjectGraphic.LesserKey;
+			miniObjectGraphic2.item.renderer.material = miniObjectGraphic2.LesserKey;
+			miniObjectGraphic2.item.GetComponent<AlphaVariationDeluxe>().Start();
+			break;
 		}
 
 		miniObjectGraphic2.item.GetComponent<AlphaVariationDeluxe>().Start();
@@ -270,6 +275,9 @@ public class MiniObjectHolder : MonoBehaviour {
 		case MiniObject.MilkVial:
 			miniObjectTexts.textManager.dialogScript = miniObjectTexts.MilkVial;
 			break;
+		case MiniObject.LesserKey:
+			miniObjectTexts.textManager.dialogScript = miniObjectTexts.LesserKey;
+			break;
 
 		}
 		miniObjectTexts.textManager.Start();
@@ -322,5 +330,6 @@ public class MiniObjectHolder : MonoBehaviour {
 		public TextAsset WaterVial;
 		public TextAsset MilkVial;
 		public TextAsset WineVial;
+		public TextAsset LesserKey;
 	}
 }
