@@ -233,6 +233,18 @@ Pool.CorridorPool: poolID=1 fountain=@Fountain caustics=@Fountain invFullPool=@F
 	}
 
 	[Fact]
+	public void ARiddleUnsolvedByALoadLooksSolvedAgainOnceSolvedAgain()
+	{
+		// the riddle's picture kept with the OverLord; its mandala flag lost on the way to the next room, as a load of an older save loses it
+		string riddle = World.Scene("Riddle MeshRenderer AlphaVariationDeluxe RiddleController\nRiddle.MeshRenderer: material=\"Unsolved\"\n"
+			+ "Riddle.RiddleController: riddleToCheck=\"TWIN\" materialSolved=\"Solved\"", "OverLord");
+		string flag = $"set {IM}.mandalaInfo[0].flagState ", look = "frames 2\nprint Riddle.MeshRenderer.material\n";
+		string shown = World.Play("", riddle + $"set {IM}.mandalaInfo[0].flagName \"TWIN\"\n" + flag + "true\n" + look + flag + "false\n" + World.GoTo("ROOM") + look + flag
+			+ "true\n" + look);
+		Assert.Equal("level ROOM\nSolved\nlevel ROOM\nUnsolved\nSolved\n", shown);
+	}
+
+	[Fact]
 	public void TheWoodsLetKratOnOnlyAlongThePathAndAWrongTurnLosesHim()
 	{
 		// the rooms 10 apart from room 0 at the origin: 1 east of 0, 2 north of 1, 3 east of 2...

@@ -44,6 +44,7 @@ public class RiddleController : MonoBehaviour {
 					if (mandala.flagState == false) {
 						transform.renderer.material = unsolvedMaterial;
 						transform.GetComponent<AlphaVariationDeluxe>().SendMessage("M_Deactivate");
+						dontCheckAgain = false;
 					}
 				}
 			}
