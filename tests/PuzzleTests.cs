@@ -224,12 +224,13 @@ Pool.CorridorPool: poolID=1 fountain=@Fountain caustics=@Fountain invFullPool=@F
 			+ World.Each("0=A 1=B 2=C", "object Lever{1}\nset Lever{1}.GameObject.tag \"Lever\"\nadd Lever{1} AudioSource PackedSprite Alavanca\n"
 			+ World.Scene("Lever{1}.Alavanca: ID={0} activationAudioSource=@Lever{1} tictacAudioSource=@Lever{1} targetList=[@Mandala]\n"
 			+ "Mandala.Mandala: switch{1}=@Lever{1} naturalList[{0}].roomName=\"N{0}\" supernaturalList[{0}].roomName=\"S{0}\""))
+			+ "set Mandala.Mandala.naturalList[3].roomName \"N3\"\nset Mandala.Mandala.supernaturalList[3].roomName \"S3\"\n"
 			+ "set Mandala.Mandala.targetTeleport @Warp\ncall Mandala.GameObject.SetActive true\n";
-		// B turns back (N0 -> N2), A on (round to N0), C to the supernatural side; so it is when Krat comes back
+		// four rooms: B turns back (N0 -> N3, the mandala a quarter turned), A on (round to N0), C to the supernatural side; so it is when Krat comes back
 		string shown = World.Play(room, "frames 2\nprint Warp.Teleporter.destinationRoom\n" + World.Each("B A C", "call Lever{0}.Alavanca.activateMessage\nframes 40\n"
-			+ "print Warp.Teleporter.destinationRoom\nframes 150\n") + World.GoTo("OTHER") + "frames 3\n" + World.GoTo("ROOM") + "frames 3\nprint Warp.Teleporter.destinationRoom\n",
+			+ "print Warp.Teleporter.destinationRoom\nprint Mandala.Transform.eulerAngles\nframes 150\n") + World.GoTo("OTHER") + "frames 3\n" + World.GoTo("ROOM") + "frames 3\nprint Warp.Teleporter.destinationRoom\n",
 			new() { ["OTHER.scene"] = "" });
-		Assert.Equal("level ROOM\nN0\nN2\nN0\nS0\nlevel OTHER\nlevel ROOM\nS0\n", shown);
+		Assert.Equal("level ROOM\nN0\nN3\n(-0.0, 90.0, 0.0)\nN0\n(-0.0, 0.0, 0.0)\nS0\n(-0.0, 0.0, 0.0)\nlevel OTHER\nlevel ROOM\nS0\n", shown);
 	}
 
 	[Fact]

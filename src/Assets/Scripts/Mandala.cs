@@ -44,7 +44,7 @@ public class Mandala : MonoBehaviour {
 			zScale = -1;
 		}
 		if(count > 1 && count % 2 != 0) {
-			transform.rotation = new Quaternion(0, yRotation + 90, 0, 1);
+			transform.rotation = Quaternion.AngleAxis(yRotation + 90, Vector3.up);
 		}
 		else
 			transform.rotation = new Quaternion(0, yRotation , 0, 1);
