@@ -70,6 +70,21 @@ Puzzle1.PuzzlePopUp.puzzleSetting: puzzleSolvedGraphic=@Hint isUnlocked=true gra
 		Assert.Equal("level ROOM\nRGBA(0.000, 1.000, 0.000, 1.000)\n1\nRGBA(0.000, 0.000, 0.000, 0.000)\n", shown);
 	}
 
+	[Fact]
+	public void EachDialTurnsToTheAngleOfThePositionItCountsFromWhereItStands()
+	{
+		// one turn each: four positions two at a time from position 2 (at 90 degrees), seven positions, counter-clockwise from position 3 (at 180)
+		const string Dials = "Two=RotaryDial Seven=RotaryDial Back=RotaryDialFoShizzle";
+		string room = World.Each(Dials, "object {0}\nadd {0} {1}\n") + World.Scene("""
+Two.RotaryDial: numberOfPositions=4 dialSteps=2 currentPosition=2
+Seven.RotaryDial: numberOfPositions=7
+Back.RotaryDialFoShizzle: numberOfPositions=4 currentPosition=3 isClockwise=false
+""");
+		string shown = Game.Play("frames 2\n" + World.Each(Dials, "set {0}.{1}.isActivated true\n") + "frames 120\n"
+			+ World.Each(Dials, "print {0}.{1}.currentPosition\nprint {0}.Transform.eulerAngles\n"), "ROOM", new() { ["ROOM.scene"] = room });
+		Assert.Equal("level ROOM\n4\n(-0.0, 270.0, 0.0)\n2\n(-0.0, 51.4, 0.0)\n2\n(-0.0, 90.0, 0.0)\n", shown);
+	}
+
 	// a 5x5 grid and a box of 18 pipes: four straight ones and an elbow (from the north to the east) make recipe E
 	static readonly string AlchemicRoom = World.Trigger("Table", "(0,2,1)", "PuzzleTable", "PuzzleTable") + World.Scene(Help + """
 Table.PuzzleTable: puzzleName=PuzzleAlch

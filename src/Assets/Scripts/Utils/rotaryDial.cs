@@ -20,13 +20,13 @@ public class RotaryDial : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		bigStep = 360/(numberOfPositions * dialSteps);
+		bigStep = 360f/numberOfPositions * dialSteps;
 		
 		if(!isClockwise)
 			clockwiseMultiplier = -1;
 		
 		if(currentPosition != 1)
-			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y + bigStep*(currentPosition-1), transform.eulerAngles.z);
+			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y + bigStep/dialSteps*(currentPosition-1), transform.eulerAngles.z);
 
 		if(currentPosition == correctPosition) {
 			IsInCorrectPosition = true;
@@ -44,14 +44,14 @@ public class RotaryDial : MonoBehaviour {
 				if(isClockwise)
 				{
 					clockwiseMultiplier = 1;
-					endAngle = (int)(transform.eulerAngles.y + bigStep);
+					endAngle = transform.eulerAngles.y + bigStep;
 					if(endAngle >= 360)
 						endAngle -= 360;
 				}
 				else
 				{
 					clockwiseMultiplier = -1;
-					endAngle = (int)(transform.eulerAngles.y - bigStep);
+					endAngle = transform.eulerAngles.y - bigStep;
 					if(endAngle < 0)
 						endAngle += 360;
 				}

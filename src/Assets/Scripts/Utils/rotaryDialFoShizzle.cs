@@ -53,6 +53,7 @@ public class RotaryDialFoShizzle : MonoBehaviour {
 					startAngle = transform.eulerAngles.y;
 					endAngle = (int)(transform.eulerAngles.y + degreeStep);
 					clockwiseMultiplier = -1;
+					tempStep = transform.rotation.eulerAngles.y;
 					if(transform.rotation.eulerAngles.y < 1f)
 					{
 						tempStep = 360;
