@@ -24,7 +24,7 @@ public class RotaryDialFoShizzle : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		degreeStep = 360 / numberOfPositions * dialSteps;
+		degreeStep = 360f / numberOfPositions * dialSteps;
 		eulerDegrees = transform.rotation.eulerAngles.y;
 		if(!isClockwise)
 			clockwiseMultiplier = -1;
@@ -42,7 +42,7 @@ public class RotaryDialFoShizzle : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		degreeStep = (360 / numberOfPositions) * dialSteps;
+		degreeStep = (360f / numberOfPositions) * dialSteps;
 		eulerDegrees = transform.rotation.eulerAngles.y;
 		if(isActivated)
 		{
@@ -132,7 +132,7 @@ public class RotaryDialFoShizzle : MonoBehaviour {
 	
 	public void ResetPosition(int position)
 	{
-		transform.eulerAngles = Vector3.up * (360/numberOfPositions) * (position - 1);
+		transform.eulerAngles = Vector3.up * (360f/numberOfPositions) * (position - 1);
 		currentPosition = position;
 		isActivated = false;
 		eulerDegrees = 0;
