@@ -78,9 +78,9 @@ public class AlchemicControl : MonoBehaviour {
 
 		menuInGameReference = GameObject.Find ("MenuInGame").GetComponent<MenuInGame> ();
 
-		InitAlchResult();
 		CrossFadeInit();
 		alchResult.material.color = new Color(alchResult.material.color.r, alchResult.material.color.g, alchResult.material.color.b, 0);
+		InitAlchResult();
 
 		StartThoughtBoxPosition = thoughtBalloon.transform.localPosition.z;
 		thoughtText.text = string.Empty;
