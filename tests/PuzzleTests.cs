@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // Puzzles and room mechanisms: the dial table, the alchemic grid, the magic fire, the plate puzzles, Lazarus and the pools,
@@ -70,10 +71,22 @@ Puzzle1.PuzzlePopUp.puzzleSetting: puzzleSolvedGraphic=@Hint isUnlocked=true gra
 	}
 
 	[Fact]
-	public void TheAlchemicGridGivesTheReagentOnlyForAWatertightRecipe()
+	public void EachDialTurnsToTheAngleOfThePositionItCountsFromWhereItStands()
 	{
-		// a 5x5 grid and a box of 18 pipes: four straight ones and an elbow (from the north to the east) make recipe E
-		string room = World.Trigger("Table", "(0,2,1)", "PuzzleTable", "PuzzleTable") + World.Scene(Help + """
+		// one turn each: four positions two at a time from position 2 (at 90 degrees), seven positions, counter-clockwise from position 3 (at 180)
+		const string Dials = "Two=RotaryDial Seven=RotaryDial Back=RotaryDialFoShizzle";
+		string room = World.Each(Dials, "object {0}\nadd {0} {1}\n") + World.Scene("""
+Two.RotaryDial: numberOfPositions=4 dialSteps=2 currentPosition=2
+Seven.RotaryDial: numberOfPositions=7
+Back.RotaryDialFoShizzle: numberOfPositions=4 currentPosition=3 isClockwise=false
+""");
+		string shown = Game.Play("frames 2\n" + World.Each(Dials, "set {0}.{1}.isActivated true\n") + "frames 120\n"
+			+ World.Each(Dials, "print {0}.{1}.currentPosition\nprint {0}.Transform.eulerAngles\n"), "ROOM", new() { ["ROOM.scene"] = room });
+		Assert.Equal("level ROOM\n4\n(-0.0, 270.0, 0.0)\n2\n(-0.0, 51.4, 0.0)\n2\n(-0.0, 90.0, 0.0)\n", shown);
+	}
+
+	// a 5x5 grid and a box of 18 pipes: four straight ones and an elbow (from the north to the east) make recipe E
+	static readonly string AlchemicRoom = World.Trigger("Table", "(0,2,1)", "PuzzleTable", "PuzzleTable") + World.Scene(Help + """
 Table.PuzzleTable: puzzleName=PuzzleAlch
 Node AlchemicNode
 Holder AudioSource MiniObjectHolder TextManager InvestigationArea
@@ -107,14 +120,31 @@ PotOn.MeshRenderer: material.color=rgba(0,1,0,1)
 """) + World.Each("0 1 2 3 4 5 6 7 8 9 10 11 12 13 14 15 16 17", "object P{0}\nadd P{0} MeshRenderer AlchemicPipe\nset Box.AlchemicBox.pipeList[{0}] @P{0}\n"
 			+ "set P{0}.AlchemicPipe.materialList [\"m\",\"m\",\"m\",\"m\",\"m\",\"m\"]\n") + World.Each("0 1 2 3", "set P{0}.AlchemicPipe.type StraightVertical\n")
 			+ "set P4.AlchemicPipe.type ElbowTopRight\ncall Box.GameObject.SetActive true\ncall \"Alchemic Grid\".GameObject.SetActive true\n";
+
+	// the recipe of the first reagent is known
+	const string Recipe = $"set {IM}.alchemicFlags[0].alchemicResult Alchemic1\nset {IM}.alchemicFlags[0].hasRecipe true\n";
+
+	[Fact]
+	public void TheAlchemicGridGivesTheReagentOnlyForAWatertightRecipe()
+	{
 		// the straight pipes down the last column (grid 4, 9, 14, 19) leak; the elbow at 24 closes the recipe
-		string shown = World.Play(room, $"set {IM}.alchemicFlags[0].alchemicResult Alchemic1\nset {IM}.alchemicFlags[0].hasRecipe true\n"
+		string shown = World.Play(AlchemicRoom, Recipe
 			+ "set Krat.Transform.position (0,0,3)\nframes 5\ncall Soot.MeshRenderer.material.GetColor \"_TintColor\"\npress A\nframes 90\npress Space\nframes 10\n"
 			+ Keys("A LeftArrow A A LeftArrow DownArrow A A LeftArrow DownArrow DownArrow A A LeftArrow UpArrow UpArrow A Space") + "frames 90\n"
 			+ "print AlchText.GUIText.text\nprint Holder.MiniObjectHolder.objectThatImHolding\n" + Keys("Space A LeftArrow UpArrow A Space") + "frames 90\n"
 			+ "print AlchText.GUIText.text\npress Space\nframes 480\npress Space\nframes 10\nprint Holder.MiniObjectHolder.objectThatImHolding\n"
 			+ $"print {IM}.alchemicFlags[0].isSolved\nprint Krat.KratSpriteManager.pauseControl\n", new() { ["leak.txt"] = "It leaks.", ["ok.txt"] = "It works." });
 		Assert.Equal("level ROOM\nRGBA(0.400, 0.300, 0.200, 1.000)\nIt leaks.\nempty\nIt works.\nAlchemic1\ntrue\nfalse\n", shown);
+	}
+
+	[Fact]
+	public void WithEveryPipeOnTheGridStealthKeepsTheCursorThereAndCancelClosesThePuzzle()
+	{
+		// the filter's place (17) open: Action takes each pipe from the box and Action puts it on the next empty node
+		string shown = World.Play(AlchemicRoom, Recipe + "set Krat.Transform.position (0,0,3)\nframes 5\nset \"Alchemic Grid\".AlchemicControl.blockedTablePosition 99\n"
+			+ "press A\nframes 90\npress Space\nframes 10\n" + Keys(string.Concat(Enumerable.Repeat("A A ", 18)) + "S") + "print \"Alchemic Grid\".AlchemicControl.isBrowsingGrid\n"
+			+ "press Escape\nframes 5\nprint AlchCam.Camera.enabled\n", new() { ["leak.txt"] = "It leaks.", ["ok.txt"] = "It works." });
+		Assert.Equal("level ROOM\ntrue\nfalse\n", shown);
 	}
 
 	[Fact]
@@ -148,10 +178,11 @@ Fire.MagicFire: investigationArea=@FireText txtMan1=@FireText txtMan2=@FireText
 	{
 		string room = "object Seq\nadd Seq PuzzleSequenceElements\n" + Plates("Seq", "0 1 2") + World.Each("0 1 2", "object Light{0}\nadd Light{0} Light AudioSource\n"
 			+ "set Light{0}.Light.enabled false\nset Light{0}.AudioSource.clip \"hum\"\nset Light{0}.AudioSource.loop true\n") + World.Scene("Seq.PuzzleSequenceElements: "
-			+ "buttons=[@Plate0,@Plate1,@Plate2] lights=[@Light0,@Light1,@Light2] jukeboxes=[@Light0,@Light1,@Light2] targetToSend=[@Gate] messageToSend=[\"M_Activate\"]");
+			+ "buttons=[@Plate0,@Plate1,@Plate2] lights=[@Light0,@Light1,@Light2] jukeboxes=[@Light0,@Light1,@Light2] targetToSend=[@Gate] messageToSend=[\"M_Commute\"]");
 		string light = "print Light1.Light.enabled\nprint Light1.AudioSource.isPlaying\nprint Gate.Door2.isOpen\n";
-		string shown = World.Play(room, "frames 2\n" + Steps("1 0") + light + Steps("2") + "frames 70\n" + light + Steps("0 1 2") + light);
-		Assert.Equal("level ROOM\ntrue\ntrue\nfalse\nfalse\nfalse\nfalse\ntrue\ntrue\ntrue\n", shown);
+		// plate 0 while the lights go dark counts for nothing; the right order opens the gate once, and it stays open
+		string shown = World.Play(room, "frames 2\n" + Steps("1 0") + light + Steps("2 0") + "frames 70\n" + light + Steps("0 1 2") + light + "frames 1\nprint Gate.Door2.isOpen\n");
+		Assert.Equal("level ROOM\ntrue\ntrue\nfalse\nfalse\nfalse\nfalse\ntrue\ntrue\ntrue\ntrue\n", shown);
 	}
 
 	[Fact]
@@ -208,12 +239,25 @@ Pool.CorridorPool: poolID=1 fountain=@Fountain caustics=@Fountain invFullPool=@F
 			+ World.Each("0=A 1=B 2=C", "object Lever{1}\nset Lever{1}.GameObject.tag \"Lever\"\nadd Lever{1} AudioSource PackedSprite Alavanca\n"
 			+ World.Scene("Lever{1}.Alavanca: ID={0} activationAudioSource=@Lever{1} tictacAudioSource=@Lever{1} targetList=[@Mandala]\n"
 			+ "Mandala.Mandala: switch{1}=@Lever{1} naturalList[{0}].roomName=\"N{0}\" supernaturalList[{0}].roomName=\"S{0}\""))
+			+ "set Mandala.Mandala.naturalList[3].roomName \"N3\"\nset Mandala.Mandala.supernaturalList[3].roomName \"S3\"\n"
 			+ "set Mandala.Mandala.targetTeleport @Warp\ncall Mandala.GameObject.SetActive true\n";
-		// B turns back (N0 -> N2), A on (round to N0), C to the supernatural side; so it is when Krat comes back
+		// four rooms: B turns back (N0 -> N3, the mandala a quarter turned), A on (round to N0), C to the supernatural side; so it is when Krat comes back
 		string shown = World.Play(room, "frames 2\nprint Warp.Teleporter.destinationRoom\n" + World.Each("B A C", "call Lever{0}.Alavanca.activateMessage\nframes 40\n"
-			+ "print Warp.Teleporter.destinationRoom\nframes 150\n") + World.GoTo("OTHER") + "frames 3\n" + World.GoTo("ROOM") + "frames 3\nprint Warp.Teleporter.destinationRoom\n",
+			+ "print Warp.Teleporter.destinationRoom\nprint Mandala.Transform.eulerAngles\nframes 150\n") + World.GoTo("OTHER") + "frames 3\n" + World.GoTo("ROOM") + "frames 3\nprint Warp.Teleporter.destinationRoom\n",
 			new() { ["OTHER.scene"] = "" });
-		Assert.Equal("level ROOM\nN0\nN2\nN0\nS0\nlevel OTHER\nlevel ROOM\nS0\n", shown);
+		Assert.Equal("level ROOM\nN0\nN3\n(-0.0, 90.0, 0.0)\nN0\n(-0.0, 0.0, 0.0)\nS0\n(-0.0, 0.0, 0.0)\nlevel OTHER\nlevel ROOM\nS0\n", shown);
+	}
+
+	[Fact]
+	public void ARiddleUnsolvedByALoadLooksSolvedAgainOnceSolvedAgain()
+	{
+		// the riddle's picture kept with the OverLord; its mandala flag lost on the way to the next room, as a load of an older save loses it
+		string riddle = World.Scene("Riddle MeshRenderer AlphaVariationDeluxe RiddleController\nRiddle.MeshRenderer: material=\"Unsolved\"\n"
+			+ "Riddle.RiddleController: riddleToCheck=\"TWIN\" materialSolved=\"Solved\"", "OverLord");
+		string flag = $"set {IM}.mandalaInfo[0].flagState ", look = "frames 2\nprint Riddle.MeshRenderer.material\n";
+		string shown = World.Play("", riddle + $"set {IM}.mandalaInfo[0].flagName \"TWIN\"\n" + flag + "true\n" + look + flag + "false\n" + World.GoTo("ROOM") + look + flag
+			+ "true\n" + look);
+		Assert.Equal("level ROOM\nSolved\nlevel ROOM\nUnsolved\nSolved\n", shown);
 	}
 
 	[Fact]
