@@ -247,4 +247,16 @@ Watcher.LineOfSigth: obj1=@Krat.Transform obj2=@Watcher.Transform
 """) + "frames 1\nset Wall.GameObject.layer 0\nframes 1\n");
 		Assert.Equal("Blocked by: Wall\nClear skies between Krat and Watcher\n", shown);
 	}
+
+	// The GameLogger as the Editor runs it (the build, as the Player, destroys it at its Start: here it stays disabled and is
+	// called as Krat's messages and the pause menu call it). With no log file yet it loads nothing; a clean spell goes on
+	// through a log, and each second of play is counted once however many logs are made.
+	[Fact]
+	public void TheGameLoggerStartsWithoutALogFileAndCountsEachSecondOnceThroughItsLogs()
+	{
+		const string Times = "call Logger.GameLogger.GenerateLog\nprint Logger.GameLogger.loggerData.gameTime.gameTotalTime\nprint Logger.GameLogger.loggerData.gameTime.cleanTime\n";
+		string shown = World.Play("", "frames 6\nobject Logger\nadd Logger GameLogger\nset Logger.GameLogger.enabled false\ncall Logger.GameLogger.LoadInfo\n"
+			+ "call Logger.GameLogger.StartClean\nframes 60\n" + Times + "frames 60\n" + Times);
+		Assert.Equal("level ROOM\nStartClean\n0.9999996647238731\n0.9999996647238731\n1.9999987110495567\n1.9999987110495567\n", shown);
+	}
 }

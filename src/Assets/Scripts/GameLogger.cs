@@ -231,6 +231,7 @@ public class GameLogger : MonoBehaviour {
         public void ActualizateGameTotalTime()
         {
             this.gameTotalTime += (Time.time - currSessionStartTime);
+            this.currSessionStartTime = Time.time;
         }
         public void ActualizateDirtyTimes()
         {
@@ -489,6 +490,10 @@ public class GameLogger : MonoBehaviour {
 
     void Load(string saveName)
     {
+        if (!File.Exists(saveName))
+        {
+            return;
+        }
         LoggerData dataLoaded = new LoggerData();
 
         Stream stream = new FileStream(saveName, FileMode.Open);
@@ -541,9 +546,20 @@ public class GameLogger : MonoBehaviour {
 
     public void ActualizateLogs()
     {
+        GameTime gameTime = this.loggerData.gameTime;
+        double clean = gameTime.currCleanStartTime, dirty25 = gameTime.curr25StartTime, dirty50 = gameTime.curr50StartTime, dirty75 = gameTime.curr75StartTime;
+        double dirty100 = gameTime.curr100StartTime, stealth = gameTime.currStealthStartTime, run = gameTime.currRunStartTime;
         this.loggerData.gameTime.ActualizateGameTotalTime();
         this.loggerData.gameTime.ActualizateDirtyTimes();
         this.loggerData.gameTime.ActualizateStealthTimes();
+        //The periods going on when the log is made go on being counted from now
+        gameTime.currCleanStartTime = (clean == -1) ? -1 : Time.time;
+        gameTime.curr25StartTime = (dirty25 == -1) ? -1 : Time.time;
+        gameTime.curr50StartTime = (dirty50 == -1) ? -1 : Time.time;
+        gameTime.curr75StartTime = (dirty75 == -1) ? -1 : Time.time;
+        gameTime.curr100StartTime = (dirty100 == -1) ? -1 : Time.time;
+        gameTime.currStealthStartTime = (stealth == -1) ? -1 : Time.time;
+        gameTime.currRunStartTime = (run == -1) ? -1 : Time.time;
     }
     public void GenerateLog()
     {
