@@ -578,7 +578,7 @@ public class GameLogger : MonoBehaviour {
 
             double stealthTime = (this.loggerData.gameTime.GetStealthTime()), runTime = (this.loggerData.gameTime.GetRunTime()), timesAdded = (stealthTime + runTime);
 
-            double stealthTimePercent = stealthTime / timesAdded * 100, runTimePercent = runTime / timesAdded * 100;
+            double stealthTimePercent = (timesAdded > 0) ? stealthTime / timesAdded * 100 : 0, runTimePercent = (timesAdded > 0) ? runTime / timesAdded * 100 : 0;
 
             TimeSpan time = TimeSpan.FromSeconds(this.loggerData.gameTime.gameTotalTime);
             string playTime = string.Format("{0:D2}h:{1:D2}m:{2:D2}s", time.Hours, time.Minutes, time.Seconds);
@@ -590,7 +590,7 @@ public class GameLogger : MonoBehaviour {
 
             double dirtyTime = this.loggerData.gameTime.GetDirtyTime(), cleanTime = this.loggerData.gameTime.GetCleanTime(), dirtyPlusCleanTime = this.loggerData.gameTime.GetCleanTime() + dirtyTime;
 
-            double cleanTimePercent = cleanTime / dirtyPlusCleanTime * 100, dirtyTimePercent = dirtyTime / dirtyPlusCleanTime * 100;
+            double cleanTimePercent = (dirtyPlusCleanTime > 0) ? cleanTime / dirtyPlusCleanTime * 100 : 0, dirtyTimePercent = (dirtyPlusCleanTime > 0) ? dirtyTime / dirtyPlusCleanTime * 100 : 0;
             double dirty25TimePercent, dirty50TimePercent, dirty75TimePercent, dirty100TimePercent;
             if (this.loggerData.gameTime.GetDirty25Time() > 0)
             {
