@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // The title menus and the options: the main menu (MenuController) with its RENDER MANAGER and InputController made
@@ -86,6 +87,22 @@ call Menu.GameObject.SetActive true
 		string next = Title + "screen\nprint \"RENDER MANAGER\".RenderSettingsManager.currDefinitionLvl\ncall InputController.InputController.GetGameplayKeys 1\n";
 		Assert.Equal("3\nSwapping: Stealth to A & Action to S\nLoadingOptionsData\nChanging Controls\nQualityText: Baixa\nResolutionText: 1366x768\n1\n"
 			+ "[UpArrow, DownArrow, LeftArrow, RightArrow, S, A, Space, Return, Tab, Escape]\n", Game.Play(first, null, null, next));
+	}
+
+	[Fact]
+	public void TheSavesDeleteKeyAsksOnlyWhenASaveSlotIsSelectedThenDeletesThatSlot()
+	{
+		string saves = World.Scene("""
+MenuAlternate Button
+MenuAlternate.Button.onClick.calls[0]: target=@Menu methodName="DeleteSelectedSaveSlot"
+Menu.MenuController: deleteConfirmationDialogs=["Delete?"] saveLowbarButtons=[@MenuAlternate]
+""") + World.Each("0 1 2", "object SaveSlot{0}\nadd SaveSlot{0} Button SaveSlot\nset SaveSlot{0}.SaveSlot.saveSlotNumber {0}\n");
+		const string Delete = "press Return\nframes 2\ncall Menu.MenuController.ConfirmYes\nframes 40\n";
+		string shown = Game.Play(Title + saves + "call Menu.MenuController.ShowSaveSlots\nframes 40\ncall EventSystem.EventSystem.SetSelectedGameObject @Options\n" + Delete
+			+ "call EventSystem.EventSystem.SetSelectedGameObject @SaveSlot1\n" + Delete + "print Message.Text.text\nprint \"RENDER MANAGER\".SaveSlotManager.hasSaves\n",
+			null, new() { ["save1.data"] = "" });
+		// the lines of the saves' dates that SaveSlotManager prints at its start are left out
+		Assert.Equal("doing shit\nDelete?\nfalse\n", string.Join("\n", shown.Split('\n').Where(l => !l.Contains("      "))));
 	}
 
 	[Fact]

@@ -486,6 +486,10 @@ public class MenuController : MonoBehaviour
         {
             UpdateSaveSlotToDelete(2);
         }
+        else
+        {
+            return;
+        }
 
         ConfirmDelete();
     }
