@@ -291,6 +291,7 @@ public class AmbienceAudioPlayer : MonoBehaviour {
 
 
                 ambientAudioSourceOutside.Play();
+                ambientAudioSourceInside.Play();
                 musicAudioSource1.Play();
                 musicAudioSource2.Play();
                 musicAudioSource3.Play();
@@ -312,6 +313,7 @@ public class AmbienceAudioPlayer : MonoBehaviour {
                 LoadRandomMusic(5);
 
                 ambientAudioSourceOutside.Play();
+                ambientAudioSourceInside.Play();
                 musicAudioSource1.Play();
                 musicAudioSource2.Play();
                 musicAudioSource3.Play();
