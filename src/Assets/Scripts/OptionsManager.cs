@@ -176,8 +176,8 @@ public class OptionsManager : MonoBehaviour
 	
 	public void SaveOptionsData()
 	{
-		optData.resolution.width = Screen.currentResolution.width;
-		optData.resolution.height = Screen.currentResolution.height;
+		optData.resolution.width = Screen.width;
+		optData.resolution.height = Screen.height;
 		optData.fullscreen = Screen.fullScreen;
 		optData.qualityLevel = QualitySettings.GetQualityLevel();
 		optData.lightLevel = renderManager.currDefinitionLvl;
