@@ -519,6 +519,12 @@ public class VolumeManager : MonoBehaviour
     public RandomSounds randomSounds;
 
     void OnDrawGizmos ( ) {
+        guardVolumes.OnDrawGizmos();
+        civilVolumes.OnDrawGizmos();
+        doorVolumes.OnDrawGizmos();
+        trapVolumes.OnDrawGizmos();
+        kratVolumes.OnDrawGizmos();
+        sahirVolumes.OnDrawGizmos();
     }
 
     public void Randomize (SoundNames name)
