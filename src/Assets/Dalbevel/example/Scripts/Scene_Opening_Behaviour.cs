@@ -45,7 +45,7 @@ public class Opening : MonoBehaviour {
 	void Start () {
 		DontDestroyOnLoad(gameObject);
 		transManRef = GameObject.Find("RENDER MANAGER").GetComponent<TranslationManager>();
-		StartCoroutine(startSlideShow());
+		StartCoroutine("startSlideShow");
 		audioSource = GetComponent<AudioSource>();
 		maxVolume = audioSource.volume;
 		audioSource.volume = 0f;
