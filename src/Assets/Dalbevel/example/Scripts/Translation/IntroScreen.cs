@@ -94,7 +94,7 @@ public class IntroScreen : MonoBehaviour {
 	}
 	
 	void OnGUI () {
-		GUI.color = new Color(GUI.color.r, GUI.color.r, GUI.color.b, alpha);
+		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
 		GUI.DrawTexture(new Rect(0.0f, 0.0f, Screen.width, Screen.height), theTexture);
 		
 		if (doFadeIn) {
