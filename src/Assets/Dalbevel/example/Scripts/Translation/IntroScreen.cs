@@ -33,7 +33,7 @@ public class IntroScreen : MonoBehaviour {
 		}
 		
 		
-		StartCoroutine(doTheFade());	
+		StartCoroutine("doTheFade");	
 	}
 	
 	void Update () {
@@ -46,6 +46,8 @@ public class IntroScreen : MonoBehaviour {
 	
 	IEnumerator skipThisShit () {
 		
+		StopCoroutine("doTheFade");
+		StartTimeFadeIn = Time.time - alpha;
 		doFadeOut = true;
 		fadeOut();
 		yield return new WaitForSeconds(1.0f);
