@@ -75,6 +75,8 @@ public class FadeTextureMenu : MonoBehaviour
 
 	public IEnumerator FadeOut(Color cor)
 	{
+		fadeColor = cor;
+		startTimeFadeIn = Time.time;
 		theTexture.color = cor;
 		while(theTexture.color.a > 0.01f)
 		{
