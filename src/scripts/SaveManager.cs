@@ -148,11 +148,12 @@ public class SaveManager : MonoBehaviour
 	void Load(string saveName)
 	{
 		SaveData loadedSave = new SaveData();
-		Stream stream = File.Open(saveName, FileMode.Open);
-		var serializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter ();
-		serializer.Binder = new VersionDeserializationBinder (); 
-		loadedSave = (SaveData) serializer.Deserialize(stream);
-		stream.Close(); 
+		using (Stream stream = File.Open(saveName, FileMode.Open))
+		{
+			var serializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter ();
+			serializer.Binder = new VersionDeserializationBinder (); 
+			loadedSave = (SaveData) serializer.Deserialize(stream);
+		}
 		
 		
 		if(loadedSave.roomsThatChange == null)
