@@ -201,7 +201,7 @@ Rolha.FinalRolha: falas=["","You killed them all.","Your soul is mine.","",""]
 		const string Volumes = "print Outside.AudioSource.volume\nprint Inside.AudioSource.volume\nprint Music.AudioSource.volume\n";
 		string shown = World.Play("", Ambience + "frames 60\n" + Volumes + "print AudioListener.ManagaAudioListener.volumeCheck\n" + World.GoTo("A1_R1") + "frames 60\n"
 			+ Volumes + "print Reverb.AudioReverbFilter.dryLevel\n" + World.GoTo("SU_R1") + "frames 2\n" + Volumes, new() { ["A1_R1.scene"] = reverb, ["SU_R1.scene"] = "" }, "OUT");
-		Assert.Equal("level OUT 0.4424997 0 1 0.203 level A1_R1 0.007499993 0.14749993 0.3 -600 level SU_R1 0 0 0", Shown(shown));
+		Assert.Equal("level OUT 0.4424997 0 1 0.203 level A1_R1 0.007499993 0.14749993 0.3 -555 level SU_R1 0 0 0", Shown(shown));
 	}
 
 	// The Debugger on the OverLord with its level name and its stage list; in the first room a share button, Krat's dummy

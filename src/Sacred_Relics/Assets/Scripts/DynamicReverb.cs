@@ -22,11 +22,11 @@ public class DynamicReverb : MonoBehaviour {
 			{
 				if( !reverbValue.inverted)
 				{
-					audioReverb.dryLevel = (int)Mathf.Lerp(reverbValue.minValue, reverbValue.maxValue, (Vector3.Distance(audioListener.transform.position, audioReverb.transform.position) - audioReverb.audio.minDistance)/audioReverb.audio.maxDistance);
+					audioReverb.dryLevel = (int)Mathf.Lerp(reverbValue.minValue, reverbValue.maxValue, (Vector3.Distance(audioListener.transform.position, audioReverb.transform.position) - audioReverb.audio.minDistance)/(audioReverb.audio.maxDistance - audioReverb.audio.minDistance));
 				}
 				else
 				{
-					audioReverb.dryLevel = (int)Mathf.Lerp(reverbValue.maxValue, reverbValue.minValue, (Vector3.Distance(audioListener.transform.position, audioReverb.transform.position) - audioReverb.audio.minDistance)/audioReverb.audio.maxDistance);
+					audioReverb.dryLevel = (int)Mathf.Lerp(reverbValue.maxValue, reverbValue.minValue, (Vector3.Distance(audioListener.transform.position, audioReverb.transform.position) - audioReverb.audio.minDistance)/(audioReverb.audio.maxDistance - audioReverb.audio.minDistance));
 				}
 			}
 		}
