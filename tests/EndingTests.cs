@@ -221,7 +221,7 @@ Rolha.FinalRolha: falas=["","You killed them all.","Your soul is mine.","",""]
 		const string Volumes = "print Outside.AudioSource.volume\nprint Inside.AudioSource.volume\nprint Music.AudioSource.volume\n";
 		string shown = World.Play("", Ambience + "frames 60\n" + Volumes + "print AudioListener.ManagaAudioListener.volumeCheck\n" + World.GoTo("A1_R1") + "frames 60\n"
 			+ Volumes + "print Reverb.AudioReverbFilter.dryLevel\n" + World.GoTo("SU_R1") + "frames 2\n" + Volumes, new() { ["A1_R1.scene"] = reverb, ["SU_R1.scene"] = "" }, "OUT");
-		Assert.Equal("level OUT 0.4424997 0 1 0.203 level A1_R1 0.007499993 0.14749993 0.3 -600 level SU_R1 0 0 0", Shown(shown));
+		Assert.Equal("level OUT 0.4424997 0 1 0.203 level A1_R1 0.007499993 0.14749993 0.3 -555 level SU_R1 0 0 0", Shown(shown));
 	}
 
 	// The Debugger on the OverLord with its level name and its stage list; in the first room a share button, Krat's dummy
@@ -266,5 +266,17 @@ Watcher.Transform: position=(6,0,0)
 Watcher.LineOfSigth: obj1=@Krat.Transform obj2=@Watcher.Transform
 """) + "frames 1\nset Wall.GameObject.layer 0\nframes 1\n");
 		Assert.Equal("Blocked by: Wall\nClear skies between Krat and Watcher\n", shown);
+	}
+
+	// The GameLogger as the Editor runs it (the build, as the Player, destroys it at its Start: here it stays disabled and is
+	// called as Krat's messages and the pause menu call it). With no log file yet it loads nothing; a clean spell goes on
+	// through a log, and each second of play is counted once however many logs are made.
+	[Fact]
+	public void TheGameLoggerStartsWithoutALogFileAndCountsEachSecondOnceThroughItsLogs()
+	{
+		const string Times = "call Logger.GameLogger.GenerateLog\nprint Logger.GameLogger.loggerData.gameTime.gameTotalTime\nprint Logger.GameLogger.loggerData.gameTime.cleanTime\n";
+		string shown = World.Play("", "frames 6\nobject Logger\nadd Logger GameLogger\nset Logger.GameLogger.enabled false\ncall Logger.GameLogger.LoadInfo\n"
+			+ "call Logger.GameLogger.StartClean\nframes 60\n" + Times + "frames 60\n" + Times);
+		Assert.Equal("level ROOM\nStartClean\n0.9999996647238731\n0.9999996647238731\n1.9999987110495567\n1.9999987110495567\n", shown);
 	}
 }

@@ -33,7 +33,7 @@ public class IntroScreen : MonoBehaviour {
 		}
 		
 		
-		StartCoroutine(doTheFade());	
+		StartCoroutine("doTheFade");	
 	}
 	
 	void Update () {
@@ -46,6 +46,8 @@ public class IntroScreen : MonoBehaviour {
 	
 	IEnumerator skipThisShit () {
 		
+		StopCoroutine("doTheFade");
+		StartTimeFadeIn = Time.time - alpha;
 		doFadeOut = true;
 		fadeOut();
 		yield return new WaitForSeconds(1.0f);
@@ -94,7 +96,7 @@ public class IntroScreen : MonoBehaviour {
 	}
 	
 	void OnGUI () {
-		GUI.color = new Color(GUI.color.r, GUI.color.r, GUI.color.b, alpha);
+		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
 		GUI.DrawTexture(new Rect(0.0f, 0.0f, Screen.width, Screen.height), theTexture);
 		
 		if (doFadeIn) {
