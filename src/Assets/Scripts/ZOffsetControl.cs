@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class ZOffsetControl : MonoBehaviour {
-    private Transform camera;
+    private Transform krat;
 	#region fields
 	float maxCamDist = 18;
 	public float zOffset = 0;
@@ -18,7 +18,7 @@ public class ZOffsetControl : MonoBehaviour {
 	#region unity hooks
 	// Use this for initialization
 	void Start () {
-        camera = GameObject.Find("Krat").transform;
+        krat = GameObject.Find("Krat").transform;
 		packedSprite = GetComponent<PackedSprite>();
 		if(packedSprite != null)
 		{	
@@ -33,16 +33,16 @@ public class ZOffsetControl : MonoBehaviour {
     {
         while (true)
         {
-            if (transform.position.x < camera.transform.position.x + 60) //optimisation
+            if (transform.position.x < krat.transform.position.x + 60) //optimisation
             {
-                if (transform.position.x > camera.transform.position.x - 60)
+                if (transform.position.x > krat.transform.position.x - 60)
                 {
-                    if (transform.position.z < camera.transform.position.z + 30)
+                    if (transform.position.z < krat.transform.position.z + 30)
                     {
-                        if (transform.position.z > camera.transform.position.z - 30)
+                        if (transform.position.z > krat.transform.position.z - 30)
                         {
                             //calculate offset
-                            currentYOffset = (camera.position.z - 1.5f - (transform.position.z + zOffset)) / maxCamDist;
+                            currentYOffset = (krat.position.z - 1.5f - (transform.position.z + zOffset)) / maxCamDist;
                             
                                 //then apply offset to sprite
                             if (hasSprite)
