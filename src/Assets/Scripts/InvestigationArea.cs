@@ -6,7 +6,7 @@ public class InvestigationArea : MonoBehaviour {
 	private float startAlpha;
 	public bool alive = true;
 	private bool isKratOver = false;
-	private Transform iconMaterial;
+	private Transform icon;
 	public float speedIn = 100f;
 	public float speedOut = 200f;
 
@@ -16,8 +16,8 @@ public class InvestigationArea : MonoBehaviour {
 	private KratBalloonSpriteThought kratBalloon;
 
 	void Start() {
-		iconMaterial = transform.GetChild(0);
-		startAlpha = iconMaterial.renderer.material.color.a;
+		icon = transform.GetChild(0);
+		startAlpha = icon.renderer.material.color.a;
 		kratReference = GameObject.FindWithTag("Player").transform;
 		kratBalloon = GameObject.FindWithTag("KratBalloon").GetComponent<KratBalloonSpriteThought>();
 
@@ -43,7 +43,7 @@ public class InvestigationArea : MonoBehaviour {
 
 		if(currentAlpha != 0) {
 			setAlpha(startAlpha * currentAlpha / 100);
-			iconMaterial.position = kratReference.transform.position + followingOffset;
+			icon.position = kratReference.transform.position + followingOffset;
 		}
 	}
 	
@@ -62,12 +62,12 @@ public class InvestigationArea : MonoBehaviour {
 	}
 	
 	public void setAlpha(float a) {
-		if(iconMaterial.renderer.material.shader.name == "Transparent/VertexLit" || iconMaterial.renderer.material.shader.name == "Transparent/Vertex Colored") {
-			iconMaterial.renderer.materials[0].color = new Color(iconMaterial.renderer.materials[0].color.r, iconMaterial.renderer.materials[0].color.g, iconMaterial.renderer.materials[0].color.b, a);
-			iconMaterial.renderer.materials[1].color = new Color(iconMaterial.renderer.materials[1].color.r, iconMaterial.renderer.materials[1].color.g, iconMaterial.renderer.materials[1].color.b, a);
+		if(icon.renderer.material.shader.name == "Transparent/VertexLit" || icon.renderer.material.shader.name == "Transparent/Vertex Colored") {
+			icon.renderer.materials[0].color = new Color(icon.renderer.materials[0].color.r, icon.renderer.materials[0].color.g, icon.renderer.materials[0].color.b, a);
+			icon.renderer.materials[1].color = new Color(icon.renderer.materials[1].color.r, icon.renderer.materials[1].color.g, icon.renderer.materials[1].color.b, a);
 		}
-		else if(iconMaterial.renderer.material.shader.name == "Particles/Alpha Blended") {
-			iconMaterial.renderer.material.SetColor ("_TintColor", new Color(iconMaterial.renderer.material.GetColor ("_TintColor").r, iconMaterial.renderer.material.GetColor ("_TintColor").g, iconMaterial.renderer.material.GetColor ("_TintColor").b, a));
+		else if(icon.renderer.material.shader.name == "Particles/Alpha Blended") {
+			icon.renderer.material.SetColor ("_TintColor", new Color(icon.renderer.material.GetColor ("_TintColor").r, icon.renderer.material.GetColor ("_TintColor").g, icon.renderer.material.GetColor ("_TintColor").b, a));
 		}
 	}
 	
