@@ -25,7 +25,7 @@ public class FlickerLightCurve : MonoBehaviour {
 	// whether auto play it
 	public bool playOnStart;
 
-	private float tempA;
+	private float intensityOffset;
 
 	public IEnumerator DoFlick()
 	{
@@ -39,7 +39,7 @@ public class FlickerLightCurve : MonoBehaviour {
 			{
 				currPercentage = Time.realtimeSinceStartup - startTime;
 
-				tempA = lightCurve.Evaluate(currPercentage) * (finalIntensity - initialIntensity);
+				intensityOffset = lightCurve.Evaluate(currPercentage) * (finalIntensity - initialIntensity);
 
 				yield return null;
 			}
@@ -50,7 +50,7 @@ public class FlickerLightCurve : MonoBehaviour {
 			{
 				currPercentage = Time.realtimeSinceStartup - startTime;
 				
-				tempA = lightCurve.Evaluate(currPercentage) * (finalIntensity - initialIntensity);
+				intensityOffset = lightCurve.Evaluate(currPercentage) * (finalIntensity - initialIntensity);
 				
 				yield return null;
 			}
@@ -65,7 +65,7 @@ public class FlickerLightCurve : MonoBehaviour {
 
 	void Update () {
 
-		light.intensity = initialIntensity + tempA;
+		light.intensity = initialIntensity + intensityOffset;
 	}
 
 	void M_Activate()
