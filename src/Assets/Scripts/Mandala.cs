@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Mandala : MonoBehaviour {
 	public mandalaPuzzle puzzleNumber;
-	private string pizzleNumba;
+	private string puzzleName;
 	public int count;
 	public Alavanca switchA;
 	public Alavanca switchB;
@@ -29,7 +29,7 @@ public class Mandala : MonoBehaviour {
 		originalScale = transform.localScale.x;
 		zScale = transform.localScale.z;
 		yRotation = 0;
-		pizzleNumba = puzzleNumber.ToString ();
+		puzzleName = puzzleNumber.ToString ();
 		
 		InitMandala();
 		ChangeTeleport();
@@ -93,7 +93,7 @@ public class Mandala : MonoBehaviour {
 	void InitMandala() {
 		bool registered = false;
 		foreach(GameManager2.MandalaInOverlord m in OverlordReference.mandalaList) {
-			if(m.puzzleNumber == pizzleNumba && m.mandalaID == ID) {
+			if(m.puzzleNumber == puzzleName && m.mandalaID == ID) {
 				count = m.mandalaCount;
 				naturalReverse = m.mandalaBoolean;
 				ID = m.mandalaID;
@@ -101,12 +101,12 @@ public class Mandala : MonoBehaviour {
 			}
 		}
 		if(!registered)
-			OverlordReference.mandalaList.Add(new GameManager2.MandalaInOverlord(pizzleNumba, count, naturalReverse, ID));
+			OverlordReference.mandalaList.Add(new GameManager2.MandalaInOverlord(puzzleName, count, naturalReverse, ID));
 	}
 	
 	void ChangeOverlordRegister () {
 		foreach(GameManager2.MandalaInOverlord m in OverlordReference.mandalaList) {
-			if(m.puzzleNumber == pizzleNumba && m.mandalaID == ID) {
+			if(m.puzzleNumber == puzzleName && m.mandalaID == ID) {
 				m.mandalaCount = count;
 				m.mandalaBoolean = naturalReverse;
 			}
