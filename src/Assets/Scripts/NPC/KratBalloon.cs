@@ -30,7 +30,7 @@ public class KratBalloon : MonoBehaviour {
 
 			string[] fileinfo =txt.ToString().Split("\n"[0]);
 			string[] tab;
-			SingularTought singTransform = new SingularTought();
+			SingularTought singTought = new SingularTought();
 
 
 			int sz = 0, qtt = 0;
@@ -51,13 +51,13 @@ public class KratBalloon : MonoBehaviour {
 				}
 				// Continuation
 				else if (line [0] == '#') {
-					singTransform.texto += "\n" + line.Remove (0, 1);		
+					singTought.texto += "\n" + line.Remove (0, 1);		
 				}
 				// New Line
 				else {
 
-					singTransform = new SingularTought (line, qtt, sz);
-					singularTought.Add (singTransform);
+					singTought = new SingularTought (line, qtt, sz);
+					singularTought.Add (singTought);
 				}
 			
 			}
