@@ -767,8 +767,8 @@ public class KratSpriteManager : MonoBehaviour {
         IMORTAL = false;
     }
     
-    public void SetCurrDirt(int birubiru) {
-        currDirt = birubiru;
+    public void SetCurrDirt(int dirt) {
+        currDirt = dirt;
     }
 
     public void SetFullVisibility(bool visibile) {
