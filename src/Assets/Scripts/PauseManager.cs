@@ -33,41 +33,41 @@ public class PauseManager : MonoBehaviour
 	
 	private void OnLevelWasLoaded ( int level)
 	{
-		GameObject[] gameObjects;
-		GameObject[] gameObjects2;
-		GameObject[] gameObjects3;
-		GameObject[] gameObjects4;
-		GameObject[] gameObjects5;
+		GameObject[] guardObjects;
+		GameObject[] gambitGuardObjects;
+		GameObject[] alvoObjects;
+		GameObject[] alvo2Objects;
+		GameObject[] alvo3Objects;
 		
-		gameObjects = GameObject.FindGameObjectsWithTag("Guard");
-		gameObjects2 = GameObject.FindGameObjectsWithTag("GambitGuard");
-		gameObjects3 = GameObject.FindGameObjectsWithTag("Alvo");
-		gameObjects4 = GameObject.FindGameObjectsWithTag("Alvo2");
-		gameObjects5 = GameObject.FindGameObjectsWithTag("Alvo3");
+		guardObjects = GameObject.FindGameObjectsWithTag("Guard");
+		gambitGuardObjects = GameObject.FindGameObjectsWithTag("GambitGuard");
+		alvoObjects = GameObject.FindGameObjectsWithTag("Alvo");
+		alvo2Objects = GameObject.FindGameObjectsWithTag("Alvo2");
+		alvo3Objects = GameObject.FindGameObjectsWithTag("Alvo3");
 		
 		guards = new List<PackedSprite>();
 		
-		foreach(GameObject g in gameObjects)
+		foreach(GameObject g in guardObjects)
 		{
 			guards.Add(g.GetComponent<PackedSprite>());
 		}
 		
-		foreach(GameObject g in gameObjects2)
+		foreach(GameObject g in gambitGuardObjects)
 		{
 			guards.Add(g.GetComponent<PackedSprite>());
 		}
 		
-		foreach(GameObject g in gameObjects3)
+		foreach(GameObject g in alvoObjects)
 		{
 			guards.Add(g.GetComponent<PackedSprite>());
 		}
 		
-		foreach(GameObject g in gameObjects4)
+		foreach(GameObject g in alvo2Objects)
 		{
 			guards.Add(g.GetComponent<PackedSprite>());
 		}
 		
-		foreach(GameObject g in gameObjects5)
+		foreach(GameObject g in alvo3Objects)
 		{
 			guards.Add(g.GetComponent<PackedSprite>());
 		}
@@ -147,40 +147,40 @@ public class PauseManager : MonoBehaviour
 			  			GameObject.Find("MapInGame").SendMessage("UpdateMap");
 					}
 					
-					GameObject[] gameObjects;
-					GameObject[] gameObjects2;
-					GameObject[] gameObjects3;
-					GameObject[] gameObjects4;
-					GameObject[] gameObjects5;
-					gameObjects = GameObject.FindGameObjectsWithTag("Guard");
-					gameObjects2 = GameObject.FindGameObjectsWithTag("GambitGuard");
-					gameObjects3 = GameObject.FindGameObjectsWithTag("Alvo");
-					gameObjects4 = GameObject.FindGameObjectsWithTag("Alvo2");
-					gameObjects5 = GameObject.FindGameObjectsWithTag("Alvo3");
+					GameObject[] guardObjects;
+					GameObject[] gambitGuardObjects;
+					GameObject[] alvoObjects;
+					GameObject[] alvo2Objects;
+					GameObject[] alvo3Objects;
+					guardObjects = GameObject.FindGameObjectsWithTag("Guard");
+					gambitGuardObjects = GameObject.FindGameObjectsWithTag("GambitGuard");
+					alvoObjects = GameObject.FindGameObjectsWithTag("Alvo");
+					alvo2Objects = GameObject.FindGameObjectsWithTag("Alvo2");
+					alvo3Objects = GameObject.FindGameObjectsWithTag("Alvo3");
 					
 					guards = new List<PackedSprite>();
 					
-					foreach(GameObject g in gameObjects)
+					foreach(GameObject g in guardObjects)
 					{
 						guards.Add(g.GetComponent<PackedSprite>());
 					}
 					
-					foreach(GameObject g in gameObjects2)
+					foreach(GameObject g in gambitGuardObjects)
 					{
 						guards.Add(g.GetComponent<PackedSprite>());
 					}
 					
-					foreach(GameObject g in gameObjects3)
+					foreach(GameObject g in alvoObjects)
 					{
 						guards.Add(g.GetComponent<PackedSprite>());
 					}
 					
-					foreach(GameObject g in gameObjects4)
+					foreach(GameObject g in alvo2Objects)
 					{
 						guards.Add(g.GetComponent<PackedSprite>());
 					}
 					
-					foreach(GameObject g in gameObjects5)
+					foreach(GameObject g in alvo3Objects)
 					{
 						guards.Add(g.GetComponent<PackedSprite>());
 					}
@@ -218,40 +218,40 @@ public class PauseManager : MonoBehaviour
 				    	aud.Play();
 				}
 				
-				GameObject[] gameObjects;
-				GameObject[] gameObjects2;
-				GameObject[] gameObjects3;
-				GameObject[] gameObjects4;
-				GameObject[] gameObjects5;
-				gameObjects = GameObject.FindGameObjectsWithTag("Guard");
-				gameObjects2 = GameObject.FindGameObjectsWithTag("GambitGuard");
-				gameObjects3 = GameObject.FindGameObjectsWithTag("Alvo");
-				gameObjects4 = GameObject.FindGameObjectsWithTag("Alvo2");
-				gameObjects5 = GameObject.FindGameObjectsWithTag("Alvo3");
+				GameObject[] guardObjects;
+				GameObject[] gambitGuardObjects;
+				GameObject[] alvoObjects;
+				GameObject[] alvo2Objects;
+				GameObject[] alvo3Objects;
+				guardObjects = GameObject.FindGameObjectsWithTag("Guard");
+				gambitGuardObjects = GameObject.FindGameObjectsWithTag("GambitGuard");
+				alvoObjects = GameObject.FindGameObjectsWithTag("Alvo");
+				alvo2Objects = GameObject.FindGameObjectsWithTag("Alvo2");
+				alvo3Objects = GameObject.FindGameObjectsWithTag("Alvo3");
 				
 				guards = new List<PackedSprite>();
 				
-				foreach(GameObject g in gameObjects)
+				foreach(GameObject g in guardObjects)
 				{
 					guards.Add(g.GetComponent<PackedSprite>());
 				}
 				
-				foreach(GameObject g in gameObjects2)
+				foreach(GameObject g in gambitGuardObjects)
 				{
 					guards.Add(g.GetComponent<PackedSprite>());
 				}
 				
-				foreach(GameObject g in gameObjects3)
+				foreach(GameObject g in alvoObjects)
 				{
 					guards.Add(g.GetComponent<PackedSprite>());
 				}
 				
-				foreach(GameObject g in gameObjects4)
+				foreach(GameObject g in alvo2Objects)
 				{
 					guards.Add(g.GetComponent<PackedSprite>());
 				}
 				
-				foreach(GameObject g in gameObjects5)
+				foreach(GameObject g in alvo3Objects)
 				{
 					guards.Add(g.GetComponent<PackedSprite>());
 				}
