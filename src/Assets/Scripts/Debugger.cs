@@ -144,17 +144,17 @@ public class Debugger : MonoBehaviour
         {
             //Krat
             KratReference.layer = 1;
-           foreach(Transform transform1 in KratReference.transform)
+           foreach(Transform child in KratReference.transform)
            {
-                foreach(Transform transform2 in transform1.transform)
+                foreach(Transform grandchild in child.transform)
                 {
-                    foreach(Transform transform3 in transform2.transform)
+                    foreach(Transform greatGrandchild in grandchild.transform)
                     {
-                        transform3.gameObject.layer = 1;
+                        greatGrandchild.gameObject.layer = 1;
                     }
-                    transform2.gameObject.layer = 1;
+                    grandchild.gameObject.layer = 1;
                 }
-                transform1.gameObject.layer = 1;
+                child.gameObject.layer = 1;
             }
 
             //Krat Dummy
@@ -168,17 +168,17 @@ public class Debugger : MonoBehaviour
         {
             //Krat
             KratReference.layer = 13;
-           foreach(Transform transform1 in KratReference.transform)
+           foreach(Transform child in KratReference.transform)
              {
-                foreach(Transform transform2 in transform1.transform)
+                foreach(Transform grandchild in child.transform)
                 {
-                    foreach(Transform transform3 in transform2.transform)
+                    foreach(Transform greatGrandchild in grandchild.transform)
                     {
-                         transform3.gameObject.layer = 13;
+                         greatGrandchild.gameObject.layer = 13;
                     }
-                         transform2.gameObject.layer = 13;
+                         grandchild.gameObject.layer = 13;
                 }
-                transform1.gameObject.layer = 13;
+                child.gameObject.layer = 13;
              }
 
           //  Krat Dummy
