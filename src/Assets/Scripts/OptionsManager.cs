@@ -135,12 +135,10 @@ public class OptionsManager : MonoBehaviour
 
 	void Save (string saveName)
 	{
-		OptionsData sData = optData;
-		
 		using (Stream stream = File.Open(saveName,FileMode.Create))
 		{
 			XmlSerializer serializer = new XmlSerializer(typeof(OptionsData));
-			serializer.Serialize(stream,sData);
+			serializer.Serialize(stream,optData);
 		}
 	}
 	
