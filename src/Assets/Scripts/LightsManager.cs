@@ -121,11 +121,9 @@ public class LightsManager : MonoBehaviour
 	void FindLights()
 	{
 		atenuationPercentages.sceneLightsList.Clear();
-		Object[] _Lights = Object.FindObjectsOfType(typeof (Light));
-		foreach ( Light lgt in _Lights  )
+		foreach ( Light lgt in Object.FindObjectsOfType(typeof (Light)) )
 		{
-			 RoomLight rl = new RoomLight(lgt);
-			 atenuationPercentages.sceneLightsList.Add(rl);
+			 atenuationPercentages.sceneLightsList.Add(new RoomLight(lgt));
 		}
 	}	
 	
