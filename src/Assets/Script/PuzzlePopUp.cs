@@ -157,7 +157,7 @@ public class PuzzlePopUp: MonoBehaviour {
     private KratSpriteManager kratReference;
     private MenuInGame menuInGameReference;
     private DialHelp dialHelpReference;
-	private int ijtemp = 1;
+	private int lastRotationClipIndex = 1;
 
 	void Start () {
 		//VERIFICA LINGUA
@@ -982,12 +982,12 @@ public class PuzzlePopUp: MonoBehaviour {
 					}
 				}
 
-                int ij = Random.Range(0, puzzleSounds.dialRotation.Count);
-                if (ijtemp == ij && puzzleSounds.dialRotation.Count > 1) { do { ij = Random.Range(0, puzzleSounds.dialRotation.Count); } while (ijtemp == ij); }
-                ijtemp = ij;
+                int rotationClipIndex = Random.Range(0, puzzleSounds.dialRotation.Count);
+                if (lastRotationClipIndex == rotationClipIndex && puzzleSounds.dialRotation.Count > 1) { do { rotationClipIndex = Random.Range(0, puzzleSounds.dialRotation.Count); } while (lastRotationClipIndex == rotationClipIndex); }
+                lastRotationClipIndex = rotationClipIndex;
                 puzzleSounds.audioPlayer.volume = puzzleSounds.volManReference.trapVolumes.puzzleDialRotate;
                 puzzleSounds.audioPlayer.pitch = 1.0f;
-                puzzleSounds.audioPlayer.clip = puzzleSounds.dialRotation[ij];
+                puzzleSounds.audioPlayer.clip = puzzleSounds.dialRotation[rotationClipIndex];
                 puzzleSounds.audioPlayer.Play();
 
                 float startTime = Time.time;
@@ -1081,12 +1081,12 @@ public class PuzzlePopUp: MonoBehaviour {
 		print (dialToRotate.dialObject.isClockwise);
 		while (rotationUnits > 0) {
 			if(dialToRotate.dialObject.isActivated == false){
-				int ij = Random.Range(0, puzzleSounds.dialRotation.Count);
-				if(ijtemp == ij && puzzleSounds.dialRotation.Count > 1){ do{ ij = Random.Range(0, puzzleSounds.dialRotation.Count);}while(ijtemp == ij); }
-				ijtemp = ij;
+				int rotationClipIndex = Random.Range(0, puzzleSounds.dialRotation.Count);
+				if(lastRotationClipIndex == rotationClipIndex && puzzleSounds.dialRotation.Count > 1){ do{ rotationClipIndex = Random.Range(0, puzzleSounds.dialRotation.Count);}while(lastRotationClipIndex == rotationClipIndex); }
+				lastRotationClipIndex = rotationClipIndex;
 				puzzleSounds.audioPlayer.volume = puzzleSounds.volManReference.trapVolumes.puzzleDialRotate;
 				puzzleSounds.audioPlayer.pitch = 1.0f;
-				puzzleSounds.audioPlayer.clip = puzzleSounds.dialRotation[ij];
+				puzzleSounds.audioPlayer.clip = puzzleSounds.dialRotation[rotationClipIndex];
 				puzzleSounds.audioPlayer.Play ();
 				dialToRotate.dialObject.isActivated = true;
 				yield return new WaitForSeconds(dialToRotate.dialObject.timeInSeconds + 0.1f);
