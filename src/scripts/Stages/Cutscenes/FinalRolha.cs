@@ -22,7 +22,7 @@ public class FinalRolha : MonoBehaviour {
 	private bool isFadeEffect;
 
 	public bool appear;
-	private float f;
+	private float fadeVolume;
 	
 	void Start () {
 		StartCoroutine(startSlideShow());	  
@@ -52,20 +52,20 @@ public class FinalRolha : MonoBehaviour {
 	IEnumerator startSoundFade(){
 		if(isFadeEffect){
 			if(audioSource.volume == 0f){
-				while(f < 1f){
-					f = f + 0.1f;
-					audioSource.volume = f;
+				while(fadeVolume < 1f){
+					fadeVolume = fadeVolume + 0.1f;
+					audioSource.volume = fadeVolume;
 					yield return new WaitForSeconds(fadeSpeed);
 				}
-				f = 1f;
+				fadeVolume = 1f;
 				isFadeEffect = false;
 			}else if(audioSource.volume == 1f){
-				while(f > 0f){
-					f = f - 0.1f;
-					audioSource.volume = f;
+				while(fadeVolume > 0f){
+					fadeVolume = fadeVolume - 0.1f;
+					audioSource.volume = fadeVolume;
 					yield return new WaitForSeconds(fadeSpeed);
 				}
-				f = 0f;
+				fadeVolume = 0f;
 				isFadeEffect = false;
 			}
 		}
