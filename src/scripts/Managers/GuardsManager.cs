@@ -8,7 +8,7 @@ using System.Xml.Serialization;
 public class GuardsManager : MonoBehaviour
 {
 
-	TextAsset auxAsset;
+	TextAsset guardListAsset;
 	int civilianCount;
 	int combatantCount;
 	int womenCount;
@@ -26,9 +26,9 @@ public class GuardsManager : MonoBehaviour
 			print ("not generating guardlist since the save already has the guard list on it");
 		} else {
 			print ("generating guardlist since there is no save file");
-			auxAsset = (TextAsset)Resources.Load ("GuardList");
+			guardListAsset = (TextAsset)Resources.Load ("GuardList");
 			XmlSerializer serializer = new XmlSerializer (typeof(GuardList));
-			var reader = XmlReader.Create (new StringReader (auxAsset.text));
+			var reader = XmlReader.Create (new StringReader (guardListAsset.text));
 			reader.MoveToContent ();
 			guardList = serializer.Deserialize (reader) as GuardList;
 		}
