@@ -192,8 +192,8 @@ public class MObjectsInGame : MonoBehaviour
 			            
 			           
 
-            TextAsset tempList = Resources.Load( "Remarks_"+currLang.ToString() ) as TextAsset;
-            string[] splitList = (tempList.ToString().Split("\n"[0]));
+            TextAsset remarksAsset = Resources.Load( "Remarks_"+currLang.ToString() ) as TextAsset;
+            string[] splitList = (remarksAsset.ToString().Split("\n"[0]));
             this.localizedName = splitList[remarkNumber];
          
 		}
