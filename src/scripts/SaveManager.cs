@@ -137,11 +137,10 @@ public class SaveManager : MonoBehaviour
 	void Save(string saveName)
 	{
 		saveIcon.SendMessage ("Spin");
-		SaveData save = saveData1;
 		Stream stream = File.Open(saveName, FileMode.Create);
 		var serializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter ();
 		serializer.Binder = new VersionDeserializationBinder (); 
-		serializer.Serialize(stream, save);
+		serializer.Serialize(stream, saveData1);
 		stream.Close();
 	}
 	
