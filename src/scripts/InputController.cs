@@ -179,14 +179,12 @@ public class InputController : MonoBehaviour
 
 	void StoreButtonSetUpKeyboard ()
 	{
-		GameObject obj = GameObject.Find ("keyboard");
-		obj.BroadcastMessage ("StoreCurrentKey", SendMessageOptions.DontRequireReceiver);       
+		GameObject.Find ("keyboard").BroadcastMessage ("StoreCurrentKey", SendMessageOptions.DontRequireReceiver);       
 	}
 	
 	void StoreButtonSetUpGamepad ()
 	{
-		GameObject obj = GameObject.Find ("gamepad");
-		obj.BroadcastMessage ("StoreCurrentKey", SendMessageOptions.DontRequireReceiver);    
+		GameObject.Find ("gamepad").BroadcastMessage ("StoreCurrentKey", SendMessageOptions.DontRequireReceiver);    
 	}
 
 	int GetInputID (string input)
