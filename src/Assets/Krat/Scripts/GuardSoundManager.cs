@@ -55,19 +55,19 @@ public class GuardSoundManager : MonoBehaviour
 					{
 						if (currentAnim.GetCurPosition() == frame) 
 						{
-							int num = Random.Range(0, run.Count);
+							int clipIndex = Random.Range(0, run.Count);
 							if (!defaultAudioSource.isPlaying && guardSprite.IsAnimating())
 							{
-								defaultAudioSource.clip = run[num];
+								defaultAudioSource.clip = run[clipIndex];
 								defaultAudioSource.volume = SetVolume ("run");
 								defaultAudioSource.Play(); 
 							}
 							if (OnWater) 
 							{
-								num = Random.Range(0, walkonwater.Count);
+								clipIndex = Random.Range(0, walkonwater.Count);
 								if (!waterAudioSource.isPlaying && guardSprite.IsAnimating())
 								{
-									waterAudioSource.clip = walkonwater[num];
+									waterAudioSource.clip = walkonwater[clipIndex];
 									waterAudioSource.volume = SetVolume ("walkOnWater");
 									waterAudioSource.Play (); 
 								}
@@ -84,19 +84,19 @@ public class GuardSoundManager : MonoBehaviour
 					{
 						if (currentAnim.GetCurPosition() == playframe) 
 						{
-							int num = Random.Range(0, walk.Count);
+							int clipIndex = Random.Range(0, walk.Count);
 							if (!defaultAudioSource.isPlaying && guardSprite.IsAnimating())
 							{
-								defaultAudioSource.clip = walk[num];
+								defaultAudioSource.clip = walk[clipIndex];
 								defaultAudioSource.volume = SetVolume ("walk");
 								defaultAudioSource.Play(); 
 							}
 							if (OnWater) 
 							{
-								num = Random.Range(0, walkonwater.Count);
+								clipIndex = Random.Range(0, walkonwater.Count);
 								if (!waterAudioSource.isPlaying && guardSprite.IsAnimating())
 								{
-									waterAudioSource.clip = walkonwater[num];
+									waterAudioSource.clip = walkonwater[clipIndex];
 									waterAudioSource.volume = SetVolume ("walkOnWater");
 									waterAudioSource.Play (); 
 								}
@@ -108,10 +108,10 @@ public class GuardSoundManager : MonoBehaviour
 			if (currentAnim.name == "Teared Back" || currentAnim.name == "Teared Front" || currentAnim.name == "Teared Side" || currentAnim.name == "Poisoned Back" || currentAnim.name == "Poisoned Front" || currentAnim.name == "Poisoned Side") {
 				foreach (int dieframe in dieFramesToPlay) {
 					if (currentAnim.GetCurPosition() == dieframe) {
-						int num = Random.Range(0, die.Count);
+						int clipIndex = Random.Range(0, die.Count);
 						if (!defaultAudioSource.isPlaying && guardSprite.IsAnimating())
 						{
-							defaultAudioSource.clip = die[num];
+							defaultAudioSource.clip = die[clipIndex];
 							defaultAudioSource.volume = SetVolume ("die");
 							defaultAudioSource.Play(); 
 						}
@@ -121,10 +121,10 @@ public class GuardSoundManager : MonoBehaviour
 			if (currentAnim.name == "Attack Back" || currentAnim.name == "Attack Front" || currentAnim.name == "Attack Side") {
 				foreach (int attackframe in attackFramesToPlay) {
 					if (currentAnim.GetCurPosition() == attackframe) {
-						int num = Random.Range(0, attack.Count);
+						int clipIndex = Random.Range(0, attack.Count);
 						if (!defaultAudioSource.isPlaying && guardSprite.IsAnimating())
 						{
-							defaultAudioSource.clip = attack[num];
+							defaultAudioSource.clip = attack[clipIndex];
 							defaultAudioSource.volume = SetVolume ("attack");
 							defaultAudioSource.Play(); 
 						}
