@@ -35,7 +35,7 @@ public class KratEmittedSound : MonoBehaviour
 	public int[] framesToPlay = {2,7};
 	public int[] stealthFramesToPlay = {2,7};
 	public float speedOfSound = 0.5f;
-	int numtemp = 1;//generate random sequence   
+	int lastStepClipIndex = 1;//generate random sequence   
 
 
 	void Start()
@@ -87,22 +87,22 @@ public class KratEmittedSound : MonoBehaviour
 						{
 							if(isInSnow == true)
 							{
-								int t;
-								t = UnityEngine.Random.Range(0,passoNeveClip.Count);
-								if (numtemp == t && passoNeveClip.Count > 1)
+								int stepClipIndex;
+								stepClipIndex = UnityEngine.Random.Range(0,passoNeveClip.Count);
+								if (lastStepClipIndex == stepClipIndex && passoNeveClip.Count > 1)
 								{
 									do
 									{
-										t = UnityEngine.Random.Range(0, passoNeveClip.Count);
-									}while(numtemp == t);	
+										stepClipIndex = UnityEngine.Random.Range(0, passoNeveClip.Count);
+									}while(lastStepClipIndex == stepClipIndex);	
 								}
-								numtemp = t;
+								lastStepClipIndex = stepClipIndex;
 								if(audioSource.isPlaying == false && paused == false)
 								{
 									volumeManager.Randomize(VolumeManager.SoundNames.kratSnowStep);
 									audioSource.pitch = originalPitch;
 									audioSource.volume = volumeManager.kratVolumes.passoNeve;
-									audioSource.clip = passoNeveClip[t];
+									audioSource.clip = passoNeveClip[stepClipIndex];
 									audioSource.Play();
 								}
 							}
@@ -110,35 +110,35 @@ public class KratEmittedSound : MonoBehaviour
 							{
 								//only here we change pitch and volumes of the sounds
 								
-								int t;
-								t = UnityEngine.Random.Range(0,passoNormalClip.Count);
-								if (numtemp == t && passoNormalClip.Count > 1)
+								int stepClipIndex;
+								stepClipIndex = UnityEngine.Random.Range(0,passoNormalClip.Count);
+								if (lastStepClipIndex == stepClipIndex && passoNormalClip.Count > 1)
 								{
 									do
 									{
-										t = UnityEngine.Random.Range(0, passoNormalClip.Count);
-									}while(numtemp == t);	
+										stepClipIndex = UnityEngine.Random.Range(0, passoNormalClip.Count);
+									}while(lastStepClipIndex == stepClipIndex);	
 								}
-								numtemp = t;
+								lastStepClipIndex = stepClipIndex;
 								if(audioSource.isPlaying == false && paused == false)
 								{
 									volumeManager.Randomize(VolumeManager.SoundNames.kratNormalStep);
 									audioSource.pitch = originalPitch;
 									audioSource.volume = volumeManager.kratVolumes.passoNormal;
-									audioSource.clip = passoNormalClip[t];
+									audioSource.clip = passoNormalClip[stepClipIndex];
 									audioSource.Play();
 								}
 
 								if(OnWater == true)
 								{
-									int z;
-									z = UnityEngine.Random.Range(0,passoAguaClip.Count);
+									int waterClipIndex;
+									waterClipIndex = UnityEngine.Random.Range(0,passoAguaClip.Count);
 									if(audioSourceWater.isPlaying == false && paused == false)
 									{
 										volumeManager.Randomize(VolumeManager.SoundNames.kratWaterStep);
 										audioSourceWater.pitch=UnityEngine.Random.Range(minWaterStepPitch,maxWaterStepPitch);
 										audioSourceWater.volume = volumeManager.kratVolumes.passoAgua;
-										audioSourceWater.clip = passoAguaClip[z];
+										audioSourceWater.clip = passoAguaClip[waterClipIndex];
 										audioSourceWater.Play();
 									}				
 								}// agua
@@ -175,14 +175,14 @@ public class KratEmittedSound : MonoBehaviour
 
 							if(OnWater == true)
 							{
-								int z;
-								z = UnityEngine.Random.Range(0,passoAguaClip.Count);
+								int waterClipIndex;
+								waterClipIndex = UnityEngine.Random.Range(0,passoAguaClip.Count);
 								if(audioSourceWater.isPlaying == false && paused == false)
 								{
 									volumeManager.Randomize(VolumeManager.SoundNames.kratWaterStep);
 									audioSourceWater.pitch=UnityEngine.Random.Range(minWaterStepPitch,maxWaterStepPitch);
 									audioSourceWater.volume = volumeManager.kratVolumes.passoAgua;
-									audioSourceWater.clip = passoAguaClip[z];
+									audioSourceWater.clip = passoAguaClip[waterClipIndex];
 									audioSourceWater.Play();
 								}				
 							}
