@@ -39,7 +39,7 @@ public class Opening : MonoBehaviour {
 	public float fadeSpeed = 0.2f;
 	
 	private bool isFadeEffect;
-	private float f;
+	private float fadeVolume;
 	private float maxVolume;
 		
 	void Start () {
@@ -102,21 +102,21 @@ public class Opening : MonoBehaviour {
 	IEnumerator startSoundFade () {
 		if (isFadeEffect) {
 			if (audioSource.volume == 0f) {
-				while (f < maxVolume) {
-					f = f + 0.01f;
-					audioSource.volume = f;
+				while (fadeVolume < maxVolume) {
+					fadeVolume = fadeVolume + 0.01f;
+					audioSource.volume = fadeVolume;
 					yield return new WaitForSeconds(fadeSpeed);
 				}
-				f = 1f;
+				fadeVolume = 1f;
 				isFadeEffect = false;
 			}
 			else if (audioSource.volume == 1f) {
-				while (f > 0f) {
-					f = f - 0.1f;
-					audioSource.volume = f;
+				while (fadeVolume > 0f) {
+					fadeVolume = fadeVolume - 0.1f;
+					audioSource.volume = fadeVolume;
 					yield return new WaitForSeconds(fadeSpeed);
 				}
-				f = 0f;
+				fadeVolume = 0f;
 				isFadeEffect = false;
 			}
 		}
