@@ -178,8 +178,8 @@ public class INTRODUCAO : MonoBehaviour {
 	void desligaSiherPipe () {
 		GameObject[] siherPipesArray = GameObject.FindGameObjectsWithTag("CircleParticle");
 		
-		foreach (GameObject pipesLabel in siherPipesArray) {
-			pipesLabel.GetComponent<ParticleEmitter>().emit = false;
+		foreach (GameObject siherPipe in siherPipesArray) {
+			siherPipe.GetComponent<ParticleEmitter>().emit = false;
 		}
 		
 	}
