@@ -13,19 +13,19 @@ public class OverLordMessenger : MonoBehaviour {
 	
 	void M_Activate()
 	{
-		foreach (string ms in messagesToOverlord) 
+		foreach (string message in messagesToOverlord) 
 		{
 		
-			overLordReference.SendMessage(ms);	
+			overLordReference.SendMessage(message);	
 		}
 	}
 
 	void activateMessage(string type)
 	{
-		foreach (string ms in messagesToOverlord) 
+		foreach (string message in messagesToOverlord) 
 		{
 			
-			overLordReference.SendMessage(ms);	
+			overLordReference.SendMessage(message);	
 		}
 	}
 }
