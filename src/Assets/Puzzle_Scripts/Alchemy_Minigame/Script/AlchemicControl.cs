@@ -508,14 +508,14 @@ public class AlchemicControl : MonoBehaviour {
 		isMoving = false;
 	}
 
-	public void RefreshTankGraphic(int num, bool sound){
+	public void RefreshTankGraphic(int tankNumber, bool sound){
 
 
 		audio.pitch = 1f;
 		audio.volume = .8f;
 		if (sound)	audio.PlayOneShot (objectDrop);
 		
-		if(num == 4){
+		if(tankNumber == 4){
 			
 			if(isTank4Blocked){
 				tank4Closed.SetActive(true);
@@ -524,7 +524,7 @@ public class AlchemicControl : MonoBehaviour {
 				tank4Closed.SetActive(false);
 				tank4Open.SetActive(true);
 			}
-		}else if ( num == 5) {
+		}else if ( tankNumber == 5) {
 			if(isTank5Blocked){
 				tank5Closed.SetActive(true);
 				tank5Open.SetActive(false);
