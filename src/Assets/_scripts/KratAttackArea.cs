@@ -353,9 +353,9 @@ public class KratAttackArea : MonoBehaviour {
 	}
 
 	// checks if the collider is valid
-	private bool isValidTag(Collider go)
+	private bool isValidTag(Collider other)
 	{
-        if (go.tag == "Alvo" || go.tag == "Alvo2" || go.tag == "Alvo3" || go.tag == "Guard" || go.tag == "GambitGuard" || go.tag == "DoorKey" || go.tag == "Door" || go.tag == "Activable" || go.tag == "Lever" || go.tag == "KeyWithMe" || go.tag == "DeadGuard" || go.tag == "CenserSoul" || go.tag == "PoisonCharger" || go.tag == "MiniObjectHolder" || go.tag == "PuzzleTable" || go.tag == "AlchemicDoor")
+        if (other.tag == "Alvo" || other.tag == "Alvo2" || other.tag == "Alvo3" || other.tag == "Guard" || other.tag == "GambitGuard" || other.tag == "DoorKey" || other.tag == "Door" || other.tag == "Activable" || other.tag == "Lever" || other.tag == "KeyWithMe" || other.tag == "DeadGuard" || other.tag == "CenserSoul" || other.tag == "PoisonCharger" || other.tag == "MiniObjectHolder" || other.tag == "PuzzleTable" || other.tag == "AlchemicDoor")
 		{
 			return true;
 		}
@@ -368,79 +368,79 @@ public class KratAttackArea : MonoBehaviour {
 	// set the priority collision
 	public void setListPriority()
 	{
-		foreach (Collider test in listOfCollisions)
+		foreach (Collider collision in listOfCollisions)
 		{
-			if(test == null)
+			if(collision == null)
 			{
-				listOfCollisions.Remove(test);
+				listOfCollisions.Remove(collision);
 				break;
 			}
 			// bats are king
-            if (test.tag == "CenserSoul")
+            if (collision.tag == "CenserSoul")
             {
                 changePriority("CenserSoul");
             }
 			// keys are queens
-			else if(test.tag == "DoorKey")
+			else if(collision.tag == "DoorKey")
 			{
 				changePriority("DoorKey");
 			}
             // ALVO 3
-            else if (test.tag == "Alvo3")
+            else if (collision.tag == "Alvo3")
             {
                 changePriority("Alvo3");
             }
             // ALVO 2
-            else if (test.tag == "Alvo2")
+            else if (collision.tag == "Alvo2")
             {
                 changePriority("Alvo2");
             }
 			// ALVO
-            else if (test.tag == "Alvo")
+            else if (collision.tag == "Alvo")
             {
                 changePriority("Alvo");
             }
 			// GAMBIT GUARD
-            else if (test.tag == "GambitGuard")
+            else if (collision.tag == "GambitGuard")
             {
                 changePriority("GambitGuard");
             }
 			// KRAT KILLER GUARD
-            else if (test.tag == "Guard")
+            else if (collision.tag == "Guard")
             {
                 changePriority("Guard");
             }
-            else if (test.tag == "PuzzleTable")
+            else if (collision.tag == "PuzzleTable")
             {
                 changePriority("PuzzleTable");
             }
-            else if (test.tag == "MiniObjectHolder")
+            else if (collision.tag == "MiniObjectHolder")
             {
                 changePriority("MiniObjectHolder");
             }
-            else if (test.tag == "PoisonCharger")
+            else if (collision.tag == "PoisonCharger")
             {
                 changePriority("PoisonCharger");
             }
 			// LEVER
-			else if(test.tag == "Lever")
+			else if(collision.tag == "Lever")
 			{
 				changePriority("Lever");
 			}
-            else if (test.tag == "AlchemicDoor")
+            else if (collision.tag == "AlchemicDoor")
             {
                 changePriority("AlchemicDoor");
             }
-            else if (test.tag == "Activable")
+            else if (collision.tag == "Activable")
             {
                 changePriority("Activable");
             }
             // DOOR
-            else if (test.tag == "Door")
+            else if (collision.tag == "Door")
             {
                 changePriority("Door");
             }
-			else if(test.tag == "KeyWithMe")
+			else if(collision.tag == "KeyWithMe")
 			{
 				changePriority("KeyWithMe");
 			}
