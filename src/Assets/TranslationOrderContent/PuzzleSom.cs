@@ -185,14 +185,14 @@ public class PuzzleSom : MonoBehaviour
 	//Implementation since a solution can consist of three lights
 	//Ensures player can't "create" a three light solution by overflow
 	void CheckOverflow(){
-		int localCount=0;
-		foreach(bool l in initStates){
-			if(l)
-				localCount++;
+		int litCount=0;
+		foreach(bool isLit in initStates){
+			if(isLit)
+				litCount++;
 		}
 
 		//If overflow
-		if(localCount>3){
+		if(litCount>3){
 			initStates[0] = false;
 			initStates[1] = false;
 			initStates[2] = false;
