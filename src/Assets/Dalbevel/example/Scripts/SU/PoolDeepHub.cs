@@ -70,8 +70,8 @@ public class PoolDeepHub : MonoBehaviour {
 		
 		if (level == 1 || level == 2 ) {
 			//colocar colliders nos npcs lazzarus
-			foreach (GameObject textManagers in lazarusTextManagers) {
-				textManagers.collider.enabled = true;
+			foreach (GameObject lazarusTextManager in lazarusTextManagers) {
+				lazarusTextManager.collider.enabled = true;
 			}
 		}
 		
