@@ -609,9 +609,9 @@ public class GameManager2 : MonoBehaviour
 		
 		foreach (GameObject txt in textManagersInRoom)
         {
-			Room.TxtMan aux = roomInList.GetTxtInList(txt.GetComponent<TextManager>().ID);
-            if (aux != null){
-                if (!aux.alive){
+			Room.TxtMan txtMan = roomInList.GetTxtInList(txt.GetComponent<TextManager>().ID);
+            if (txtMan != null){
+                if (!txtMan.alive){
                     if (txt.GetComponent<TextManager>().globalRunOnce)
                         Destroy(txt.GetComponent<TextManager>());
                 }
