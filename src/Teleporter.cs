@@ -249,7 +249,7 @@ public class Teleporter : MonoBehaviour {
             GameObject.FindGameObjectWithTag("Player").SendMessage("UnpauseControl");
 
             overLord.Krat.collider.enabled = false;
-            ((PlatformInputController)overLord.Krat.GetComponent<PlatformInputController>()).enabled = false;
+            overLord.Krat.GetComponent<PlatformInputController>().enabled = false;
 
             overLord.destinationDoorID = destinationID;
             overLord.destinationRoom = destinationRoom;

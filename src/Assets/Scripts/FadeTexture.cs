@@ -24,7 +24,7 @@ public class FadeTexture : MonoBehaviour
 
 	void OnLevelWasLoaded () 
 	{
-		(transform.parent as Transform).SendMessage("PapiDespausa");
+		transform.parent.SendMessage("PapiDespausa");
 		startTimeFadeIn = Time.time;
 		
 		isFadeInOver = false;
@@ -44,7 +44,7 @@ public class FadeTexture : MonoBehaviour
 			//se terminou de fazer o fade, passa pra etapa de desligar as texturas
 			isFadeInOver = true;
 			
-			(transform.parent as Transform).SendMessage("PapiDespausa");
+			transform.parent.SendMessage("PapiDespausa");
 
 			theTexture.color = new Color(fadeColor.r, fadeColor.g, fadeColor.b, 0);
 			
@@ -58,7 +58,7 @@ public class FadeTexture : MonoBehaviour
 			theTexture.color = new Color(fadeColor.r, fadeColor.g, fadeColor.b, fadeSpeed);
 			
 			//deixa a texture na tela e chama a magica do level load
-			(transform.parent as Transform).SendMessage("M_LoadLevel");
+			transform.parent.SendMessage("M_LoadLevel");
 		}
 			
 
