@@ -39,7 +39,7 @@ public class KratBalloonSpriteThought : MonoBehaviour
 			string[] wordFragment = txt.ToString().Split("\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);			
 			string[] tokens;
 			
-			SingularThought tough =  new SingularThought();
+			SingularThought lastThought =  new SingularThought();
 			int tempoDeFala = 0;
 			int balloonSize = 0;
 
@@ -50,19 +50,19 @@ public class KratBalloonSpriteThought : MonoBehaviour
 				if(s[0]=='@'){
 					
 					tokens = s.Split(" ".ToCharArray());
-					balloonSize = int.Parse(tokens[1]);
-					tempoDeFala = int.Parse(tokens[2]);
+					tempoDeFala = int.Parse(tokens[1]);
+					balloonSize = int.Parse(tokens[2]);
 					continue;
 				}
 				if(s[0]=='#'){
 					
-					tough.texto += "\n"+s.Remove(0,1);
+					lastThought.texto += "\n"+s.Remove(0,1);
 					continue;
 				}
 				if(true){
 
-					tough = new SingularThought(s, balloonSize, tempoDeFala);
-					singularThought.Add(tough);
+					lastThought = new SingularThought(s, tempoDeFala, balloonSize);
+					singularThought.Add(lastThought);
 					continue;
 				}
 			}
@@ -197,12 +197,12 @@ public class KratBalloonSpriteThought : MonoBehaviour
 
 		if(!busy)
 		{
-			foreach(Thought ggg in thoughtList) {
-				if (ggg.name == pensamento) {
-					if (ggg.isRandom) {
-						StartCoroutine(showRandomThought(ggg));
+			foreach(Thought thought in thoughtList) {
+				if (thought.name == pensamento) {
+					if (thought.isRandom) {
+						StartCoroutine(showRandomThought(thought));
 					} else {
-						StartCoroutine(showLinearThought(ggg));
+						StartCoroutine(showLinearThought(thought));
 					}
 					
 					break;
