@@ -126,23 +126,23 @@ public class PuzzleClassicTest : MonoBehaviour
 	
 	void CheckSolution()
 	{
-		bool invalidSol1 = true;
-		bool invalidSol2 = true;
-		bool invalidSol3 = true;
+		bool matchesSolution1 = true;
+		bool matchesSolution2 = true;
+		bool matchesSolution3 = true;
 		
 		for(int i = 0; i < initStates.Count; i++)
 		{
 			if(initStates[i] != solution1[i])
-				invalidSol1 = false;
+				matchesSolution1 = false;
 			
 			if(initStates[i] != solution2[i])
-				invalidSol2 = false;
+				matchesSolution2 = false;
 			
 			if(initStates[i] != solution3[i])
-				invalidSol3 = false;
+				matchesSolution3 = false;
 		}
 		
-		if(invalidSol1)
+		if(matchesSolution1)
 		{
 			
 			isDone1 = true;
@@ -152,7 +152,7 @@ public class PuzzleClassicTest : MonoBehaviour
 			}
 		}
 		
-		if(invalidSol2)
+		if(matchesSolution2)
 		{
 			isDone2 = true;
 			for(int i = 0; i < isDone2targetToSend.Count; i++)
@@ -161,7 +161,7 @@ public class PuzzleClassicTest : MonoBehaviour
 			}
 		}
 		
-		if(invalidSol3)
+		if(matchesSolution3)
 		{
 			isDone3 = true;
 			for(int i = 0; i < isDone3targetToSend.Count; i++)
