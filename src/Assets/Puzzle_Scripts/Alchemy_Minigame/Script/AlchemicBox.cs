@@ -28,7 +28,7 @@ public class AlchemicBox : MonoBehaviour {
 	public int FindNextNodeListValidPosition(int position)
 	{
 
-		bool ideal = false;
+		bool wrappedAround = false;
 		if (position < 0)
 			return 0;
 		else if(position >= nodeList.Count)
@@ -37,56 +37,56 @@ public class AlchemicBox : MonoBehaviour {
 		do{
 			position++;
 			if(position >= nodeList.Count)position = 0; 
-			if(position == startPosition) ideal = true; 
+			if(position == startPosition) wrappedAround = true; 
 			if (nodeList[position].isUsed)
 				return position;
-			}while( !ideal );
+			}while( !wrappedAround );
 			return -1;
 	}
 	public int FindPreviousNodeListValidPosition(int position)
 	{
 		
-		bool ideal = false;
+		bool wrappedAround = false;
 		int startPosition = position;
 
 		do{
 			position--;
 			
 			if(position < 0 )position = nodeList.Count - 1;
-			if(position == startPosition) ideal = true;
+			if(position == startPosition) wrappedAround = true;
 			if (nodeList[position].isUsed)
 				return position;
-		}while(!ideal);
+		}while(!wrappedAround);
 		
 		return -1;
 	}
 	public int FindNextNodeListInvalidPosition(int position){
-		bool ideal = false;
+		bool wrappedAround = false;
 		int startPosition = position;
 		
 		do{
 			position++;
 			if(position >= nodeList.Count)position = 0; 
-			if(position == startPosition) ideal = true; 
+			if(position == startPosition) wrappedAround = true; 
 			if (!nodeList[position].isUsed)
 				return position;
-		}while( !ideal );
+		}while( !wrappedAround );
 		return -1;
 	}
 	public int FindPreviousNodeListInvalidPosition(int position)
 	{
 		
-		bool ideal = false;
+		bool wrappedAround = false;
 		int startPosition = position;
 		
 		do{
 			position--;
 			
 			if(position < 0 )position = nodeList.Count - 1;
-			if(position == startPosition) ideal = true;
+			if(position == startPosition) wrappedAround = true;
 			if (!nodeList[position].isUsed)
 				return position;
-		}while(!ideal);
+		}while(!wrappedAround);
 		
 		return -1;
 	}
