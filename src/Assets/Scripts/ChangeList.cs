@@ -18,54 +18,54 @@ public class ChangeList : MonoBehaviour
 	
 	private void ExecuteChanges()
 	{
-		Changer.Messages changeList = changeManReference.GetMessages(Application.loadedLevelName);
+		Changer.Messages roomMessages = changeManReference.GetMessages(Application.loadedLevelName);
 		
-		if(changeList.messageList == null)
+		if(roomMessages.messageList == null)
 		{
-			changeList.messageList = new List<string>();
+			roomMessages.messageList = new List<string>();
 			
 			foreach(GameObject go in targetList)
 			{
-				changeList.messageList.Add("null");
+				roomMessages.messageList.Add("null");
 			}
 		}
 		
-		for(int i=0; i<changeList.messageList.Count; ++i)
+		for(int i=0; i<roomMessages.messageList.Count; ++i)
 		{
-			DoChange(targetList[i], changeList.messageList[i]);
+			DoChange(targetList[i], roomMessages.messageList[i]);
 		}
 	}
 	
-	private void DoChange(GameObject gameObject, string change)
+	private void DoChange(GameObject target, string change)
 	{
 		switch(change)
 		{
 		case "destroy":
-			GameObjectHelper.SetActiveRecursively(gameObject, false);
+			GameObjectHelper.SetActiveRecursively(target, false);
 			break;
 		case "disable":
-			GameObjectHelper.SetActiveRecursively(gameObject, false);		
+			GameObjectHelper.SetActiveRecursively(target, false);		
 			break;
 		case "enable":
-			GameObjectHelper.SetActiveRecursively(gameObject, true);	
+			GameObjectHelper.SetActiveRecursively(target, true);	
 			break;
 		case "openGate":
-			gameObject.GetComponent<Door2>().isOpen = true;
+			target.GetComponent<Door2>().isOpen = true;
 			break;
 		case "unlock":
-			gameObject.GetComponent<Door2>().isLocked = false;
+			target.GetComponent<Door2>().isLocked = false;
 			break;
 		case "enableText":
-			gameObject.GetComponent<TextManager>().enabled=true;
+			target.GetComponent<TextManager>().enabled=true;
 			break;
 		case "enableCollider":
-			gameObject.collider.enabled=true;
+			target.collider.enabled=true;
 			break;
 		case "disableCollider":
-			gameObject.collider.enabled=false;
+			target.collider.enabled=false;
 			break;	
 		case "disableText":
-			gameObject.GetComponent<TextManager>().enabled=false;
+			target.GetComponent<TextManager>().enabled=false;
 			break;
 		case "null":
 			break;
@@ -73,7 +73,7 @@ public class ChangeList : MonoBehaviour
 			break;
 			
 		default:
-			gameObject.SendMessage(change);
+			target.SendMessage(change);
 			break;
 		}
 	}
