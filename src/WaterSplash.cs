@@ -43,9 +43,9 @@ public class WaterSplash : MonoBehaviour {
 
             SetFacing();
             allowSplash = false;
-            foreach(string strings in allowedAnimationsNames)
+            foreach(string animationName in allowedAnimationsNames)
             {
-                if(strings == currentAnimation.name)
+                if(animationName == currentAnimation.name)
                 {
                     allowSplash = true;                    
                 }

@@ -51,8 +51,8 @@ public class AmbienceAudioPlayer : MonoBehaviour {
         }
 
         inside = true;
-        foreach (string a in outsideRoomsList) {
-            if (Application.loadedLevelName == a)
+        foreach (string roomName in outsideRoomsList) {
+            if (Application.loadedLevelName == roomName)
                 inside = false;
         }
 
@@ -211,33 +211,33 @@ public class AmbienceAudioPlayer : MonoBehaviour {
 
     }
 
-    void LoadRandomMusic(int num) {
+    void LoadRandomMusic(int musicNumber) {
 
         int newTrack;
 
         if (inside) {
 
-            if (num == 1) {
+            if (musicNumber == 1) {
                 newTrack = Random.Range(0, InsideDefines.musicSounds1.Count);
                 musicAudioSource1.clip = InsideDefines.musicSounds1[newTrack];
             }
 
-            if (num == 2) {
+            if (musicNumber == 2) {
                 newTrack = Random.Range(0, InsideDefines.musicSounds2.Count);
                 musicAudioSource2.clip = InsideDefines.musicSounds2[newTrack];
             }
 
-            if (num == 3) {
+            if (musicNumber == 3) {
                 newTrack = Random.Range(0, InsideDefines.musicSounds3.Count);
                 musicAudioSource3.clip = InsideDefines.musicSounds3[newTrack];
             }
 
-            if (num == 4) {
+            if (musicNumber == 4) {
                 newTrack = Random.Range(0, InsideDefines.musicSounds4.Count);
                 musicAudioSource4.clip = InsideDefines.musicSounds4[newTrack];
             }
 
-            if (num == 5) {
+            if (musicNumber == 5) {
                 newTrack = Random.Range(0, InsideDefines.musicSounds5.Count);
                 musicAudioSource5.clip = InsideDefines.musicSounds5[newTrack];
             }
@@ -245,27 +245,27 @@ public class AmbienceAudioPlayer : MonoBehaviour {
         }
         else {
 
-            if (num == 1) {
+            if (musicNumber == 1) {
                 newTrack = Random.Range(0, OutsideDefines.musicSounds1.Count);
                 musicAudioSource1.clip = OutsideDefines.musicSounds1[newTrack];
             }
 
-            if (num == 2) {
+            if (musicNumber == 2) {
                 newTrack = Random.Range(0, OutsideDefines.musicSounds2.Count);
                 musicAudioSource2.clip = OutsideDefines.musicSounds2[newTrack];
             }
 
-            if (num == 3) {
+            if (musicNumber == 3) {
                 newTrack = Random.Range(0, OutsideDefines.musicSounds3.Count);
                 musicAudioSource3.clip = OutsideDefines.musicSounds3[newTrack];
             }
 
-            if (num == 4) {
+            if (musicNumber == 4) {
                 newTrack = Random.Range(0, OutsideDefines.musicSounds4.Count);
                 musicAudioSource4.clip = OutsideDefines.musicSounds4[newTrack];
             }
 
-            if (num == 5) {
+            if (musicNumber == 5) {
                 newTrack = Random.Range(0, OutsideDefines.musicSounds5.Count);
                 musicAudioSource5.clip = OutsideDefines.musicSounds5[newTrack];
             }

@@ -10,9 +10,9 @@ public class ChangeLayer : MonoBehaviour {
 	
 	private void M_Activate()
 	{
-		foreach(LayerChanger l in layerChangeList)
+		foreach(LayerChanger layerChanger in layerChangeList)
 		{
-			l.objectToChangeLayer.layer = l.layerToChange;
+			layerChanger.objectToChangeLayer.layer = layerChanger.layerToChange;
 		}
 	}
 

@@ -85,22 +85,22 @@ public class HUDPoison : MonoBehaviour
 		
 		if(kratSpriteManager.objectHolding == MiniObjectHolder.MiniObject.empty)
 		{
-			foreach (GUITexture GUItexture in mObjects)
+			foreach (GUITexture miniObjectTexture in mObjects)
 			{
-				GUItexture.gameObject.SetActive(false);
+				miniObjectTexture.gameObject.SetActive(false);
 			}
 		}
 		if(kratSpriteManager.objectHolding != MiniObjectHolder.MiniObject.empty)
 		{
-			foreach (GUITexture GUItexture in mObjects)
+			foreach (GUITexture miniObjectTexture in mObjects)
 			{
-				if(GUItexture.name == "MiniObject" + kratSpriteManager.objectHolding.ToString())
+				if(miniObjectTexture.name == "MiniObject" + kratSpriteManager.objectHolding.ToString())
 				{
-					GUItexture.gameObject.SetActive(true);
+					miniObjectTexture.gameObject.SetActive(true);
 				}
 				else
 				{	
-					GUItexture.gameObject.SetActive(false);
+					miniObjectTexture.gameObject.SetActive(false);
 				}
 			}
 		}
