@@ -216,20 +216,20 @@ public class Teleporter : MonoBehaviour {
         aEnd = endColor.a;
     }
 
-    void increaseFloat(ref float c, float limit, float speed)
+    void increaseFloat(ref float value, float limit, float speed)
     {
-        if (c < limit)
-            c += speed * Time.deltaTime;
+        if (value < limit)
+            value += speed * Time.deltaTime;
         else
-            c = limit;
+            value = limit;
     }
 
-    void decreaseFloat(ref float c, float limit, float speed)
+    void decreaseFloat(ref float value, float limit, float speed)
     {
-        if (c > limit)
-            c -= speed * Time.deltaTime;
+        if (value > limit)
+            value -= speed * Time.deltaTime;
         else
-            c = limit;
+            value = limit;
     }
 
     IEnumerator changeScreenRoutine()

@@ -32,9 +32,9 @@ public class SU_WOODS_Controller : MonoBehaviour
 
         public SU_WOODS_ChangeRoomsTrigger changeTrigger;
 
-        public ReplicatedRoom(GameObject r, int roomType,int roomPositionId, Vector3 position)
+        public ReplicatedRoom(GameObject roomObject, int roomType,int roomPositionId, Vector3 position)
         {
-            room = r;
+            room = roomObject;
             type = roomType;
             roomCenter = position;
             changeTrigger = room.GetComponentInChildren<SU_WOODS_ChangeRoomsTrigger>();

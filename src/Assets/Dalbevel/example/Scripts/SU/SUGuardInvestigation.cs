@@ -16,9 +16,9 @@ public class SUGuardInvestigation : MonoBehaviour {
 			foreach(Guard guard in guardList) {
 				if(guard.currentState == Guard.States.Die && guard.transform.GetComponentInChildren<TextManager>() == null) {
 					guard.transform.GetChild (5).collider.enabled = true;
-					GameObject newDood = Instantiate(investigationObject,guard.transform.position,investigationObject.transform.rotation) as GameObject;
-					newDood.name = "zInvestigationDeath";
-					newDood.transform.parent = guard.transform;
+					GameObject deathInvestigation = Instantiate(investigationObject,guard.transform.position,investigationObject.transform.rotation) as GameObject;
+					deathInvestigation.name = "zInvestigationDeath";
+					deathInvestigation.transform.parent = guard.transform;
 				}
 			}
 		}
