@@ -91,7 +91,7 @@ public class PerformanceManager : MonoBehaviour
 	{
 		if (currentPerformanceSetting != GetPerformanceSetting())
 		{
-				QualitySettings.SetQualityLevel(SetPerformanceSetting());			
+				QualitySettings.SetQualityLevel(GetPerformanceQualityLevel());			
 		}
 		if (allParticlesRemoved == false && removeOffAllParticleSystems == true)
 		{
@@ -153,7 +153,7 @@ public class PerformanceManager : MonoBehaviour
 			return PerformanceSettings.Error;
 		}
 	}
-	private int SetPerformanceSetting()
+	private int GetPerformanceQualityLevel()
 	{
 		if (currentPerformanceSetting == PerformanceSettings.Fast)
 		{
