@@ -64,14 +64,12 @@ public class TranslateableText : MonoBehaviour {
             else if (transManReference.currentLanguage == TranslationManager.Languages.ru)
             {
                 ChangeFonts(true);
-                int currentLanguage = transManReference.ReturnLanguage() + 1;
-                text.text = stringList[currentLanguage];
+                text.text = stringList[transManReference.ReturnLanguage() + 1];
             }
             else
             {
                 ChangeFonts(false);
-                int currentLanguage = transManReference.ReturnLanguage() + 1;
-                text.text = stringList[currentLanguage];
+                text.text = stringList[transManReference.ReturnLanguage() + 1];
             }
         }
     }

@@ -21,8 +21,7 @@ public class MagicFire : MonoBehaviour
 			audioSource.Pause();
 			audioSource.enabled = false;
 			
-			ParticleEmitter[] pe = GetComponentsInChildren<ParticleEmitter>();
-			foreach(ParticleEmitter p in pe)
+			foreach(ParticleEmitter p in GetComponentsInChildren<ParticleEmitter>())
 			{
 				p.emit = false;
 			}
@@ -44,8 +43,7 @@ public class MagicFire : MonoBehaviour
 			audioSource.loop = false;
 			audioSource.Play();
 			
-			ParticleEmitter[] pe = GetComponentsInChildren<ParticleEmitter>();
-			foreach(ParticleEmitter p in pe)
+			foreach(ParticleEmitter p in GetComponentsInChildren<ParticleEmitter>())
 			{
 				p.emit = false;
 			}

@@ -365,8 +365,7 @@ public class MenuController : MonoBehaviour
             }
             else
             {
-                int i = transManRef.ReturnLanguage() + 1;
-                return quitConfirmationDialogs[i];
+                return quitConfirmationDialogs[transManRef.ReturnLanguage() + 1];
             }
         }
         else if (messageType == "Defaults")
@@ -377,8 +376,7 @@ public class MenuController : MonoBehaviour
             }
             else
             {
-                int i = transManRef.ReturnLanguage() + 1;
-                return defaultConfirmationDialogs[i];
+                return defaultConfirmationDialogs[transManRef.ReturnLanguage() + 1];
             }
         }
         else if (messageType == "Delete")
@@ -389,8 +387,7 @@ public class MenuController : MonoBehaviour
             }
             else
             {
-                int i = transManRef.ReturnLanguage() + 1;
-                return deleteConfirmationDialogs[i];
+                return deleteConfirmationDialogs[transManRef.ReturnLanguage() + 1];
             }
         }
 
