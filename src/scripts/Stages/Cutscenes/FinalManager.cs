@@ -348,7 +348,7 @@ public class FinalManager : MonoBehaviour {
 
 	private IEnumerator FadeOutKratMeshs(){
 		float startTime = Time.time;
-		float currPercentage = kratByeCurve.Evaluate(Time.time - startTime); // for√ßa o fade init
+		float currPercentage = kratByeCurve.Evaluate(Time.time - startTime); // força o fade init
 		float kratStartDistortion = kratReference.renderer.material.GetFloat("_BumpAmt");
 		KratDirtFeedback feedBackMeshes = kratReference.GetComponentInChildren<KratDirtFeedback>();
 		KratKeyCarrier kratKeyCarriers = feedBackMeshes.GetComponentInChildren<KratKeyCarrier>();
@@ -481,7 +481,7 @@ public class FinalManager : MonoBehaviour {
 				StartCoroutine(FadeMaterial(cargo.renderer.material, 0, 0.1f, false));
 			}
 		}
-		// remove o t√∫ sumiu
+		// remove o tú sumiu
 		StartCoroutine(FadeMaterial(cutsceneConfigs.fadeBlack.renderer.material, 0, 0.1f, false));
 		StartCoroutine(FadeMaterial(cutsceneConfigs.fadeBlackBlack.renderer.material, 0, 0.1f, false));
 	}
